@@ -65,7 +65,7 @@ public class AsistantTower : MonoBehaviour
     void Update()
     {
         // While paused nothing runs, so the timers do not advance either.
-        if(GameManager.Instance.state != State.Pause)
+        if(GameManager.Instance.state != GameState.Pause)
         {
             CheckFireRateAndReload();
 

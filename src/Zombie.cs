@@ -65,10 +65,20 @@ public abstract class Zombie : MonoBehaviour
         this.isArmored = isArmored;
     }
 
+    /// <summary>
+    /// Older call form; the values go slot by slot to the method above, so healthPoint lands in
+    /// speed, speed in health, stopDistance in attackPower and attackPower in attackSpeed.
+    /// </summary>
+    protected void SetZombieParameters(float healthPoint, float speed, float stopDistance, float attackPower, bool isDependToGround = false, bool isRange = false, bool to_be_delete_later = false, bool isOverHead = false)
+    {
+        // isOverHead is not read anywhere.
+        SetZombieParameters(healthPoint, speed, stopDistance, attackPower, isDependToGround, isRange, to_be_delete_later);
+    }
+
     void FixedUpdate()
     {
         // While paused no behaviour runs, so movement and attacks freeze.
-        if (GameManager.Instance.state != GameManager.GameState.Paused)
+        if (GameManager.Instance.state != GameState.Pause)
         {
             performBehaviour();
         }

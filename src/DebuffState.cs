@@ -1,0 +1,6 @@
+public enum DebuffState
+{
+    Poisoned,
+    Freezed,
+    IsOnFire
+}

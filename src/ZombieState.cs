@@ -1,0 +1,8 @@
+public enum ZombieState
+{
+    Moving,
+    Attacking,
+    Dying,
+    Jumping,
+    Teleporting
+}

@@ -1,0 +1,107 @@
+// Stand-in for UnityEngine.UI: graphics (Text, Image) that keep their values, Button with onClick,
+// ScrollRect, and Canvas and RectTransformUtility in UnityEngine. A graphic with raycastTarget set
+// catches the pointer over its rectangle; the event system turns presses into clicks.
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder;
+    }
+
+    public static class RectTransformUtility
+    {
+        /// <summary>Screen-space overlay canvas: screen pixels and UI positions are the same.</summary>
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
+        {
+            return rect != null && rect.ScreenRect().Contains(screenPoint);
+        }
+
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            return RectangleContainsScreenPoint(rect, screenPoint);
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+        public Material material;
+
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
+    }
+
+    public class MaskableGraphic : Graphic
+    {
+    }
+
+    public enum TextAnchor
+    {
+        UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+    }
+
+    public class Text : MaskableGraphic
+    {
+        public string text = "";
+        public int fontSize = 14;
+        public TextAnchor alignment;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type
+        {
+            Simple,
+            Sliced,
+            Tiled,
+            Filled
+        }
+
+        public Sprite sprite;
+        public Type type;
+        public float fillAmount = 1f;
+        public bool preserveAspect;
+    }
+
+    public class Selectable : Behaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+
+        public bool IsInteractable() { return interactable && isActiveAndEnabled; }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsInteractable())
+            {
+                onClick.Invoke();
+            }
+        }
+    }
+
+    public class ScrollRect : Behaviour
+    {
+        public RectTransform content;
+        public RectTransform viewport;
+        public bool horizontal;
+        public bool vertical = true;
+    }
+}

@@ -1,0 +1,203 @@
+// Stand-in for what Unity draws and plays: renderers keep their values (art is blank), the
+// orthographic camera maps screen pixels to the world, the Animator records the parameters and
+// triggers it is told, and the AudioSource records the clips it plays so the host can show them.
+using System;
+using System.Collections.Generic;
+using StandIn;
+
+namespace UnityEngine
+{
+    /// <summary>A blank picture with a name.</summary>
+    public class Sprite : Object
+    {
+        public Sprite(string name) { this.name = name; }
+    }
+
+    /// <summary>A silent clip with a name.</summary>
+    public class AudioClip : Object
+    {
+        public AudioClip(string name) { this.name = name; }
+    }
+
+    public class Material : Object
+    {
+    }
+
+    public class Renderer : Component
+    {
+        private bool enabledValue = true;
+
+        public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
+        public int sortingOrder;
+        public string sortingLayerName = "Default";
+        public Material material;
+
+        /// <summary>A unit square at the object, scaled: art is blank, so that is its size.</summary>
+        public Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), 0));
+            }
+        }
+
+        public bool isVisible { get { Camera c = Camera.main; return c != null && c.Sees(bounds); } }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public bool flipX;
+        public bool flipY;
+    }
+
+    public class LineRenderer : Renderer
+    {
+        public int positionCount;
+        public void SetPosition(int index, Vector3 position) { }
+    }
+
+    public enum CameraClearFlags
+    {
+        Skybox = 1,
+        SolidColor = 2,
+        Depth = 3,
+        Nothing = 4
+    }
+
+    /// <summary>Orthographic; its aspect is the screen's.</summary>
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
+        public bool orthographic = true;
+        public Color backgroundColor = Color.black;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject g in Host.AllSceneObjects())
+                {
+                    if (g.CompareTag("MainCamera") && g.activeInHierarchy)
+                    {
+                        Camera c = g.GetComponent<Camera>();
+                        if (c != null && c.enabled) return c;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        private float HalfWidth { get { return orthographicSize * aspect; } }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3(c.x + (p.x / Screen.width - 0.5f) * 2 * HalfWidth,
+                               c.y + (p.y / Screen.height - 0.5f) * 2 * orthographicSize,
+                               c.z + p.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 w)
+        {
+            Vector3 v = WorldToViewportPoint(w);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 w)
+        {
+            Vector3 c = transform.position;
+            return new Vector3((w.x - c.x) / (2 * HalfWidth) + 0.5f, (w.y - c.y) / (2 * orthographicSize) + 0.5f, w.z - c.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 v)
+        {
+            return ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
+        }
+
+        internal bool Sees(Bounds b)
+        {
+            Vector3 c = transform.position;
+            return b.max.x >= c.x - HalfWidth && b.min.x <= c.x + HalfWidth
+                && b.max.y >= c.y - orthographicSize && b.min.y <= c.y + orthographicSize;
+        }
+    }
+
+    /// <summary>Records the parameters and triggers it is given; plays nothing.</summary>
+    public class Animator : Behaviour
+    {
+        internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        internal readonly List<string> triggers = new List<string>();
+
+        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public void SetFloat(string name, float value) { parameters[name] = value; }
+        public void SetInteger(string name, int value) { parameters[name] = value; }
+        public void SetTrigger(string name) { triggers.Add(name); }
+        public void ResetTrigger(string name) { triggers.Remove(name); }
+        public void Play(string stateName) { triggers.Add(stateName); }
+
+        public bool GetBool(string name)
+        {
+            object v;
+            return parameters.TryGetValue(name, out v) && v is bool b && b;
+        }
+
+        public float GetFloat(string name)
+        {
+            object v;
+            return parameters.TryGetValue(name, out v) && v is float f ? f : 0f;
+        }
+
+        public int GetInteger(string name)
+        {
+            object v;
+            return parameters.TryGetValue(name, out v) && v is int i ? i : 0;
+        }
+
+        /// <summary>Every trigger set so far, in order; for the host's screen.</summary>
+        public IReadOnlyList<string> Triggers { get { return triggers; } }
+        public IReadOnlyDictionary<string, object> Parameters { get { return parameters; } }
+    }
+
+    /// <summary>Records what it plays in Host.Sounds; a looping clip shows once when it starts.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool playOnAwake = true;
+        public float volume = 1f;
+        public bool mute;
+        private bool playing;
+
+        public bool isPlaying { get { return playing; } }
+
+        /// <summary>Play On Awake: a source with a clip starts when it is enabled.</summary>
+        private void OnEnable()
+        {
+            if (playOnAwake && clip != null) Play();
+        }
+
+        public void Play()
+        {
+            playing = true;
+            Record(clip);
+        }
+
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
+
+        public void PlayOneShot(AudioClip oneShot) { Record(oneShot); }
+
+        private void Record(AudioClip c)
+        {
+            if (c != null && !mute)
+            {
+                Host.Sounds.Add(c.name + (loop && c == clip ? " (loop)" : ""));
+            }
+        }
+    }
+}
