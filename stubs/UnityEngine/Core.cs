@@ -324,7 +324,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        /// <summary>The game runs as on an Android phone.</summary>
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string dataPath { get { return Host.DataPath; } }
         public static string persistentDataPath { get { return Host.DataPath; } }
         public static bool isEditor { get { return false; } }

@@ -1,0 +1,7 @@
+/// <summary>Level prefabs: placeholder until built.</summary>
+public static class LevelPrefabs
+{
+    public static void Register()
+    {
+    }
+}

@@ -1,0 +1,97 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>MainScreen: music, Start, the options panel and the daily bonus box.</summary>
+public static class MainScreenScene
+{
+    public static void Build()
+    {
+        Camera cam = Make.Camera();
+        Make.Add<CanvasScaler>(cam.gameObject);
+        Transform canvas = Make.Canvas();
+
+        GameObject music = new GameObject("MainMusicTheme");
+        AudioSource source = music.AddComponent<AudioSource>();
+        source.clip = Make.Clip("mainTheme");
+        source.loop = true;
+        music.AddComponent<MainMusicTheme>();
+
+        GameObject sound = new GameObject("SoundManager");
+        sound.AddComponent<AudioSource>().playOnAwake = false;
+        Make.Add<SoundManager>(sound);
+        Make.Add<MoneyAndMainFenceManager>(new GameObject("MoneyAndMainFenceManager"));
+        Make.Add<UtilityManager>(new GameObject("UtilityManager"));
+        UnityRewardableAdsManager ads = Make.Add<UnityRewardableAdsManager>(new GameObject("UnityRewardableAdsManager"));
+        GameObject google = new GameObject("GoogleAds");
+        google.AddComponent<GoogleAdsInitializer>();
+        google.AddComponent<GoogleAdsBanner>();
+
+        Make.Image("Background", canvas, 0, 0, 1920, 1080);
+        Make.Add<ImageScalerForIpad>(Make.Image("GameTitle", canvas, 0, 300, 800, 300).gameObject);
+
+        Image fade = Make.Image("FadeStub", canvas, 0, 0, 1920, 1080, true);
+        fade.color = new Color(0, 0, 0, 0);
+        fade.gameObject.SetActive(false);
+        StartButton start = Make.Add<StartButton>(new GameObject("StartButtonScript"), "transparencyStub", fade, "transparencySpeed", 2f);
+        Label(Make.Button("StartButton", canvas, "START", 0, -50, 400, 120, start.LoadEquipScreen));
+
+        OptionsPanel options = BuildOptions(canvas);
+        Label(Make.Button("SettingsButton", canvas, "SETTINGS", 0, -220, 400, 120, () => options.gameObject.SetActive(true)));
+
+        BuildDailyBonus(canvas, ads);
+        // Drawn last, so the fade covers everything when it shows.
+        fade.transform.SetAsLastSibling();
+    }
+
+    /// <summary>MainScreenTranslator on a button's label, as on every label it knows.</summary>
+    private static void Label(Button button)
+    {
+        Make.Add<MainScreenTranslator>(button.GetComponentInChildren<Text>().gameObject);
+    }
+
+    private static OptionsPanel BuildOptions(Transform canvas)
+    {
+        GameObject panel = Make.Image("OptionsPanel", canvas, 0, 0, 900, 800, true).gameObject;
+        Make.Add<MainScreenTranslator>(Make.Text("OptionsTitle", panel.transform, "SETTINGS", 0, 330).gameObject);
+        OptionsPanel options = panel.AddComponent<OptionsPanel>();
+        string[] labels = { "MUSIC", "GUN SOUNDS", "ZOMBIE ROAR", "SOUNDS", "SKIP INTRO" };
+        string[] names = { "Music", "GunSounds", "ZombieRoar", "Sounds", "SkipIntro" };
+        UnityAction[] handlers = { options.SwitchMusic, options.SwitchGunSounds, options.SwitchZombieRoar, options.SwitchSounds, options.SwitchSkipIntro };
+        string[] markers = { "musicMarker", "gunSoundsMarker", "zombieRoarMarker", "soundsMarker", "introMarker" };
+        for (int i = 0; i < labels.Length; i++)
+        {
+            Button b = Make.Button(names[i] + "Button", panel.transform, labels[i], 0, 220 - i * 120, 600, 100, handlers[i]);
+            Label(b);
+            Image marker = Make.Image(names[i] + "Marker", b.transform, 260, 0, 60, 60);
+            marker.sprite = Make.Sprite("checkMark");
+            Make.Set(options, markers[i], marker.gameObject);
+        }
+        Make.Button("CloseOptionsButton", panel.transform, "X", 400, 350, 80, 80, options.CloseOptionPanel);
+        panel.SetActive(false);
+        return options;
+    }
+
+    private static void BuildDailyBonus(Transform canvas, UnityRewardableAdsManager ads)
+    {
+        GameObject root = Make.Ui("DailyBonus", canvas, 0, 0, 1920, 1080);
+        GameObject panel = Make.Image("DailyBonusPanel", root.transform, 0, 0, 1000, 800, true).gameObject;
+        Make.Add<MainScreenTranslator>(Make.Text("DailyBonusTitle", panel.transform, "DAILY BONUS", 0, 330).gameObject);
+        MainDailyAdsController controller = root.AddComponent<MainDailyAdsController>();
+        Button box = Make.Button("BoxButton", panel.transform, "TAP THE BOX", 0, 50, 300, 300, controller.DestroyBox);
+        Label(box);
+        Text message = Make.Text("DailyBonusText", panel.transform, "SORRY, NO SERVER CONNECTION", 0, -150, 800);
+        Make.Add<MainScreenTranslator>(message.gameObject);
+        GameObject explosion = Make.Image("Exploison", panel.transform, 0, 50, 400, 400).gameObject;
+        GameObject total = Make.Ui("TotalMoney", panel.transform, 0, -220, 400, 60);
+        Make.Text("TotalMoneyText", total.transform, "0", 0, 0);
+        total.AddComponent<GoldCounter>();
+        GameObject gained = Make.Ui("MoneyGained", panel.transform, 0, 50, 400, 100);
+        Text gainedText = Make.Text("MoneyGainedText", gained.transform, "", 0, 0);
+        Button x2 = Make.Button("AdsX2Button", panel.transform, "x2", 0, -320, 300, 100, ads.ShowAds);
+        Make.Button("ClosePanelButton", panel.transform, "X", 450, 350, 80, 80, controller.ClosePanel);
+        Make.Set(controller, "dailyBonusPanel", panel, "boxButton", box.gameObject, "exploison", explosion,
+            "dailyBonusText", message, "totalMoneyRepresentation", total, "moneyGainedRepresentation", gained,
+            "moneyGainedText", gainedText, "adsX2Button", x2.gameObject);
+    }
+}
