@@ -223,6 +223,10 @@ public class Session
         {
             s.Append("   (time stopped)");
         }
+        foreach (AudioSource music in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.loop && a.isPlaying && a.clip != null))
+        {
+            s.Append("   playing ").Append(music.clip.name);
+        }
         s.AppendLine();
         IEnumerable<GameObject> roots = Host.AllSceneObjects().Where(g => g.transform.parent == null);
         if (under != null)

@@ -206,9 +206,10 @@ public class MainDailyAdsController : MonoBehaviour
                     // and the box is offered at once.
                     if (lastTimeAdsActivated == 1)
                     {
-                        isServerTimeThreadIsDone = true;
+                        // The done flag is set last: Update reads these fields without locking.
                         lastTimeAdsActivated = currentTime;
                         isFirstLoad = true;
+                        isServerTimeThreadIsDone = true;
                         print("First LOAD");
                     }
                     else
@@ -232,7 +233,8 @@ public class MainDailyAdsController : MonoBehaviour
     {
         dailyBonusPanel.SetActive(true);
         boxButton.SetActive(false);
-        dailyBonusText.text = "SORRY, CAN'T CONNECT TO SERVER";
+        dailyBonusText.text = "SORRY, NO SERVER CONNECTION";
+        dailyBonusText.GetComponent<MainScreenTranslator>().Translate();
     }
     void ReadyForAdsRepresentation()
     {

@@ -10,9 +10,9 @@ public class MainScreenTranslator : MonoBehaviour
         Translate();
     }
 
-    private void Translate()
+    public void Translate()
     {
-        // Runs once in Awake; text set after that is not translated.
+        // Runs in Awake, and again when MainDailyAdsController writes its offline message.
         if (Application.systemLanguage == SystemLanguage.Russian)
         {
             if (txtForTranslation.text == "START")

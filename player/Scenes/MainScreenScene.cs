@@ -36,10 +36,11 @@ public static class MainScreenScene
         StartButton start = Make.Add<StartButton>(new GameObject("StartButtonScript"), "transparencyStub", fade, "transparencySpeed", 2f);
         Label(Make.Button("StartButton", canvas, "START", 0, -50, 400, 120, start.LoadEquipScreen));
 
-        OptionsPanel options = BuildOptions(canvas);
-        Label(Make.Button("SettingsButton", canvas, "SETTINGS", 0, -220, 400, 120, () => options.gameObject.SetActive(true)));
-
+        Button settings = Make.Button("SettingsButton", canvas, "SETTINGS", 0, -220, 400, 120, null);
+        Label(settings);
         BuildDailyBonus(canvas, ads);
+        OptionsPanel options = BuildOptions(canvas);
+        settings.onClick.AddListener(() => options.gameObject.SetActive(true));
         // Drawn last, so the fade covers everything when it shows.
         fade.transform.SetAsLastSibling();
     }

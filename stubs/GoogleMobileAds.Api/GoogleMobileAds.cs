@@ -50,11 +50,13 @@ namespace GoogleMobileAds.Api
 
         protected GoogleAd(string adUnitId) { this.adUnitId = adUnitId; }
 
+#pragma warning disable CS0067 // the stand-in never fails to load and never leaves the app
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
+#pragma warning restore CS0067
 
         public void LoadAd(AdRequest request)
         {

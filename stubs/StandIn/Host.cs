@@ -62,6 +62,12 @@ namespace StandIn
         /// <summary>Forgets everything: scenes, assets, objects, time, input and preferences.</summary>
         public static void Reset(string dataPath)
         {
+            // A new run: objects of the last one (which scripts' statics may still hold) read as destroyed.
+            foreach (GameObject g in AllSceneObjects().ToList())
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             roots.Clear();
             scenes.Clear();
             assets.Clear();

@@ -222,7 +222,7 @@ namespace UnityEngine
             for (int i = info.Properties.Count - 1; i >= 0; i--)
             {
                 JsonPropertyInfo p = info.Properties[i];
-                if (!(p.AttributeProvider is FieldInfo f) || f.IsNotSerialized)
+                if (!(p.AttributeProvider is FieldInfo f) || f.IsDefined(typeof(NonSerializedAttribute), false))
                 {
                     info.Properties.RemoveAt(i);
                 }

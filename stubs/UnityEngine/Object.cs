@@ -102,7 +102,6 @@ namespace UnityEngine
         /// <summary>A prefab or other asset: never in a scene, never sent messages.</summary>
         internal bool isAsset;
         internal bool kept;
-        internal bool awakened;
         internal long order;
         private Transform transformValue;
 
