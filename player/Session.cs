@@ -286,6 +286,12 @@ public class Session
         {
             return "zombie " + go.name + " at " + At(go) + " health " + z.GetHealth().ToString("0.##", CultureInfo.InvariantCulture) + " " + z.GetZombieState();
         }
+        TwoDLaserPack.LineBasedLaser line = go.GetComponent<TwoDLaserPack.LineBasedLaser>();
+        TwoDLaserPack.SpriteBasedLaser beam = go.GetComponent<TwoDLaserPack.SpriteBasedLaser>();
+        if (line != null || beam != null)
+        {
+            return "laser " + go.name + ((line != null ? line.laserActive : beam.laserActive) ? " on" : " off");
+        }
         Obstacle o = go.GetComponent<Obstacle>();
         if (o != null)
         {
