@@ -152,11 +152,31 @@ public class Session
             return "no visible object named " + name;
         }
         Vector2 at = ScreenPoint(go);
+        string covered = Covered(go, at);
+        if (covered != null)
+        {
+            return covered;
+        }
         EventSystem.Target(go, null);
         Frame(at, true);
         Frame(at, false);
         EventSystem.Target(null, null);
         return "";
+    }
+
+    /// <summary>A UI object under another raycast target cannot be reached by a finger.</summary>
+    private static string Covered(GameObject go, Vector2 at)
+    {
+        if (!(go.transform is RectTransform))
+        {
+            return null;
+        }
+        GameObject top = EventSystem.RaycastUI(at);
+        if (top == null || top.transform.IsChildOf(go.transform))
+        {
+            return null;
+        }
+        return go.name + " is covered by " + top.name;
     }
 
     /// <summary>Presses at a world point, keeps the pointer there for some seconds, then releases.</summary>
@@ -199,11 +219,19 @@ public class Session
             end = ScreenPoint(target);
         }
         Vector2 begin = ScreenPoint(start);
+        string covered = Covered(start, begin);
+        if (covered != null)
+        {
+            return covered;
+        }
         EventSystem.Target(start, target);
         Frame(begin, true);
+        // The first move is a few pixels, past the drag threshold, while the pointer is still on the start.
+        Vector2 step = (end - begin).normalized * 5;
+        Frame(begin + step, true);
         for (int i = 1; i <= DragFrames; i++)
         {
-            Frame(begin + (end - begin) * ((float)i / DragFrames), true);
+            Frame(begin + step + (end - begin - step) * ((float)i / DragFrames), true);
         }
         Frame(end, false);
         EventSystem.Target(null, null);
@@ -269,7 +297,7 @@ public class Session
             s.Append(new string(' ', depth * 2)).AppendLine(line);
             depth++;
         }
-        if (go.GetComponent<Zombie>() != null)
+        if (go.GetComponent<Zombie>() != null || go.GetComponent<LevelScale>() != null)
         {
             return;
         }
@@ -316,12 +344,21 @@ public class Session
         LevelScale scale = go.GetComponent<LevelScale>();
         if (scale != null)
         {
-            return "level " + go.name + ": " + string.Concat(scale.scaleParts.Select(p => p.color == Color.green ? "#" : "-"));
+            return "level " + go.name + ": " + string.Concat(scale.scaleParts.Select(p => p.color == Color.green || p.sprite != null && p.sprite.name.StartsWith("green") ? "#" : "-"));
         }
         Image image = go.GetComponent<Image>();
-        if (image != null && image.enabled && image.sprite != null && image.color.a > 0.05f && go.transform.childCount == 0)
+        if (image != null && image.enabled && image.sprite != null && image.color.a > 0.05f)
         {
-            return "image " + go.name + ": " + image.sprite.name + (image.color.a < 0.95f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", image.color.a) : "");
+            // A picture a script has set shows its sprite; an unchanged panel with contents is left out.
+            string alpha = image.color.a < 0.95f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", image.color.a) : "";
+            if (image.sprite.name != go.name.Replace("(Clone)", ""))
+            {
+                return "image " + go.name + ": " + image.sprite.name + alpha;
+            }
+            if (go.transform.childCount == 0)
+            {
+                return "image " + go.name + alpha;
+            }
         }
         if (!(go.transform is RectTransform) && go.transform.parent == null && go.GetComponent<SpriteRenderer>() != null
             && go.GetComponents<MonoBehaviour>().Length > 0)

@@ -11,7 +11,7 @@ public class MainScreenTests
     public void EachOptionFlipsItsMarkerAndKeyAndTakesEffect()
     {
         Session s = Play.Start("MainScreen");
-        s.Do("wait 1\nclick SettingsButton\nwait 0.1");
+        s.Do("wait 1\nclick ClosePanelButton\nclick SettingsButton\nwait 0.1");
         Assert.Contains("MusicMarker", s.Show("OptionsPanel"));
         s.Do("click MusicButton\nclick GunSoundsButton\nclick ZombieRoarButton\nclick SoundsButton\nclick SkipIntroButton");
         string panel = s.Show("OptionsPanel");
