@@ -54,7 +54,7 @@ public static class EquipPrefabs
     private static GameObject BuildRow()
     {
         Transform row = Make.Image("InformationRectangle", null, 0, 470, 740, 80, true).transform;
-        Image slot = Make.Image("RowSlot", row, -325, 0, 70, 70);
+        Image slot = Make.Image("RowSlot", row, -325, 0, 70, 70, true);
         Make.Image("EquippedMark", slot.transform, 25, 25, 24, 24).gameObject.SetActive(false);
         Text itemName = Make.Text("ItemName", row, "", -190, 20, 180, 30);
         Image icon = Make.Image("BuyableObjectImage", row, -250, -20, 36, 36);

@@ -1,7 +1,558 @@
-/// <summary>Level prefabs: placeholder until built.</summary>
+using System;
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Level prefabs: every gun's bullet, the spark and explosions, the items, the assistant towers,
+/// bonuses and their carriers, the reward text, the gun and item buttons with their counter, the
+/// timeline label, help panels, fence and nest models and backgrounds.
+/// </summary>
 public static class LevelPrefabs
 {
+    public static GameObject MagnumBullet;
+    public static GameObject Shot;
+    public static GameObject ShotgunBullet;
+    public static GameObject AK47Bullet;
+    public static GameObject MaximBullet;
+    public static GameObject SniperBullet;
+    public static GameObject ATBullet;
+    public static GameObject BazookaBullet;
+    public static GameObject FireBullet;
+    public static GameObject FreezeBullet;
+    public static GameObject GraviBullet;
+    public static GameObject Laser;
+    public static GameObject LaserBullet;
+    public static GameObject Lightning;
+    public static GameObject TeslaBullet;
+    public static GameObject GrenadeBullet;
+    public static GameObject BulletSpark;
+
+    public static GameObject Exploison;
+    public static GameObject FreezeExploison;
+    public static GameObject GraviExploison;
+    public static GameObject KamikazeExploison;
+    public static GameObject ExploisonKamiZombie;
+
+    public static GameObject Mine;
+    public static GameObject SmallFence;
+    public static GameObject SmallElectricFence;
+    public static GameObject MonkeyFighter;
+    public static GameObject Spikes;
+    public static GameObject MonkeyKamikazeAim;
+    public static GameObject MonkeyKamikaze;
+    public static GameObject AirStrikeAim;
+    public static GameObject AirStrikeRocket;
+    public static GameObject Blitz;
+    public static GameObject Repair;
+    public static GameObject Napalm;
+
+    public static GameObject ShmeiserAssistant;
+    public static GameObject FreezeAssistant;
+    public static GameObject GrenadeAssistant;
+    public static GameObject AntiAirAssistant;
+
+    public static GameObject RewardText;
+    public static GameObject KillBonus;
+    public static GameObject AirBonus;
+    public static GameObject RandomFlyBonusCarrier;
+    public static GameObject SineFlyingBonusCarrier;
+
+    public static List<GameObject> GunButtons;
+    public static List<GameObject> ItemButtons;
+    public static GameObject AmmountCounter;
+    public static GameObject WaveLabel;
+
+    /// <summary>Help panels for levels 1, 16, 21, 26, 41 and 51 (LevelNumber 0, 15, 20, 25, 40, 50).</summary>
+    public static GameObject[] HelpPanels;
+    /// <summary>Fence models for fence levels 0, 1, 3, 5 and nest models for 0, 2, 3, 4.</summary>
+    public static GameObject[] Fences;
+    public static GameObject[] Nests;
+    /// <summary>City, forest, jungle and desert.</summary>
+    public static GameObject[] Backgrounds;
+
     public static void Register()
     {
+        Effects();
+        Bullets();
+        Items();
+        Assistants();
+        Bonuses();
+        Buttons();
+        Models();
+    }
+
+    private static GameObject Prefab(string name, Func<GameObject> build)
+    {
+        return Host.Asset("Level/" + name, build);
+    }
+
+    /// <summary>
+    /// A bullet: sprite, trigger box, a kinematic body (so it meets static colliders too) and the
+    /// audio source Bullet requires.
+    /// </summary>
+    private static GameObject Projectile(string name, float w, float h)
+    {
+        GameObject go = new GameObject(name);
+        Make.Sprite(go, 5);
+        Make.Box(go, w, h, true);
+        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        go.AddComponent<AudioSource>().playOnAwake = false;
+        return go;
+    }
+
+    private static void Effects()
+    {
+        BulletSpark = Prefab("BulletSpark", () =>
+        {
+            GameObject go = new GameObject("BulletSpark");
+            Make.Sprite(go, 6);
+            go.AddComponent<BulletSpark>();
+            return go;
+        });
+        Laser = Prefab("Laser", () =>
+        {
+            GameObject go = new GameObject("Laser");
+            go.AddComponent<LineRenderer>();
+            go.AddComponent<TwoDLaserPack.LineBasedLaser>();
+            return go;
+        });
+        Lightning = Prefab("Lightning", () =>
+        {
+            GameObject go = new GameObject("Lightning");
+            go.AddComponent<DigitalRuby.ThunderAndLightning.LightningBoltPathScript>();
+            return go;
+        });
+        Exploison = Prefab("Exploison", () =>
+        {
+            GameObject go = Blast("Exploison", 1.5f);
+            go.AddComponent<Exploison>();
+            return go;
+        });
+        KamikazeExploison = Prefab("KamikazeExploison", () =>
+        {
+            GameObject go = Blast("KamikazeExploison", 2f);
+            go.AddComponent<Exploison>();
+            return go;
+        });
+        ExploisonKamiZombie = Prefab("ExploisonKamiZombie", () =>
+        {
+            GameObject go = Blast("ExploisonKamiZombie", 1.5f);
+            go.AddComponent<ExploisonKamiZombie>();
+            return go;
+        });
+        FreezeExploison = Prefab("FreezeExploison", () =>
+        {
+            GameObject go = Blast("FreezeExploison", 1.5f);
+            Make.Add<FreezeExploison>(go, "freezeTime", 3f);
+            return go;
+        });
+        GraviExploison = Prefab("GraviExploison", () =>
+        {
+            GameObject go = Blast("GraviExploison", 1.5f);
+            Make.Add<GraviExploison>(go, "graviDistance", 3f, "graviSpeed", 6f);
+            return go;
+        });
+    }
+
+    /// <summary>An explosion: sprite, trigger circle and a kinematic body (the kamikaze blast hits the static fence).</summary>
+    private static GameObject Blast(string name, float radius)
+    {
+        GameObject go = new GameObject(name);
+        Make.Sprite(go, 7);
+        Make.Circle(go, radius);
+        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        return go;
+    }
+
+    private static void Bullets()
+    {
+        MagnumBullet = Prefab("MagnumBullet", () =>
+        {
+            GameObject go = Projectile("MagnumBullet", 0.3f, 0.3f);
+            Make.Add<MagnumBullet>(go, "bulletSpeed", 40f);
+            return go;
+        });
+        Shot = Prefab("Shot", () =>
+        {
+            GameObject go = new GameObject("Shot");
+            Make.Sprite(go, 5);
+            Make.Circle(go, 0.2f);
+            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            go.AddComponent<AudioSource>().playOnAwake = false;
+            Make.Add<Shot>(go, "bulletSpeed", 40f);
+            return go;
+        });
+        // Only a spawner: it lives one physics step and makes the pellets.
+        ShotgunBullet = Prefab("ShotgunBullet", () =>
+        {
+            GameObject go = new GameObject("ShotgunBullet");
+            go.AddComponent<AudioSource>().playOnAwake = false;
+            Make.Add<ShotgunBullet>(go, "bulletSpeed", 40f, "shotPrefab", Shot);
+            return go;
+        });
+        AK47Bullet = Prefab("AK47Bullet", () =>
+        {
+            GameObject go = Projectile("AK47Bullet", 0.3f, 0.3f);
+            Make.Add<AK47Bullet>(go, "bulletSpeed", 40f);
+            return go;
+        });
+        MaximBullet = Prefab("MaximBullet", () =>
+        {
+            GameObject go = Projectile("MaximBullet", 0.3f, 0.3f);
+            Make.Add<MaximBullet>(go, "bulletSpeed", 40f);
+            return go;
+        });
+        SniperBullet = Prefab("SniperBullet", () =>
+        {
+            GameObject go = Projectile("SniperBullet", 0.6f, 0.2f);
+            GameObject hide = Make.World("SniperBulletHide", go.transform, -0.5f, 0);
+            Make.Sprite(hide, 5);
+            hide.AddComponent<SniperBulletHide>();
+            Make.Add<SniperBullet>(go, "bulletSpeed", 40f);
+            return go;
+        });
+        ATBullet = Prefab("ATBullet", () =>
+        {
+            GameObject go = Projectile("ATBullet", 0.4f, 0.3f);
+            Make.Add<ATBullet>(go, "bulletSpeed", 45f);
+            return go;
+        });
+        BazookaBullet = Prefab("BazookaBullet", () =>
+        {
+            GameObject go = Projectile("BazookaBullet", 0.6f, 0.3f);
+            Make.Add<BazookaBullet>(go, "bulletSpeed", 20f);
+            return go;
+        });
+        FireBullet = Prefab("FireBullet", () =>
+        {
+            // The flame reaches 4 units ahead of the muzzle.
+            GameObject go = Projectile("FireBullet", 4f, 1.2f);
+            go.GetComponent<BoxCollider2D>().offset = new Vector2(2f, 0);
+            Make.Add<FireBullet>(go, "bulletSpeed", 0f, "speed", 10f);
+            return go;
+        });
+        FreezeBullet = Prefab("FreezeBullet", () =>
+        {
+            GameObject go = Projectile("FreezeBullet", 0.4f, 0.4f);
+            Make.Add<FreezeBullet>(go, "bulletSpeed", 20f);
+            return go;
+        });
+        GraviBullet = Prefab("GraviBullet", () =>
+        {
+            GameObject go = Projectile("GraviBullet", 0.4f, 0.4f);
+            Make.Add<GraviBullet>(go, "bulletSpeed", 20f);
+            return go;
+        });
+        LaserBullet = Prefab("LaserBullet", () =>
+        {
+            GameObject go = Projectile("LaserBullet", 0.5f, 0.5f);
+            Make.Add<LaserBullet>(go, "bulletSpeed", 0f, "speed", 10f, "laserPrefab", Laser);
+            return go;
+        });
+        TeslaBullet = Prefab("TeslaBullet", () =>
+        {
+            GameObject go = Projectile("TeslaBullet", 0.5f, 0.5f);
+            Make.Add<TeslaBullet>(go, "bulletSpeed", 0f, "speed", 10f, "lightningPrefab", Lightning);
+            return go;
+        });
+        GrenadeBullet = Prefab("GrenadeBullet", () =>
+        {
+            GameObject go = Projectile("GrenadeBullet", 0.3f, 0.3f);
+            Make.Add<GrenadeBullet>(go, "bulletSpeed", 0f, "flyDuration", 1f);
+            return go;
+        });
+    }
+
+    /// <summary>A placeable item: sprite and a box that is a trigger while it is carried.</summary>
+    private static GameObject Item(string name, float w, float h)
+    {
+        GameObject go = new GameObject(name);
+        Make.Sprite(go, 3);
+        Make.Box(go, w, h, true);
+        return go;
+    }
+
+    private static void Items()
+    {
+        Mine = Prefab("Mine", () =>
+        {
+            GameObject go = Item("Mine", 0.8f, 0.4f);
+            Make.Add<Mine>(go, "durability", 10f);
+            return go;
+        });
+        SmallFence = Prefab("SmallFence", () =>
+        {
+            GameObject go = Item("SmallFence", 0.6f, 1.4f);
+            Make.Add<SmallFence>(go, "durability", 300f);
+            return go;
+        });
+        SmallElectricFence = Prefab("SmallElectricFence", () =>
+        {
+            GameObject go = Item("SmallElectricFence", 0.6f, 1.4f);
+            GameObject top = Make.World("FirstPathPoint", go.transform, 0, 0.6f);
+            GameObject bottom = Make.World("SecondPathPoint", go.transform, 0, -0.6f);
+            Make.Add<SmallElectricFence>(go, "durability", 300f, "damage", 2f, "hitTime", 0.5f,
+                "lightningPrefab", Lightning, "firstPathPoint", top, "secondPathPoint", bottom);
+            return go;
+        });
+        MonkeyFighter = Prefab("MonkeyFighter", () =>
+        {
+            GameObject go = Item("MonkeyFighter", 0.8f, 1.2f);
+            go.AddComponent<Animator>();
+            Make.Add<AgressiveObstacle>(go, "durability", 300f, "damage", 3f, "hitTime", 1f);
+            return go;
+        });
+        Spikes = Prefab("Spikes", () =>
+        {
+            GameObject go = Item("Spikes", 1.5f, 0.4f);
+            go.AddComponent<Animator>();
+            Make.Add<Spikes>(go, "durability", 100f, "poisonTime", 3f, "poisonDamage", 1f, "hideAppearTime", 2f);
+            return go;
+        });
+        MonkeyKamikazeAim = Prefab("MonkeyKamikazeAim", () =>
+        {
+            GameObject go = Item("MonkeyKamikazeAim", 1f, 1f);
+            Make.Add<MonkeyKamikazeAim>(go, "durability", 1f);
+            return go;
+        });
+        MonkeyKamikaze = Prefab("MonkeyKamikaze", () =>
+        {
+            GameObject go = new GameObject("MonkeyKamikaze");
+            Make.Sprite(go, 6);
+            Make.Add<MonkeyKamikaze>(go, "speed", 12f);
+            return go;
+        });
+        AirStrikeAim = Prefab("AirStrikeAim", () =>
+        {
+            GameObject go = Item("AirStrikeAim", 1f, 1f);
+            Make.Add<AirStrikeAim>(go, "durability", 1f);
+            return go;
+        });
+        AirStrikeRocket = Prefab("AirStrikeRocket", () =>
+        {
+            GameObject go = new GameObject("AirStrikeRocket");
+            Make.Sprite(go, 6);
+            Make.Add<AirStrikeRocket>(go, "speed", 15f);
+            return go;
+        });
+        Blitz = Prefab("Blitz", () =>
+        {
+            GameObject go = new GameObject("Blitz");
+            Make.Add<Blitz>(go, "blitzTime", 10f);
+            return go;
+        });
+        Repair = Prefab("Repair", () =>
+        {
+            GameObject go = new GameObject("Repair");
+            go.AddComponent<Repair>();
+            return go;
+        });
+        Napalm = Prefab("Napalm", () =>
+        {
+            GameObject go = new GameObject("Napalm");
+            Make.Add<Napalm>(go, "damage", 10f);
+            return go;
+        });
+    }
+
+    private static void Assistants()
+    {
+        // assistantType is the index in AssistantsManager's list: Shmeiser, Freeze, Grenade, AntiAir.
+        ShmeiserAssistant = Tower("ShmeiserAssistant", 0, false, AK47Bullet);
+        FreezeAssistant = Tower("FreezeAssistant", 1, false, FreezeBullet);
+        GrenadeAssistant = Tower("GrenadeAssistant", 2, false, GrenadeBullet);
+        AntiAirAssistant = Tower("AntiAirAssistant", 3, true, ATBullet);
+    }
+
+    /// <summary>An assistant tower: body, hands that turn to the target, and the fire point on the hands.</summary>
+    private static GameObject Tower(string name, int type, bool antiAir, GameObject bullet)
+    {
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 2);
+            GameObject hands = Make.World("Hands", go.transform, 0.2f, 0.3f);
+            Make.Sprite(hands, 3);
+            GameObject firePoint = Make.World("FirePoint", hands.transform, 0.9f, 0);
+            Make.Add<AsistantTower>(go, "bulletPrefab", bullet, "firePointObj", firePoint.transform,
+                "handsWithGunRotationPoint", hands.transform, "isAntiAir", antiAir, "assistantType", type);
+            return go;
+        });
+    }
+
+    private static void Bonuses()
+    {
+        RewardText = Prefab("RewardText", () =>
+        {
+            GameObject go = GameObject.CreateUI("RewardText");
+            ((RectTransform)go.transform).sizeDelta = new Vector2(300, 60);
+            Text t = go.AddComponent<Text>();
+            t.raycastTarget = false;
+            t.fontSize = 36;
+            Make.Add<RewardText>(go, "destroyTime", 2f);
+            return go;
+        });
+        KillBonus = Prefab("KillBonus", () =>
+        {
+            GameObject go = Drop("KillBonus");
+            Make.Add<ImageBulletList>(go);
+            Make.Add<KillBonus>(go, "flyDuration", 1f, "liveTime", 6f, "reward", 25);
+            return go;
+        });
+        AirBonus = Prefab("AirBonus", () =>
+        {
+            GameObject go = Drop("AirBonus");
+            Make.Add<ItemSlotImages>(go);
+            Make.Add<AirBonus>(go, "flyDuration", 1f, "liveTime", 6f, "reward", 50);
+            return go;
+        });
+        RandomFlyBonusCarrier = Prefab("RandomFlyBonusCarrier", () =>
+        {
+            GameObject go = new GameObject("RandomFlyBonusCarrier");
+            Make.Sprite(go, 4);
+            Make.Box(go, 1.2f, 0.8f, true);
+            Make.Add<RandomFlyBonusCarrier>(go, "hoveringTime", 1.5f, "speed", 3f, "movesNumber", 3, "bonusPrefab", AirBonus);
+            return go;
+        });
+        SineFlyingBonusCarrier = Prefab("SineFlyingBonusCarrier", () =>
+        {
+            GameObject go = new GameObject("SineFlyingBonusCarrier");
+            Make.Sprite(go, 4);
+            Make.Box(go, 1.2f, 0.8f, true);
+            Make.Add<SineFlyingBonusCarrier>(go, "frequency", 20f, "magnitude", 0.05f, "moveSpeed", 3f, "bonusPrefab", AirBonus);
+            return go;
+        });
+    }
+
+    /// <summary>A falling bonus: trigger box for the tap, animator (coin), and its picture as child 0.</summary>
+    private static GameObject Drop(string name)
+    {
+        GameObject go = new GameObject(name);
+        Make.Box(go, 0.8f, 0.8f, true);
+        go.AddComponent<Animator>();
+        GameObject image = Make.World("Image", go.transform, 0, 0);
+        Make.Sprite(image, 8);
+        return go;
+    }
+
+    private static void Buttons()
+    {
+        AmmountCounter = Prefab("AmmountCounter", () =>
+        {
+            GameObject go = Make.Ui("AmmountCounter", null, 35, -35, 50, 36);
+            go.AddComponent<Image>().raycastTarget = false;
+            Make.Text("AmmountText", go.transform, "0", 0, 0, 50, 36);
+            go.AddComponent<AmmountCounter>();
+            return go;
+        });
+        GunButtons = new List<GameObject>();
+        foreach (GunType gun in Enum.GetValues(typeof(GunType)))
+        {
+            if (gun == GunType.NoWeapon)
+            {
+                continue;
+            }
+            GunButtons.Add(Prefab(gun + "Button", () =>
+            {
+                Button b = Make.Button(gun + "Button", null, null, 0, 0, 100, 100, null);
+                Make.Add<GunButtonInformation>(b.gameObject, "gunType", gun);
+                b.gameObject.AddComponent<GunButton>();
+                return b.gameObject;
+            }));
+        }
+        ItemButtons = new List<GameObject>();
+        foreach (ItemType item in Enum.GetValues(typeof(ItemType)))
+        {
+            if (item == ItemType.NoItem)
+            {
+                continue;
+            }
+            ItemButtons.Add(Prefab(item + "Button", () => ItemButton(item)));
+        }
+        WaveLabel = Prefab("WaveLabel", () => Make.Image("WaveLabel", null, 0, 0, 16, 40).gameObject);
+    }
+
+    /// <summary>
+    /// An item button: its press is an EventTrigger PointerDown entry calling
+    /// TestExampleButton.OnButtonDown with the item's name, as set in the inspector. The Blitz
+    /// button carries the BlitzTimer text.
+    /// </summary>
+    private static GameObject ItemButton(ItemType item)
+    {
+        Button b = Make.Button(item + "Button", null, null, 0, 0, 100, 100, null);
+        GameObject go = b.gameObject;
+        Make.Add<ItemButtonInformation>(go, "itemType", item);
+        TestExampleButton handler = go.AddComponent<TestExampleButton>();
+        EventTrigger trigger = go.AddComponent<EventTrigger>();
+        EventTrigger.Entry down = new EventTrigger.Entry();
+        down.eventID = EventTriggerType.PointerDown;
+        string name = item.ToString();
+        down.callback.AddListener(data => handler.OnButtonDown(name));
+        trigger.triggers.Add(down);
+        if (item == ItemType.Blitz)
+        {
+            Text timer = Make.Text("BlitzTimer", go.transform, "", 0, 0, 100, 100);
+            timer.fontSize = 40;
+            timer.gameObject.AddComponent<BlitzTimer>();
+        }
+        return go;
+    }
+
+    private static void Models()
+    {
+        string[] levels = { "1", "16", "21", "26", "41", "51" };
+        HelpPanels = new GameObject[levels.Length];
+        for (int i = 0; i < levels.Length; i++)
+        {
+            string name = "HelpPanelLvl" + levels[i];
+            HelpPanels[i] = Prefab(name, () => Make.Image(name, null, 0, 0, 1000, 550).gameObject);
+        }
+        // Models sit relative to FenceAndNestRepresentation at the origin: the fence over the
+        // MainBarrier collider, the nest behind it.
+        string[] fences = { "FenceLv0", "FenceLv1", "FenceLv3", "FenceLv5" };
+        Fences = new GameObject[fences.Length];
+        for (int i = 0; i < fences.Length; i++)
+        {
+            string name = fences[i];
+            Fences[i] = Prefab(name, () =>
+            {
+                GameObject go = Make.World(name, null, 0, -1.5f);
+                go.transform.localScale = new Vector3(1f, 6.2f, 1f);
+                Make.Sprite(go, 2);
+                return go;
+            });
+        }
+        string[] nests = { "NestLv0", "NestLv2", "NestLv3", "NestLv4" };
+        Nests = new GameObject[nests.Length];
+        for (int i = 0; i < nests.Length; i++)
+        {
+            string name = nests[i];
+            Nests[i] = Prefab(name, () =>
+            {
+                GameObject go = Make.World(name, null, -5.8f, -2f);
+                Make.Sprite(go, 1);
+                GameObject bottom = Make.World("BottomPosition", go.transform, 0, -0.6f);
+                GameObject top = Make.World("TopPosition", go.transform, 0, 1.4f);
+                Make.Add<AssistantNestPlacement>(go, "bottomPosition", bottom.transform, "topPosition", top.transform);
+                return go;
+            });
+        }
+        string[] backgrounds = { "CityBackground", "ForestBackground", "JungleBackground", "DesertBackground" };
+        Backgrounds = new GameObject[backgrounds.Length];
+        for (int i = 0; i < backgrounds.Length; i++)
+        {
+            string name = backgrounds[i];
+            Backgrounds[i] = Prefab(name, () =>
+            {
+                // Fills the camera's view (x -10.2..13.2, y -5.5..7.7).
+                GameObject go = Make.World(name, null, 1.5f, 1.1f);
+                go.transform.localScale = new Vector3(23.4f, 13.2f, 1f);
+                Make.Sprite(go, -10);
+                return go;
+            });
+        }
     }
 }

@@ -360,7 +360,7 @@ public class Session
                 return "image " + go.name + alpha;
             }
         }
-        if (!(go.transform is RectTransform) && go.transform.parent == null && go.GetComponent<SpriteRenderer>() != null
+        if (!(go.transform is RectTransform) && go.transform.parent == null && go.GetComponentInChildren<SpriteRenderer>() != null
             && go.GetComponents<MonoBehaviour>().Length > 0)
         {
             return "object " + go.name + " at " + At(go);

@@ -593,6 +593,7 @@ public class TouchManager : MonoBehaviour
             // assigns the slot, and the Destroy call there acts on an object that is already gone.
             Destroy(instantiatedSlot);//cuando el puntero no está sobre ninguna slot se eliminará el prefab que seguía el mouse (por supuesto que se eliminará en la primera iteración)
         }
+        catchedGunType = GunType.NoWeapon;
         SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.error);
         return;//cuando el puntero no establece ninguna posición con slots
     }
@@ -632,6 +633,7 @@ public class TouchManager : MonoBehaviour
             // is destroyed before later slots are tested.
             Destroy(instantiatedSlot);//cuando el puntero no está sobre ninguna slot se eliminará el prefab que seguía el mouse (por supuesto que se eliminará en la primera iteración)
         }
+        catchedItemType = ItemType.NoItem;
         SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.error);
         return;//cuando el puntero no establece ninguna posición con slots
 
@@ -698,6 +700,7 @@ public class TouchManager : MonoBehaviour
             // is already destroyed by the time a later slot matches.
             Destroy(instantiatedSlot);//cuando el puntero no está sobre ninguna slot se eliminará el prefab que seguía el mouse (por supuesto que se eliminará en la primera iteración)
         }
+        catchedAssistantType = AssistantType.NoAssistant;
         SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.error);
         AssistantsManager.Instance.SaveToFile();
         return;//cuando el puntero no establece ninguna posición con slots

@@ -13,7 +13,13 @@ public class SceneTests
     [InlineData("LaserDemo")]
     public void SceneOpensAndRunsWithoutError(string scene)
     {
-        Session s = Play.Start(scene, ("prefs.json", "{\"LevelNumber\":1,\"OpenedLevel\":1}"));
+        string data = Play.Data(("prefs.json", "{\"LevelNumber\":1,\"OpenedLevel\":1}"));
+        if (scene == "Main")
+        {
+            // A level is entered from the equipment screen, whose managers write the first saves.
+            Play.Open("EquipScreen", data).Do("wait 0.1");
+        }
+        Session s = Play.Open(scene, data);
         s.Do("wait 1");
         Assert.Equal(scene, s.Scene);
         Assert.True(Host.Errors.Count == 0, Play.Errors());

@@ -41,7 +41,8 @@ public static class EquipScreenScene
         Make.Add<ItemSlotImages>(holders);
         Make.Add<AssistantSlotImages>(holders);
 
-        Make.Image("Background", canvas, 0, 0, 1920, 1080);
+        // A drop target under everything, so a slot dragged off onto the screen is let go.
+        Make.Image("Background", canvas, 0, 0, 1920, 1080, true).gameObject.AddComponent<GunPointer>();
         RectTransform scrollView = BuildList(canvas, ui, touch);
         BuildSlots(canvas, ui);
         BuildTopBar(canvas, ui, buttons);
@@ -226,10 +227,13 @@ public static class EquipScreenScene
         return map;
     }
 
-    /// <summary>The shared dialog: its message, the confirm button (listeners added by the scripts) and cancel.</summary>
+    /// <summary>
+    /// The shared dialog, modal over the whole screen: its message, the confirm button (listeners
+    /// added by the scripts) and cancel.
+    /// </summary>
     private static GameObject BuildConfirmationWindow(Transform canvas)
     {
-        GameObject window = Make.Image("ConfirmationWindow", canvas, 0, 0, 900, 500, true).gameObject;
+        GameObject window = Make.Image("ConfirmationWindow", canvas, 0, 0, 1920, 1080, true).gameObject;
         ConfirmationWindow script = window.AddComponent<ConfirmationWindow>();
         Text text = Make.Text("ConfirmationText", window.transform, "", 0, 80, 800, 200);
         Button confirm = Make.Button("ConfirmButton", window.transform, null, -150, -150, 200, 100, null);

@@ -617,6 +617,7 @@ namespace StandIn
                         if (c is Behaviour b && enabledState.Remove(b)) Call(b, "OnDisable");
                     }
                 }
+                if (!unloading) Physics2D.Removing(all);
                 foreach (GameObject g in all)
                 {
                     foreach (Component c in g.components.ToArray())

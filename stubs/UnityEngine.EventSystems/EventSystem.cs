@@ -217,7 +217,7 @@ namespace UnityEngine.EventSystems
             else if (!held && wasHeld && pointer != null)
             {
                 pointer.position = position;
-                GameObject hit = forcedDrop != null ? forcedDrop : forcedPress != null ? forcedPress : RaycastUI(position);
+                GameObject hit = forcedDrop != null ? forcedDrop : forcedPress != null && !pointer.dragging ? forcedPress : RaycastUI(position);
                 Each<IPointerUpHandler>(pointer.pointerPress, h => h.OnPointerUp(pointer));
                 GameObject clickOwner;
                 Handler<IPointerClickHandler>(hit, out clickOwner);

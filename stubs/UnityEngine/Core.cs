@@ -231,6 +231,12 @@ namespace UnityEngine
                     Func<object, object> get = p.Get;
                     p.Get = o => get(o) ?? "";
                 }
+                else if (f.FieldType == typeof(string[]))
+                {
+                    // Unity writes a null element of a string array as "" too.
+                    Func<object, object> get = p.Get;
+                    p.Get = o => get(o) is string[] a ? Array.ConvertAll(a, s => s ?? "") : null;
+                }
             }
             foreach (FieldInfo f in info.Type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
             {

@@ -1,7 +1,7 @@
 // Stand-in for Unity's 2D physics: box and circle colliders tested for overlap every fixed step
 // (axis-aligned; rotation is ignored), trigger messages for any pair where one is a trigger, and
-// collision messages for two solid colliders where one has a Rigidbody2D. Bodies are not pushed
-// apart: the scripts move everything themselves.
+// collision messages for two solid colliders; as in Unity, only pairs where at least one collider
+// has a Rigidbody2D meet at all. Bodies are not pushed apart: the scripts move everything themselves.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -219,7 +219,7 @@ namespace UnityEngine
                     Rigidbody2D rb = b.attachedRigidbody;
                     if (a.gameObject == b.gameObject || ra != null && ra == rb || Ignored(a, b)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!trigger && ra == null && rb == null) continue;
+                    if (ra == null && rb == null) continue;
                     if (a.Overlaps(b)) now[(a, b)] = trigger;
                 }
             }
@@ -233,6 +233,23 @@ namespace UnityEngine
             {
                 if (!before.ContainsKey(pair.Key)) Notify(pair.Key.Item1, pair.Key.Item2, pair.Value, "Enter2D");
                 else if (pair.Value) Notify(pair.Key.Item1, pair.Key.Item2, true, "Stay2D");
+            }
+        }
+
+        /// <summary>
+        /// Destroyed objects end their contacts at once, while they still exist, as Unity sends the
+        /// exit messages when a collider is destroyed (Physics2D.callbacksOnDisable).
+        /// </summary>
+        internal static void Removing(List<GameObject> objects)
+        {
+            HashSet<GameObject> gone = new HashSet<GameObject>(objects);
+            foreach (KeyValuePair<(Collider2D, Collider2D), bool> pair in contacts.ToList())
+            {
+                if (gone.Contains(pair.Key.Item1.gameObject) || gone.Contains(pair.Key.Item2.gameObject))
+                {
+                    contacts.Remove(pair.Key);
+                    Notify(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit2D");
+                }
             }
         }
 
