@@ -228,9 +228,14 @@ public static class LevelPrefabs
         });
         FireBullet = Prefab("FireBullet", () =>
         {
-            // The flame reaches 4 units ahead of the muzzle.
-            GameObject go = Projectile("FireBullet", 4f, 1.2f);
-            go.GetComponent<BoxCollider2D>().offset = new Vector2(2f, 0);
+            // The flame reaches 6 units ahead of the muzzle, past the fence. The stand-in does not
+            // turn colliders, so its hit area is a circle on a child that turns with the flame:
+            // 3 to 6 units along the aim, where the zombies at the fence stand.
+            GameObject go = new GameObject("FireBullet");
+            Make.Sprite(go, 5);
+            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            go.AddComponent<AudioSource>().playOnAwake = false;
+            Make.Circle(Make.World("Flame", go.transform, 4.5f, 0), 1.5f);
             Make.Add<FireBullet>(go, "bulletSpeed", 0f, "speed", 10f);
             return go;
         });
@@ -477,8 +482,9 @@ public static class LevelPrefabs
 
     /// <summary>
     /// An item button: its press is an EventTrigger PointerDown entry calling
-    /// TestExampleButton.OnButtonDown with the item's name, as set in the inspector. The Blitz
-    /// button carries the BlitzTimer text.
+    /// TestExampleButton.OnButtonDown with the item's name, as set in the inspector (the entry
+    /// takes event data, so a closure passes the name; clones keep calling the prefab's handler,
+    /// which keeps no state). The Blitz button carries the BlitzTimer text.
     /// </summary>
     private static GameObject ItemButton(ItemType item)
     {
@@ -519,8 +525,8 @@ public static class LevelPrefabs
             string name = fences[i];
             Fences[i] = Prefab(name, () =>
             {
-                GameObject go = Make.World(name, null, 0, -1.5f);
-                go.transform.localScale = new Vector3(1f, 6.2f, 1f);
+                GameObject go = Make.World(name, null, -3.5f, -1.8f);
+                go.transform.localScale = new Vector3(1f, 5.6f, 1f);
                 Make.Sprite(go, 2);
                 return go;
             });

@@ -49,7 +49,7 @@ public class AgressiveObstacle : SmallFence
             BoxCollider2D zombieCollider = collision.gameObject.GetComponent<BoxCollider2D>();
             // Zombies whose edge is below this obstacle's bottom are ignored so they pass by
             // instead of fighting it.
-            float zombieTopCoordY = transform.position.y - zombieCollider.size.y / 2;
+            float zombieTopCoordY = collision.gameObject.transform.position.y - zombieCollider.size.y / 2;
             if(bottomCoordY < zombieTopCoordY)
             {
                 Zombie zombie = collision.gameObject.GetComponent<Zombie>();

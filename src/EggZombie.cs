@@ -38,6 +38,7 @@ public class EggZombie : Zombie
 
     protected override void ZombieDeath()
     {
+        isDying = true;
         // This is only true while the egg is still parented, which means it was killed before
         // being dropped.
         if (GetComponentInParent<EggCarrierZombie>() != null)

@@ -12,7 +12,6 @@ public class FreezeBullet : Bullet
 
     protected override void Start()
     {
-        bulletPower = ActiveGun.Instance.GetGunPower();      
     }
 
     /// <summary>

@@ -11,7 +11,8 @@ public class MainBarrier : Obstacle
     private void Awake()
     {
         Instance = this;
-        // Taken in Awake, before any damage, so it holds the value set in the inspector.
+        // The fence level's durability, worked out by MoneyAndMainFenceManager (awake before it).
+        durability = MoneyAndMainFenceManager.mainFenceDurability;
         initialDurability = GetDurability();
         // The barrier's right edge on x, using half the collider width from its centre.
         rightContactPointCoordX = transform.position.x + GetComponent<BoxCollider2D>().size.x / 2;

@@ -39,9 +39,8 @@ public class MoneyAndMainFenceManager : MonoBehaviour
             SerializedMoneyAndFence money = JsonUtility.FromJson<SerializedMoneyAndFence>(dataFile);
             gold = money.gold;
             mainFenceLevel = money.mainFenceLevel;
-            // Durability is the saved value plus 750 per level; saved 1000 at level 2 gives 2500.
-            // SaveToFile writes back this total, so every load adds the bonus again.
-            mainFenceDurability = money.mainFenceDurability + 750 * mainFenceLevel; //0 - 1000, 1 - 1750 i tak dalej
+            // Durability is 1000 plus 750 per level; level 2 gives 2500.
+            mainFenceDurability = 1000 + 750 * mainFenceLevel; //0 - 1000, 1 - 1750 i tak dalej
             // Levels above 3 give two assistant slots and levels 2 to 3 give one; otherwise the
             // count stays at its earlier or default value. It is derived each load and not saved.
             if (mainFenceLevel > 3)

@@ -65,6 +65,7 @@ public class WavesManager : MonoBehaviour
         // or waves[currenDelayID + 1] runs past the end.
         waveDelay = zwaves.timeBetweenWaves;
         totalTime = 0f;
+        timer = 0f;
     }
 
     /// <summary>

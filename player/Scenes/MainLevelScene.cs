@@ -11,7 +11,9 @@ using UnityEngine.UI;
 /// <remarks>
 /// The camera ends at (1.5, 1.06) with size 6.6 (CanvasScaler, 16:9), so the view is x -10.2..13.2,
 /// y -5.5..7.7. Zombies walk left in the ground band y -3.56..1.05 from x > 8.94 and stop at the
-/// fence, whose right edge is at x 0.5; the hand with the gun stands far left at (-8.5, 2.45).
+/// fence, whose right edge is at x -3: the scripts' turning points lie right of it (stingers hover
+/// at x -2.4..-0.9, carriers and divers turn at 0.6, jumpers leap at 2.6), the nest (-5.8) and the
+/// hand with the gun (-8.5, 2.45) left of it. Its top (1) lets the fliers (y 1.64 and up) pass.
 /// </remarks>
 public static class MainLevelScene
 {
@@ -34,8 +36,9 @@ public static class MainLevelScene
         Make.Add<GunManager>(new GameObject("GunManager"), "activeGunSprite", gunSprite);
 
         Hud(canvas, buttons);
-        Panels(canvas, buttons, ads);
+        // The help window lies under the pause, win and lose panels: a pause during it shows on top.
         HelpWindow(canvas);
+        Panels(canvas, buttons, ads);
         GameObject loading = Loading(canvas);
         Make.Add<GameManager>(new GameObject("GameManager"), "killBonusPrefab", LevelPrefabs.KillBonus,
             "sineCarrierPrefab", LevelPrefabs.SineFlyingBonusCarrier, "randomCarrierPrefab", LevelPrefabs.RandomFlyBonusCarrier,
@@ -75,8 +78,8 @@ public static class MainLevelScene
         Make.Add<LevelsNameHolder>(new GameObject("LevelsNameHolder"));
 
         // The ground band the zombies walk in: x from the fence to the view's right edge.
-        GameObject coordinates = Make.World("CoordinatesManager", null, 6.85f, -1.255f);
-        Make.Box(coordinates, 12.7f, 4.61f, true);
+        GameObject coordinates = Make.World("CoordinatesManager", null, 5.1f, -1.255f);
+        Make.Box(coordinates, 16.2f, 4.61f, true);
         Make.Add<CoordinatesManager>(coordinates);
         return ads;
     }
@@ -121,12 +124,12 @@ public static class MainLevelScene
             "nestLv0", LevelPrefabs.Nests[0], "nestLv2", LevelPrefabs.Nests[1],
             "nestLv3", LevelPrefabs.Nests[2], "nestLv4", LevelPrefabs.Nests[3]);
 
-        // The fence the zombies walk into: x -0.5..0.5, y -4.6..1.6, covering the ground band and
-        // the feet of the lowest zombies (a zombie whose bottom is below its bottom passes by).
-        GameObject barrier = Make.World("MainBarrier", null, 0, -1.5f);
-        Make.Box(barrier, 1f, 6.2f);
-        Make.Add<MainBarrier>(barrier, "durability", 1000f);
-        GameObject bar = Make.World("FenceEnergyBar", null, 0, 2.3f);
+        // The fence the zombies walk into: x -4..-3, y -4.6..1, covering the ground band and the
+        // feet of the lowest zombies (a zombie whose bottom is below its bottom passes by).
+        GameObject barrier = Make.World("MainBarrier", null, -3.5f, -1.8f);
+        Make.Box(barrier, 1f, 5.6f);
+        barrier.AddComponent<MainBarrier>();
+        GameObject bar = Make.World("FenceEnergyBar", null, -3.5f, 1.4f);
         bar.transform.localScale = new Vector3(1.5f, 0.2f, 1f);
         Make.Sprite(bar, 9);
         bar.AddComponent<_2dxFX_EnergyBar>();
@@ -135,8 +138,8 @@ public static class MainLevelScene
         // The assistants' target zones over the field right of the fence; the later one (flying)
         // wins when both hold targets.
         GameObject targets = new GameObject("TargetController");
-        TargetCollider ground = Zone("GroundTargetZone", targets.transform, 6.85f, -1.775f, 12.7f, 5.65f);
-        TargetCollider flying = Zone("FlyingTargetZone", targets.transform, 6.85f, 4.375f, 12.7f, 6.65f);
+        TargetCollider ground = Zone("GroundTargetZone", targets.transform, 5.1f, -1.775f, 16.2f, 5.65f);
+        TargetCollider flying = Zone("FlyingTargetZone", targets.transform, 5.1f, 4.375f, 16.2f, 6.65f);
         Make.Add<TargetController>(targets, "targetsColliders", Make.List(ground, flying));
 
         // WavesManager finds this object by name and puts each wave under it.
