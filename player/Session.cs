@@ -51,7 +51,7 @@ public class Session
                 case "hold":
                     return Hold(new Vector2(Number(words, 1), Number(words, 2)), Number(words, 3));
                 case "drag":
-                    return words.Length < 3 ? "usage: drag <from> <to>" : Drag(words[1], Rest(words, 2));
+                    return words.Length < 3 ? "usage: drag <from> <to>" : Drag(words[1], string.Join(",", words.Skip(2)));
                 case "offline":
                     Host.Offline = true;
                     return "";
@@ -312,7 +312,8 @@ public class Session
         Zombie z = go.GetComponent<Zombie>();
         if (z != null)
         {
-            return "zombie " + go.name + " at " + At(go) + " health " + z.GetHealth().ToString("0.##", CultureInfo.InvariantCulture) + " " + z.GetZombieState();
+            string debuffs = string.Concat(go.GetComponentsInChildren<Debuff>().Select(d => d is FiredDebuff ? " burning" : d is FreezedDebuff ? " frozen" : " poisoned"));
+            return "zombie " + go.name + " at " + At(go) + " health " + z.GetHealth().ToString("0.##", CultureInfo.InvariantCulture) + " " + z.GetZombieState() + debuffs;
         }
         TwoDLaserPack.LineBasedLaser line = go.GetComponent<TwoDLaserPack.LineBasedLaser>();
         TwoDLaserPack.SpriteBasedLaser beam = go.GetComponent<TwoDLaserPack.SpriteBasedLaser>();
@@ -360,10 +361,13 @@ public class Session
                 return "image " + go.name + alpha;
             }
         }
-        if (!(go.transform is RectTransform) && go.transform.parent == null && go.GetComponentInChildren<SpriteRenderer>() != null
-            && go.GetComponents<MonoBehaviour>().Length > 0)
+        // A scene object with a script, drawn by itself or by its first child (as the bonuses are).
+        SpriteRenderer drawn = go.GetComponent<SpriteRenderer>()
+            ?? (go.transform.childCount > 0 ? go.transform.GetChild(0).GetComponent<SpriteRenderer>() : null);
+        if (!(go.transform is RectTransform) && go.transform.parent == null && drawn != null && go.GetComponents<MonoBehaviour>().Length > 0)
         {
-            return "object " + go.name + " at " + At(go);
+            Sprite picture = drawn.sprite;
+            return "object " + go.name + " at " + At(go) + (picture != null && picture.name != go.name.Replace("(Clone)", "") ? ": " + picture.name : "");
         }
         return null;
     }
