@@ -28,19 +28,6 @@ public class EquipScreenTests
         return s;
     }
 
-    /// <summary>Runs frames until the screen under a name shows the text: the reward timer is worked out on a thread.</summary>
-    private static string Until(Session s, string under, string text)
-    {
-        string screen = s.Show(under);
-        for (int i = 0; i < 200 && !screen.Contains(text); i++)
-        {
-            Thread.Sleep(5);
-            s.Do("wait 0.02");
-            screen = s.Show(under);
-        }
-        return screen;
-    }
-
     private static string Sprite(string name) { return Session.Find(name).GetComponent<Image>().sprite.name; }
     private static string Label(string name) { return Session.Find(name).GetComponent<Text>().text; }
     private static bool Blocked(string slot) { return Session.Find(slot).GetComponent<Image>().color == Color.red; }
@@ -227,13 +214,13 @@ public class EquipScreenTests
     {
         Session s = Equip("\"OpenedLevel\":15", 0, 2);
         s.Do("click " + tab);
-        Until(s, "ScrollView", "\"FREE\"");
+        Play.Until(s, "ScrollView", "\"FREE\"");
         s.Do("click AdsButton");
         Assert.StartsWith("WATCH ADVERTISMENT AND GET", Label("ConfirmationText"));
         s.Do("click ConfirmButton");
         Assert.Contains("Unity ad 'rewardedVideo': Finished", Host.Ads);
         Assert.Equal(shown, Label(stock));
-        Assert.Contains("button AdsButton \"30 MINUTES\" (disabled)", Until(s, "ScrollView", "30 MINUTES"));
+        Assert.Contains("button AdsButton \"30 MINUTES\" (disabled)", Play.Until(s, "ScrollView", "30 MINUTES"));
         Assert.DoesNotContain("\"time\":0", Saved("time.json"));
     }
 
@@ -243,7 +230,7 @@ public class EquipScreenTests
     public void TheWaitRunsFromTheSavedOnlineTime(int minutesAgo, string shown)
     {
         Session s = Equip("", 0, 0, ("time.json", Ago(minutesAgo)));
-        Assert.Contains(shown + NL, Until(s, "GunsContainer", shown));
+        Assert.Contains(shown + NL, Play.Until(s, "GunsContainer", shown));
         Assert.Equal(minutesAgo > 30, Saved("time.json").Contains("\"time\":0"));
     }
 
@@ -251,7 +238,7 @@ public class EquipScreenTests
     public void OfflineOrSkippedAdsGiveNothing()
     {
         Session s = Equip("", 0, 0);
-        Until(s, "GunsContainer", "\"FREE\"");
+        Play.Until(s, "GunsContainer", "\"FREE\"");
         s.Do("offline\nclick AdsButton");
         Assert.Equal("SORRY,NO INTERNET CONNECTION", Label("ConfirmationText"));
         Assert.Null(Session.Find("ConfirmButton"));
@@ -270,7 +257,7 @@ public class EquipScreenTests
 
         Session waiting = Play.Start("EquipScreen", ("time.json", Ago(5)));
         waiting.Do("offline");
-        Assert.Contains("button AdsButton \"NO NET\" (disabled)", Until(waiting, "GunsContainer", "NO NET"));
+        Assert.Contains("button AdsButton \"NO NET\" (disabled)", Play.Until(waiting, "GunsContainer", "NO NET"));
     }
 
     [Fact]

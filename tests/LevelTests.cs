@@ -38,19 +38,6 @@ public class LevelTests
         s.Do("wait 0.5");
     }
 
-    /// <summary>Runs frames until the screen under a name shows the text: the x2 wait is worked out on a thread.</summary>
-    private static string Until(Session s, string under, string text)
-    {
-        string screen = s.Show(under);
-        for (int i = 0; i < 200 && !screen.Contains(text); i++)
-        {
-            Thread.Sleep(5);
-            s.Do("wait 0.02");
-            screen = s.Show(under);
-        }
-        return screen;
-    }
-
     [Fact]
     public void TheRoundStartsOnceTheHelpIsClosedWithTheTitleForTwoSecondsAndTheWavesComeOnTheirDelays()
     {
@@ -241,7 +228,7 @@ public class LevelTests
         Session s = Level(0, 0, 0, 0, ("timeX2.json", then));
         s.Do(offline ? "offline" : "online");
         WinLevel0(s);
-        string screen = Until(s, "WinElements", button.Replace("\n", Environment.NewLine));
+        string screen = Play.Until(s, "WinElements", button.Replace("\n", Environment.NewLine));
         Assert.True(screen.Contains(button.Replace("\n", Environment.NewLine)), screen);
         int gold = MoneyAndMainFenceManager.gold;
         s.Do("click AdsX2Button\nwait 0.1");

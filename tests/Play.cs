@@ -41,6 +41,19 @@ public static class Play
         return output;
     }
 
+    /// <summary>Runs frames until the screen under a name shows the text: online time is worked out on a thread.</summary>
+    public static string Until(Session s, string under, string text)
+    {
+        string screen = s.Show(under);
+        for (int i = 0; i < 200 && !screen.Contains(text); i++)
+        {
+            System.Threading.Thread.Sleep(5);
+            s.Do("wait 0.02");
+            screen = s.Show(under);
+        }
+        return screen;
+    }
+
     public static string Errors()
     {
         return string.Join("\n", Host.Errors);

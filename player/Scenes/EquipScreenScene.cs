@@ -15,15 +15,8 @@ public static class EquipScreenScene
         Transform canvas = Make.Canvas();
 
         // As in MainScreen: the one kept from there wins and this copy destroys itself.
-        GameObject music = new GameObject("MainMusicTheme");
-        AudioSource source = music.AddComponent<AudioSource>();
-        source.clip = Make.Clip("mainTheme");
-        source.loop = true;
-        music.AddComponent<MainMusicTheme>();
-
-        GameObject sound = new GameObject("SoundManager");
-        sound.AddComponent<AudioSource>().playOnAwake = false;
-        Make.Add<SoundManager>(sound);
+        Make.Music();
+        Make.Sounds();
         Make.Add<GunManager>(new GameObject("GunManager"));
         Make.Add<ExtraItemsManager>(new GameObject("ExtraItemsManager"));
         Make.Add<AssistantsManager>(new GameObject("AssistantsManager"));

@@ -48,18 +48,11 @@ public static class MainLevelScene
     /// <summary>Sound, music, roar, UtilityManager, ads, level names and ground coordinates; returns the rewarded ads.</summary>
     private static UnityRewardableAdsManager Services()
     {
-        GameObject sound = new GameObject("SoundManager");
-        sound.AddComponent<AudioSource>().playOnAwake = false;
-        Make.Add<SoundManager>(sound);
+        Make.Sounds();
 
         // The theme normally comes kept from MainScreen (this copy then removes itself); a level
         // started on its own needs it for LevelLoader and the options. Levels play no music.
-        GameObject music = new GameObject("MainMusicTheme");
-        AudioSource theme = music.AddComponent<AudioSource>();
-        theme.clip = Make.Clip("mainTheme");
-        theme.loop = true;
-        theme.playOnAwake = false;
-        music.AddComponent<MainMusicTheme>();
+        Make.Music(false);
 
         GameObject roar = new GameObject("ZombieRoar");
         AudioSource roarSource = roar.AddComponent<AudioSource>();

@@ -11,15 +11,8 @@ public static class MainScreenScene
         Make.Add<CanvasScaler>(cam.gameObject);
         Transform canvas = Make.Canvas();
 
-        GameObject music = new GameObject("MainMusicTheme");
-        AudioSource source = music.AddComponent<AudioSource>();
-        source.clip = Make.Clip("mainTheme");
-        source.loop = true;
-        music.AddComponent<MainMusicTheme>();
-
-        GameObject sound = new GameObject("SoundManager");
-        sound.AddComponent<AudioSource>().playOnAwake = false;
-        Make.Add<SoundManager>(sound);
+        Make.Music();
+        Make.Sounds();
         Make.Add<MoneyAndMainFenceManager>(new GameObject("MoneyAndMainFenceManager"));
         Make.Add<UtilityManager>(new GameObject("UtilityManager"));
         UnityRewardableAdsManager ads = Make.Add<UnityRewardableAdsManager>(new GameObject("UnityRewardableAdsManager"));
