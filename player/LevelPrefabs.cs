@@ -98,7 +98,7 @@ public static class LevelPrefabs
         GameObject go = new GameObject(name);
         Make.Sprite(go, 5);
         Make.Box(go, w, h, true);
-        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        go.AddComponent<Rigidbody2D>();
         go.AddComponent<AudioSource>().playOnAwake = false;
         return go;
     }
@@ -115,7 +115,6 @@ public static class LevelPrefabs
         Laser = Prefab("Laser", () =>
         {
             GameObject go = new GameObject("Laser");
-            go.AddComponent<LineRenderer>();
             go.AddComponent<TwoDLaserPack.LineBasedLaser>();
             return go;
         });
@@ -163,7 +162,7 @@ public static class LevelPrefabs
         GameObject go = new GameObject(name);
         Make.Sprite(go, 7);
         Make.Circle(go, radius);
-        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        go.AddComponent<Rigidbody2D>();
         return go;
     }
 
@@ -180,7 +179,7 @@ public static class LevelPrefabs
             GameObject go = new GameObject("Shot");
             Make.Sprite(go, 5);
             Make.Circle(go, 0.2f);
-            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            go.AddComponent<Rigidbody2D>();
             go.AddComponent<AudioSource>().playOnAwake = false;
             Make.Add<Shot>(go, "bulletSpeed", 40f);
             return go;
@@ -233,7 +232,7 @@ public static class LevelPrefabs
             // 3 to 6 units along the aim, where the zombies at the fence stand.
             GameObject go = new GameObject("FireBullet");
             Make.Sprite(go, 5);
-            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            go.AddComponent<Rigidbody2D>();
             go.AddComponent<AudioSource>().playOnAwake = false;
             Make.Circle(Make.World("Flame", go.transform, 4.5f, 0), 1.5f);
             Make.Add<FireBullet>(go, "bulletSpeed", 0f, "speed", 10f);

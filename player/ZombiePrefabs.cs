@@ -129,7 +129,7 @@ public static class ZombiePrefabs
         go.layer = Layer;
         Make.Sprite(go, 1);
         Make.Box(go, w, h);
-        go.AddComponent<Rigidbody2D>().gravityScale = 0;
+        go.AddComponent<Rigidbody2D>();
         go.AddComponent<Animator>();
         return go;
     }
@@ -156,7 +156,7 @@ public static class ZombiePrefabs
         GameObject go = new GameObject(name);
         Make.Sprite(go, 5);
         Make.Box(go, 0.3f, 0.3f, true).enabled = false;
-        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        go.AddComponent<Rigidbody2D>();
         return go;
     }
 }

@@ -24,7 +24,11 @@ public class LevelTests
     }
 
     private static string Saved(string file) { return File.ReadAllText(Path.Combine(Application.dataPath, file)); }
-    private static int Zombies(string wave) { return GameObject.Find("Waves").transform.Find(wave).GetComponentsInChildren<Zombie>().Length; }
+    private static int Zombies(string wave)
+    {
+        GameObject shown = Session.Find("Waves/" + wave);
+        return shown == null ? 0 : shown.GetComponentsInChildren<Zombie>().Length;
+    }
     private static float CounterX() { return ((RectTransform)Session.Find("WaveCounter").transform).anchoredPosition.x; }
 
     /// <summary>Level 0 once its last wave is out, every zombie then struck as by a deadly bullet: the level is won.</summary>

@@ -69,7 +69,6 @@ public static class EquipScreenScene
     {
         GameObject view = Make.Image("ScrollView", canvas, -560, 0, 760, 1040).gameObject;
         ScrollRect scroll = view.AddComponent<ScrollRect>();
-        scroll.viewport = (RectTransform)view.transform;
         GameObject guns = Make.Ui("GunsContainer", view.transform, 0, 0, 740, 1040);
         GameObject items = Make.Ui("ItemsContainer", view.transform, 0, 0, 740, 1040);
         GameObject assistants = Make.Ui("AssistantsContainer", view.transform, 0, 0, 740, 1040);

@@ -28,13 +28,11 @@ namespace GoogleMobileAds.Api
     public class AdSize
     {
         public static readonly AdSize SmartBanner = new AdSize();
-        public static readonly AdSize Banner = new AdSize();
     }
 
     public enum AdPosition
     {
-        Top,
-        Bottom
+        Top
     }
 
     public class AdFailedToLoadEventArgs : EventArgs

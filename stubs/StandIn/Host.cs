@@ -121,8 +121,6 @@ namespace StandIn
             }
         }
 
-        public static void AddAsset(string path, UnityEngine.Object asset) { assets[path] = asset; }
-
         internal static UnityEngine.Object FindAsset(string path)
         {
             UnityEngine.Object found;
@@ -368,7 +366,6 @@ namespace StandIn
                 {
                     Each(Running(), "FixedUpdate");
                     Physics2D.Step();
-                    ResumeCoroutines(c => c.waitingOn is WaitForFixedUpdate);
                 }
                 finally
                 {
@@ -384,7 +381,6 @@ namespace StandIn
             ResumeCoroutines(Ready);
             Each(Running(), "LateUpdate");
             Visibility();
-            ResumeCoroutines(c => c.waitingOn is WaitForEndOfFrame);
             RunDestroyQueue();
             FinishLoads();
         }
@@ -464,15 +460,6 @@ namespace StandIn
             return c;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine routine, IEnumerator e)
-        {
-            foreach (Coroutine c in coroutines.Where(c => c.owner == owner && (routine == null && e == null || c == routine || c.routine == e)).ToList())
-            {
-                c.finished = true;
-                coroutines.Remove(c);
-            }
-        }
-
         private static void Step(Coroutine c)
         {
             bool more;
@@ -514,11 +501,8 @@ namespace StandIn
                 c.waitLeft -= Time.unscaledDeltaTime;
                 return c.waitLeft <= 0;
             }
-            if (y is WaitForFixedUpdate || y is WaitForEndOfFrame) return false;
             if (y is Coroutine other) return other.finished;
             if (y is AsyncOperation op) return op.isDone;
-            if (y is WaitUntil u) return u.predicate();
-            if (y is WaitWhile ww) return !ww.predicate();
             return true;
         }
 
@@ -539,16 +523,6 @@ namespace StandIn
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
         {
             invokes.Add(new InvokeEntry { owner = owner, method = method, left = time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == owner && i.method == method);
         }
 
         private static void RunInvokes()

@@ -14,50 +14,32 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 
     public class BaseEventData
     {
-        public EventSystem currentInputModule { get { return EventSystem.current; } }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton
-        {
-            Left,
-            Right,
-            Middle
-        }
-
         public Vector2 position;
-        public Vector2 pressPosition;
         public Vector2 delta;
         public GameObject pointerPress;
         public GameObject pointerDrag;
-        public GameObject pointerEnter;
         public bool dragging;
-        public InputButton button;
     }
 
     public enum EventTriggerType
     {
-        PointerEnter = 0,
-        PointerExit = 1,
         PointerDown = 2,
         PointerUp = 3,
         PointerClick = 4,
         Drag = 5,
-        Drop = 6,
-        BeginDrag = 13,
-        EndDrag = 14
+        Drop = 6
     }
 
-    public class EventTrigger : Behaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IBeginDragHandler,
-                                IDragHandler, IEndDragHandler, IDropHandler
+    public class EventTrigger : Behaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IDragHandler, IDropHandler
     {
         public class TriggerEvent : UnityEvent<BaseEventData>
         {
@@ -82,9 +64,7 @@ namespace UnityEngine.EventSystems
         public void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
         public void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
         public void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
-        public void OnBeginDrag(PointerEventData eventData) { Execute(EventTriggerType.BeginDrag, eventData); }
         public void OnDrag(PointerEventData eventData) { Execute(EventTriggerType.Drag, eventData); }
-        public void OnEndDrag(PointerEventData eventData) { Execute(EventTriggerType.EndDrag, eventData); }
         public void OnDrop(PointerEventData eventData) { Execute(EventTriggerType.Drop, eventData); }
     }
 
@@ -182,7 +162,7 @@ namespace UnityEngine.EventSystems
             if (held && !wasHeld)
             {
                 GameObject hit = forcedPress != null ? forcedPress : RaycastUI(position);
-                pointer = new PointerEventData { position = position, pressPosition = position };
+                pointer = new PointerEventData { position = position };
                 GameObject owner;
                 if (Handler<IPointerDownHandler>(hit, out owner) != null)
                 {
@@ -197,7 +177,6 @@ namespace UnityEngine.EventSystems
                 {
                     pointer.pointerDrag = owner;
                 }
-                pointer.pointerEnter = hit;
             }
             else if (held && pointer != null)
             {
@@ -206,11 +185,7 @@ namespace UnityEngine.EventSystems
                 pointer.position = position;
                 if (pointer.pointerDrag != null && delta.magnitude > 0)
                 {
-                    if (!pointer.dragging)
-                    {
-                        pointer.dragging = true;
-                        Each<IBeginDragHandler>(pointer.pointerDrag, h => h.OnBeginDrag(pointer));
-                    }
+                    pointer.dragging = true;
                     Each<IDragHandler>(pointer.pointerDrag, h => h.OnDrag(pointer));
                 }
             }
@@ -232,7 +207,6 @@ namespace UnityEngine.EventSystems
                     {
                         Each<IDropHandler>(dropOwner, h => h.OnDrop(pointer));
                     }
-                    Each<IEndDragHandler>(pointer.pointerDrag, h => h.OnEndDrag(pointer));
                 }
                 pointer = null;
                 forcedPress = null;

@@ -8,13 +8,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() { return buildIndex >= 0; }
-    }
-
-    public enum LoadSceneMode
-    {
-        Single,
-        Additive
     }
 
     public static class SceneManager

@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
     }
 
     public static class RectTransformUtility
@@ -33,47 +32,24 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public Material material;
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public enum TextAnchor
-    {
-        UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
         public int fontSize = 14;
-        public TextAnchor alignment;
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
-        public enum Type
-        {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
-        }
-
         public Sprite sprite;
-        public Type type;
-        public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 
     public class Selectable : Behaviour, IPointerDownHandler, IPointerUpHandler
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
 
         public bool IsInteractable() { return interactable && isActiveAndEnabled; }
         public virtual void OnPointerDown(PointerEventData eventData) { }
@@ -100,8 +76,5 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public RectTransform content;
-        public RectTransform viewport;
-        public bool horizontal;
-        public bool vertical = true;
     }
 }

@@ -23,15 +23,12 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return frameDelta; } }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float dt)
         {
             frameDelta = dt;
             time += dt * timeScale;
             unscaledTime += dt;
-            frameCount++;
         }
 
         internal static void Reset()
@@ -39,7 +36,6 @@ namespace UnityEngine
             timeScale = 1f;
             time = 0;
             unscaledTime = 0;
-            frameCount = 0;
             frameDelta = 0;
         }
     }
@@ -53,7 +49,6 @@ namespace UnityEngine
         private static bool up;
 
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount { get { return 0; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
@@ -84,7 +79,6 @@ namespace UnityEngine
     {
         public static int width = 1920;
         public static int height = 1080;
-        public static float dpi { get { return 96f; } }
     }
 
     public static class Debug
@@ -99,8 +93,6 @@ namespace UnityEngine
             }
         }
 
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     /// <summary>Kept in prefs.json in the data folder, written at every change so it outlasts the run.</summary>
@@ -135,11 +127,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static string GetString(string key) { return GetString(key, ""); }
 
         public static int GetInt(string key, int defaultValue)
@@ -148,15 +138,6 @@ namespace UnityEngine
             lock (values)
             {
                 return values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int i) ? i : defaultValue;
-            }
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            JsonElement e;
-            lock (values)
-            {
-                return values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
             }
         }
 
@@ -169,31 +150,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool HasKey(string key)
-        {
-            lock (values)
-            {
-                return values.ContainsKey(key);
-            }
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (values)
-            {
-                values.Remove(key);
-            }
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            lock (values)
-            {
-                values.Clear();
-            }
-            Save();
-        }
     }
 
     /// <summary>
@@ -251,11 +207,6 @@ namespace UnityEngine
         }
 
         public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return JsonSerializer.Serialize(obj, obj.GetType(), new JsonSerializerOptions(options) { WriteIndented = prettyPrint });
-        }
 
         public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
 
@@ -334,7 +285,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string dataPath { get { return Host.DataPath; } }
         public static string persistentDataPath { get { return Host.DataPath; } }
-        public static bool isEditor { get { return false; } }
 
         /// <summary>From the LANG environment variable: ru... is Russian.</summary>
         public static SystemLanguage systemLanguage

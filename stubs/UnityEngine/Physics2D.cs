@@ -37,7 +37,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
 
         public override Bounds bounds
         {
@@ -86,30 +86,15 @@ namespace UnityEngine
         }
     }
 
-    public enum RigidbodyType2D
-    {
-        Dynamic,
-        Kinematic,
-        Static
-    }
-
-    /// <summary>Marks a body for collision messages; velocity moves it each fixed step, gravity is not simulated.</summary>
+    /// <summary>Marks a body for collision messages; the scripts move it, nothing is simulated.</summary>
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public float gravityScale = 1f;
-        public bool isKinematic;
-        public RigidbodyType2D bodyType;
-        public bool simulated = true;
     }
 
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics2D
@@ -124,36 +109,18 @@ namespace UnityEngine
             contacts.Clear();
         }
 
-        public static void IgnoreCollision(Collider2D a, Collider2D b) { IgnoreCollision(a, b, true); }
-
-        public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore)
+        public static void IgnoreCollision(Collider2D a, Collider2D b)
         {
             if (a == null || b == null) return;
-            if (ignore)
-            {
-                ignored.Add((a, b));
-                ignored.Add((b, a));
-            }
-            else
-            {
-                ignored.Remove((a, b));
-                ignored.Remove((b, a));
-            }
+            ignored.Add((a, b));
+            ignored.Add((b, a));
         }
 
         /// <summary>The layer matrix is a project setting: the host sets it once.</summary>
-        public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
+        public static void IgnoreLayerCollision(int a, int b)
         {
-            if (ignore)
-            {
-                ignoredLayers.Add((a, b));
-                ignoredLayers.Add((b, a));
-            }
-            else
-            {
-                ignoredLayers.Remove((a, b));
-                ignoredLayers.Remove((b, a));
-            }
+            ignoredLayers.Add((a, b));
+            ignoredLayers.Add((b, a));
         }
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius)
@@ -178,7 +145,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static Collider2D OverlapPoint(Vector2 point) { return Live().LastOrDefault(c => c.OverlapPoint(point)); }
 
         /// <summary>Enabled colliders on active objects of the loaded scene.</summary>
         internal static List<Collider2D> Live()
@@ -200,14 +166,10 @@ namespace UnityEngine
             return ignored.Contains((a, b)) || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer));
         }
 
-        /// <summary>One fixed step: moves bodies by their velocity, then sends enter, stay and exit messages.</summary>
+        /// <summary>One fixed step: sends the enter, stay and exit messages of the pairs that touch now or did.</summary>
         internal static void Step()
         {
             List<Collider2D> live = Live();
-            foreach (Rigidbody2D rb in live.Select(c => c.attachedRigidbody).Where(r => r != null).Distinct())
-            {
-                if (rb.velocity != Vector2.zero) rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
-            }
             Dictionary<(Collider2D, Collider2D), bool> now = new Dictionary<(Collider2D, Collider2D), bool>();
             for (int i = 0; i < live.Count; i++)
             {
@@ -262,7 +224,7 @@ namespace UnityEngine
         private static void Deliver(Collider2D self, Collider2D other, bool trigger, string phase)
         {
             if (!self.IsAlive || !self.gameObject.activeInHierarchy) return;
-            object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self };
+            object arg = trigger ? (object)other : new Collision2D { collider = other };
             string method = (trigger ? "OnTrigger" : "OnCollision") + phase;
             Host.Send(self.gameObject, method, arg);
             Rigidbody2D body = self.attachedRigidbody;

@@ -19,10 +19,6 @@ namespace UnityEngine
         public AudioClip(string name) { this.name = name; }
     }
 
-    public class Material : Object
-    {
-    }
-
     public class Renderer : Component
     {
         private bool enabledValue = true;
@@ -30,7 +26,6 @@ namespace UnityEngine
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public int sortingOrder;
         public string sortingLayerName = "Default";
-        public Material material;
 
         /// <summary>A unit square at the object, scaled: art is blank, so that is its size.</summary>
         public Bounds bounds
@@ -42,7 +37,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isVisible { get { Camera c = Camera.main; return c != null && c.Sees(bounds); } }
     }
 
     public class SpriteRenderer : Renderer
@@ -50,29 +44,12 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public bool flipX;
-        public bool flipY;
-    }
-
-    public class LineRenderer : Renderer
-    {
-        public int positionCount;
-        public void SetPosition(int index, Vector3 position) { }
-    }
-
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
     }
 
     /// <summary>Orthographic; its aspect is the screen's.</summary>
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
-        public Color backgroundColor = Color.black;
 
         public static Camera main
         {
@@ -114,11 +91,6 @@ namespace UnityEngine
             return new Vector3((w.x - c.x) / (2 * HalfWidth) + 0.5f, (w.y - c.y) / (2 * orthographicSize) + 0.5f, w.z - c.z);
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
-            return ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
-        }
-
         internal bool Sees(Bounds b)
         {
             Vector3 c = transform.position;
@@ -134,33 +106,7 @@ namespace UnityEngine
         internal readonly List<string> triggers = new List<string>();
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public void Play(string stateName) { triggers.Add(stateName); }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is bool b && b;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is float f ? f : 0f;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is int i ? i : 0;
-        }
-
-        /// <summary>Every trigger set so far, in order; for the host's screen.</summary>
-        public IReadOnlyList<string> Triggers { get { return triggers; } }
-        public IReadOnlyDictionary<string, object> Parameters { get { return parameters; } }
     }
 
     /// <summary>Records what it plays in Host.Sounds; a looping clip shows once when it starts.</summary>
@@ -169,8 +115,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
-        public float volume = 1f;
-        public bool mute;
         private bool playing;
 
         public bool isPlaying { get { return playing; } }
@@ -188,13 +132,12 @@ namespace UnityEngine
         }
 
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
 
         public void PlayOneShot(AudioClip oneShot) { Record(oneShot); }
 
         private void Record(AudioClip c)
         {
-            if (c != null && !mute)
+            if (c != null)
             {
                 Host.Sounds.Add(c.name + (loop && c == clip ? " (loop)" : ""));
             }
