@@ -90,7 +90,7 @@ public static class LevelPrefabs
     }
 
     /// <summary>
-    /// A bullet: sprite, trigger box, a kinematic body (so it meets static colliders too) and the
+    /// A bullet: sprite, trigger box, a body (so it meets colliders that have none) and the
     /// audio source Bullet requires.
     /// </summary>
     private static GameObject Projectile(string name, float w, float h)
@@ -156,7 +156,7 @@ public static class LevelPrefabs
         });
     }
 
-    /// <summary>An explosion: sprite, trigger circle and a kinematic body (the kamikaze blast hits the static fence).</summary>
+    /// <summary>An explosion: sprite, trigger circle and a body (the kamikaze blast hits the static fence).</summary>
     private static GameObject Blast(string name, float radius)
     {
         GameObject go = new GameObject(name);

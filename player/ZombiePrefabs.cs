@@ -122,7 +122,7 @@ public static class ZombiePrefabs
         });
     }
 
-    /// <summary>A zombie's body: sprite, solid box, a body without gravity and the animator.</summary>
+    /// <summary>A zombie's body: sprite, solid box, a body and the animator.</summary>
     private static GameObject Body(string name, float w, float h)
     {
         GameObject go = new GameObject(name);
@@ -148,7 +148,7 @@ public static class ZombiePrefabs
     }
 
     /// <summary>
-    /// A zombie shot: sprite, a kinematic body and a small trigger box, off until the script turns
+    /// A zombie shot: sprite, a body and a small trigger box, off until the script turns
     /// it on where the shot lands (so it does not trigger on the shooter the step it appears).
     /// </summary>
     private static GameObject Shot(string name)
