@@ -24,7 +24,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public Vector2 delta;
         public GameObject pointerPress;
         public GameObject pointerDrag;
         public bool dragging;
@@ -79,7 +78,6 @@ namespace UnityEngine.EventSystems
 
         /// <summary>True when a UI raycast target is under the pointer.</summary>
         public bool IsPointerOverGameObject() { return RaycastUI(Input.mousePosition) != null; }
-        public bool IsPointerOverGameObject(int pointerId) { return IsPointerOverGameObject(); }
 
         /// <summary>The host names the object a press lands on, or where a drag is dropped.</summary>
         public static void Target(GameObject press, GameObject drop)
@@ -181,7 +179,6 @@ namespace UnityEngine.EventSystems
             else if (held && pointer != null)
             {
                 Vector2 delta = position - pointer.position;
-                pointer.delta = delta;
                 pointer.position = position;
                 if (pointer.pointerDrag != null && delta.magnitude > 0)
                 {
