@@ -233,6 +233,9 @@ public class GameManager : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        UtilityManager.Instance.SaveInformationWithoutGainedMoney();
+        if (state != GameState.Win && state != GameState.Lose)
+        {
+            UtilityManager.Instance.SaveInformationWithoutGainedMoney();
+        }
     }
 }

@@ -118,8 +118,7 @@ public class InfRectInformation : MonoBehaviour
                         {
                             itemName.text = assistants.gunName;
 
-                            // Helpers stay locked below fence level 2 whatever the opened level,
-                            // and this branch returns before the later Translate call.
+                            // Helpers stay locked below fence level 2 whatever the opened level.
                             if(MoneyAndMainFenceManager.mainFenceLevel < 2)
                             {
                                 availabilytyStub.SetActive(true);
@@ -134,6 +133,7 @@ public class InfRectInformation : MonoBehaviour
                                 {
                                     availabilytyStub.SetActive(true);
                                     availabilytyStub.GetComponentInChildren<Text>().text = $"AVAILABLE ON LEVEL {assistants.availableOnLevel + 1}";
+                                    Translate(assistants.availableOnLevel + 1);
                                 }
                                 else
                                 {
@@ -144,12 +144,12 @@ public class InfRectInformation : MonoBehaviour
                             {
                                 availabilytyStub.SetActive(true);
                                 availabilytyStub.GetComponentInChildren<Text>().text = $"AVAILABLE ON LEVEL {assistants.availableOnLevel + 1}";
+                                Translate(assistants.availableOnLevel + 1);
                             }
                             else
                             {
                                 availabilytyStub.SetActive(false);
                             }
-                            Translate(assistants.availableOnLevel + 1);
                             return;
                         }
 

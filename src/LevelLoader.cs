@@ -71,6 +71,10 @@ public class LevelLoader : MonoBehaviour
                 hedgehogsStubCloseButton.SetActive(true);
                 async.allowSceneActivation = false;
             }
+            else if (!isNextSceneMain)
+            {
+                MainMusicTheme.Instance.PlayMusic();
+            }
         }
         else if (PlayerPrefs.GetInt("HedgehogsCounter") == 1)
         {
@@ -79,6 +83,10 @@ public class LevelLoader : MonoBehaviour
                 async.allowSceneActivation = false;
                 UnityNonRewardableAdsManager.Instance.ShowNonRewardableAds();
             }
+            else if (!isNextSceneMain)
+            {
+                MainMusicTheme.Instance.PlayMusic();
+            }
         }
         else if(PlayerPrefs.GetInt("HedgehogsCounter") == 7)
         {
@@ -86,6 +94,10 @@ public class LevelLoader : MonoBehaviour
             {
                 async.allowSceneActivation = false;
                 UnityNonRewardableAdsManager.Instance.ShowNonRewardableAds();
+            }
+            else if (!isNextSceneMain)
+            {
+                MainMusicTheme.Instance.PlayMusic();
             }
         } else {
             // Music resumes here only on paths that do not hold the load; the resume methods

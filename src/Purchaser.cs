@@ -266,6 +266,7 @@ public class Purchaser : MonoBehaviour, IStoreListener {
         {
             Debug.Log(string.Format("ProcessPurchase: FAIL. Unrecognized product: '{0}'", args.purchasedProduct.definition.id));
         }
+        UtilityManager.Instance.SaveAllInformationToFiles();
 
         // Return a flag indicating whether this product has completely been received, or if the application needs 
         // to be reminded of this purchase at next app launch. Is useful when saving purchased products to the cloud, 

@@ -14,8 +14,8 @@ public class ZombieRoar : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("ZombieRoarSoundOff") == 0)
         {
-            // The roar clip is only attached here; this code does not start playback.
             GetComponent<AudioSource>().clip = SoundManager.Instance.GetZombieRoar();
+            GetComponent<AudioSource>().Play();
         }
         else
         {

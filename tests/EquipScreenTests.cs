@@ -306,6 +306,7 @@ public class EquipScreenTests
         UnityPurchasing.PayForTest(product);
         Assert.Equal(100 + coins, MoneyAndMainFenceManager.gold);
         Assert.Equal("18011986", PlayerPrefs.GetString("AdsStatus"));
+        Assert.Contains("\"gold\":" + (100 + coins) + ",", Saved("goldAndFence.json"));
     }
 
     private static bool OnScreen(string name)
@@ -395,6 +396,18 @@ public class EquipScreenTests
     }
 
     [Fact]
+    public void WithAdsBoughtOffEveryLoadIntoTheMenuPlaysItsMusic()
+    {
+        Session s = Equip("\"OpenedLevel\":3,\"HedgehogsCounter\":2", 0, 0);
+        s.Do("click ShopButton");
+        UnityPurchasing.PayForTest("buy5000");
+        s.Do("click CloseShopButton\nclick MapButton\nclick LevelButton2\nwait 0.5\nclick CloseHelpButton\nclick PauseButton\nclick MenuButton\nwait 0.5");
+        Assert.Equal(4, PlayerPrefs.GetInt("HedgehogsCounter"));
+        Assert.Equal("EquipScreen", s.Scene);
+        Assert.Contains("playing mainTheme", s.Show());
+    }
+
+    [Fact]
     public void TheFourthLoadHoldsForThePromoUntilItIsClosed()
     {
         Session s = Equip("\"OpenedLevel\":3,\"HedgehogsCounter\":3", 0, 0);
@@ -432,6 +445,11 @@ public class EquipScreenTests
             Assert.Equal("УЛУЧШИТЬ ЗАБОР ДО 2-го УРОВНЯ", Label("AvailabilityText"));
             s.Do("click ShopButton");
             Assert.Contains("ЛЮБАЯ ПОКУПКА ОТКЛЮЧАЕТ НЕВОЗНАГРАЖДАЕМУЮ РЕКЛАМУ", s.Show("Shop"));
+
+            string assistants = Equip("\"OpenedLevel\":25", 0, 2).Do("click AssistantsTab\nshow");
+            Assert.Empty(Host.Errors);
+            Assert.Equal(4, assistants.Split("text ItemName: ").Length - 1);
+            Assert.Contains("text AvailabilityText: ДОСТУПНО НА УРОВНЕ 36", assistants);
         }
         finally
         {

@@ -146,6 +146,15 @@ public class LevelTests
         Assert.True(Host.Errors.Count == 0, Play.Errors());
     }
 
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(1, false)]
+    public void TheZombieRoarPlaysFromTheStartOnlyWhenItsOptionIsOn(int off, bool roar)
+    {
+        Session s = Level(0, 0, 0, 0, ("prefs.json", "{\"LevelNumber\":0,\"OpenedLevel\":0,\"ZombieRoarSoundOff\":" + off + "}"));
+        Assert.Equal(roar, s.Do("wait 0.1\nclick CloseHelpButton\nwait 0.5\nshow").Contains("playing zombieRoar"));
+    }
+
     [Fact]
     public void ARestartStartsTheWaveDelaysAfresh()
     {
@@ -220,6 +229,24 @@ public class LevelTests
         s.Do("click PauseButton\nclick MenuButton\nwait 1");
         Assert.Equal("EquipScreen", s.Scene);
         Assert.True(Host.Errors.Count == 0, Play.Errors());
+    }
+
+    [Fact]
+    public void QuittingOnTheWinPanelKeepsTheWonGoldAndQuittingMidRoundDropsTheRoundsGold()
+    {
+        Session s = Level(0, 0, 0, 1200);
+        WinLevel0(s);
+        s.Do("click AdsX2Button\nwait 0.1\nquit");
+        int won = MoneyAndMainFenceManager.gold;
+        Assert.True(won > 1200);
+        Assert.Contains("\"gold\":" + won + ",", Saved("goldAndFence.json"));
+
+        s = Play.Open("Main", Application.dataPath);
+        s.Do("wait 0.1\nclick CloseHelpButton\nwait 5");
+        UnityEngine.Object.FindObjectOfType<Zombie>().DecreaseHealth(1000);
+        s.Do("wait 0.5\nquit");
+        Assert.True(MoneyAndMainFenceManager.gold > won);
+        Assert.Contains("\"gold\":" + won + ",", Saved("goldAndFence.json"));
     }
 
     [Theory]
