@@ -254,6 +254,9 @@ public class EquipScreenTests
         }
         Assert.Equal("SORRY, ADS WAS SKIPPED :(", Label("ConfirmationText"));
         Assert.Equal(" X 20", Label("AmmountText#2"));
+        s.Do("click CancelButton\nclick AdsButton\noffline\nclick ConfirmButton");
+        Assert.Equal(" X 20", Label("AmmountText#2"));
+        Assert.DoesNotContain("-1", Saved("time.json"));
 
         Session waiting = Play.Start("EquipScreen", ("time.json", Ago(5)));
         waiting.Do("offline");
