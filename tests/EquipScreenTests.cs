@@ -143,6 +143,7 @@ public class EquipScreenTests
     public void TheFenceUpgradeChargesItsLevelPriceAndChangesThePictures(int from, int price, string bar, string fence, string nest)
     {
         Session s = Equip("", 60000, from);
+        Assert.DoesNotContain("FenceImage", s.Show());
         s.Do("click FenceTab\nclick FenceUpgradeButton");
         Assert.Equal("UPGRADE FENCE", Label("ConfirmationText"));
         s.Do("click ConfirmButton");

@@ -84,8 +84,8 @@ public static class EquipScreenScene
         Text price = Make.Text("FenceUpgradePriceText", fence.transform, "", 0, 0, 300, 50);
         Label(Make.Button("FenceUpgradeButton", fence.transform, "UPGRADE", 0, -90, 260, 80, touch.ActivateConfirmWindowForBarrierUpgrade));
 
-        // The fence and nest pictures stay in view on the right, under their sprite holder.
-        GameObject picture = Make.Ui("FenceAndNest", canvas, 700, -100, 440, 600);
+        // The fence and nest pictures belong to the fence tab, under their sprite holder.
+        GameObject picture = Make.Ui("FenceAndNest", fence.transform, 0, -480, 440, 600);
         Make.Add<FenceAndNestImageHolder>(picture);
         Image fenceImage = Make.Image("FenceImage", picture.transform, 0, -100, 400, 300);
         Image nestImage = Make.Image("NestImage", picture.transform, 0, 150, 200, 150);
