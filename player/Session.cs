@@ -351,7 +351,10 @@ public class Session
         if (image != null && image.enabled && image.sprite != null && image.color.a > 0.05f)
         {
             // A picture a script has set shows its sprite; an unchanged panel with contents is left out.
-            string alpha = image.color.a < 0.95f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", image.color.a) : "";
+            // A tint other than white (a blocked slot's red) is named.
+            Color c = image.color;
+            string alpha = (c.r < 1 || c.g < 1 || c.b < 1 ? " (" + new Color(c.r, c.g, c.b, 1) + ")" : "")
+                + (c.a < 0.95f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", c.a) : "");
             if (image.sprite.name != go.name.Replace("(Clone)", ""))
             {
                 return "image " + go.name + ": " + image.sprite.name + alpha;

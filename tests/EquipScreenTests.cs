@@ -30,7 +30,6 @@ public class EquipScreenTests
 
     private static string Sprite(string name) { return Session.Find(name).GetComponent<Image>().sprite.name; }
     private static string Label(string name) { return Session.Find(name).GetComponent<Text>().text; }
-    private static bool Blocked(string slot) { return Session.Find(slot).GetComponent<Image>().color == Color.red; }
     private static string Saved(string file) { return File.ReadAllText(Path.Combine(Application.dataPath, file)); }
     private static string Ago(double minutes) { return "{\"time\":" + DateTimeOffset.UtcNow.AddMinutes(-minutes).ToUnixTimeMilliseconds() + "}"; }
 
@@ -46,9 +45,10 @@ public class EquipScreenTests
         Assert.Contains("text UpgradePriceText: 650" + NL + "button BuyButton \"BUY\"" + NL + "text BuyPriceText: 550", guns);
         Assert.DoesNotContain("AVAILABLE ON LEVEL 11", guns);
         Assert.Contains("text AvailabilityText: AVAILABLE ON LEVEL 16", guns);
-        Assert.Contains("text GoldText: 5000", s.Show());
-        Assert.False(Blocked("GunSlot2"));
-        Assert.True(Blocked("ItemSlot2"));
+        string screen = s.Show();
+        Assert.Contains("text GoldText: 5000", screen);
+        Assert.Contains("image GunSlot2: defaultButton" + NL, screen);
+        Assert.Contains("image ItemSlot2: defaultButton (red)", screen);
 
         s.Do("click ItemsTab");
         string items = s.Show("ItemsContainer");
@@ -56,12 +56,13 @@ public class EquipScreenTests
         Assert.Contains("text ItemName: Spikes", items);
         Assert.Contains("AVAILABLE ON LEVEL 16", items);
         Assert.Null(Session.Find("GunsContainer/InformationRectangle(Clone)"));
-        Assert.True(Blocked("GunSlot2"));
-        Assert.False(Blocked("ItemSlot2"));
+        screen = s.Show();
+        Assert.Contains("image GunSlot2: defaultButton (red)", screen);
+        Assert.Contains("image ItemSlot2: defaultButton" + NL, screen);
 
         s.Do("click FenceTab");
         Assert.Contains("level FenceLevelScale: ##---" + NL + "text FenceUpgradePriceText: 10000", s.Show("FenceContainer"));
-        Assert.True(Blocked("GunSlot2") && Blocked("ItemSlot2") && Blocked("AssistantSlot2"));
+        Assert.Equal(3, s.Show().Split("Slot2: defaultButton (red)").Length - 1);
 
         s.Do("click ShopButton");
         Assert.Contains("button Buy5000Button", s.Show());

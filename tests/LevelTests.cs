@@ -176,7 +176,7 @@ public class LevelTests
 
         string screen = s.Do("wait 20\nshow");
         Assert.Contains("state Lose   (time stopped)", screen);
-        Assert.Contains("image PanelStub (alpha 0.6)" + Environment.NewLine + "text LoseLabel: LOSE" + Environment.NewLine
+        Assert.Contains("image PanelStub (black) (alpha 0.6)" + Environment.NewLine + "text LoseLabel: LOSE" + Environment.NewLine
                         + "button LoseRestartButton" + Environment.NewLine + "button LoseMenuButton", screen);
         Assert.DoesNotContain("MainBarrier", screen);
         Assert.Contains("\"gold\":40", Saved("goldAndFence.json"));
