@@ -151,6 +151,10 @@ public class Session
         {
             return "no visible object named " + name;
         }
+        if (OffScreen(go))
+        {
+            return name + " is off the screen";
+        }
         Vector2 at = ScreenPoint(go);
         string covered = Covered(go, at);
         if (covered != null)
@@ -162,6 +166,17 @@ public class Session
         Frame(at, false);
         EventSystem.Target(null, null);
         return "";
+    }
+
+    /// <summary>A UI object whose rectangle lies wholly outside the screen can be neither seen nor reached.</summary>
+    private static bool OffScreen(GameObject go)
+    {
+        if (!(go.transform is RectTransform rt))
+        {
+            return false;
+        }
+        Rect r = rt.ScreenRect();
+        return r.x + r.width <= 0 || r.x >= Screen.width || r.y + r.height <= 0 || r.y >= Screen.height;
     }
 
     /// <summary>A UI object under another raycast target cannot be reached by a finger.</summary>
@@ -291,7 +306,7 @@ public class Session
         {
             return;
         }
-        string line = Line(go);
+        string line = OffScreen(go) ? null : Line(go);
         if (line != null)
         {
             s.Append(new string(' ', depth * 2)).AppendLine(line);

@@ -68,7 +68,7 @@ public class EquipScreenTests
         Assert.Contains("button Buy5000Button", s.Show());
         s.Do("click CloseShopButton\nclick MapButton");
         Assert.DoesNotContain("Buy5000Button", s.Show());
-        Assert.Contains("button LevelButton60", s.Show());
+        Assert.Contains("button LevelButton13", s.Show());
         s.Do("click CloseMapButton");
         Assert.DoesNotContain("LevelButton1", s.Show());
         Assert.Empty(Host.Errors);
@@ -314,12 +314,6 @@ public class EquipScreenTests
         Assert.Contains("\"gold\":" + (100 + coins) + ",", Saved("goldAndFence.json"));
     }
 
-    private static bool OnScreen(string name)
-    {
-        float x = Session.Find(name).transform.position.x;
-        return x > 0 && x < 1920;
-    }
-
     [Fact]
     public void TheMapLocksLevelsPastTheOpenedOnePagesAndLoadsALevel()
     {
@@ -328,12 +322,13 @@ public class EquipScreenTests
         string map = s.Show("Map");
         Assert.Contains("button LevelButton21 \"21\"" + NL, map);
         Assert.Contains("button LevelButton22 \"22\" (disabled)" + NL + "  image Lock", map);
-        Assert.True(OnScreen("LevelButton21") && !OnScreen("LevelButton1"));
+        Assert.DoesNotContain("button LevelButton1 ", map);
+        Assert.Equal("LevelButton1 is off the screen", s.Run("click LevelButton1"));
         s.Do("click NextScreenButton\nclick NextScreenButton");
-        Assert.True(OnScreen("LevelButton46"));
+        Assert.Contains("button LevelButton46 ", s.Show("Map"));
         Assert.Null(Session.Find("NextScreenButton"));
         s.Do("click PreviousScreenButton\nclick PreviousScreenButton\nclick PreviousScreenButton");
-        Assert.True(OnScreen("LevelButton1"));
+        Assert.Contains("button LevelButton1 ", s.Show("Map"));
         Assert.Null(Session.Find("PreviousScreenButton"));
         s.Do("click NextScreenButton\nclick LevelButton22");
         Assert.Equal("EquipScreen", s.Scene);

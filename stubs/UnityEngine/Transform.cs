@@ -153,8 +153,8 @@ namespace UnityEngine
 
         public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 
-        /// <summary>The rectangle on the screen, in pixels.</summary>
-        internal Rect ScreenRect()
+        /// <summary>The rectangle on the screen, in pixels (for the host).</summary>
+        public Rect ScreenRect()
         {
             Vector3 s = lossyScale;
             Vector3 c = position;
