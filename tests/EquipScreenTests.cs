@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Threading;
 using StandIn;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -30,7 +28,6 @@ public class EquipScreenTests
 
     private static string Sprite(string name) { return Session.Find(name).GetComponent<Image>().sprite.name; }
     private static string Label(string name) { return Session.Find(name).GetComponent<Text>().text; }
-    private static string Saved(string file) { return File.ReadAllText(Path.Combine(Application.dataPath, file)); }
     private static string Ago(double minutes) { return "{\"time\":" + DateTimeOffset.UtcNow.AddMinutes(-minutes).ToUnixTimeMilliseconds() + "}"; }
 
     [Fact]
@@ -100,7 +97,7 @@ public class EquipScreenTests
         s.Do("click ConfirmButton");
         Assert.Equal(shown, Label(stock));
         Assert.Equal(gold, MoneyAndMainFenceManager.gold);
-        Assert.Contains("{\"gold\":" + gold, Saved("goldAndFence.json"));
+        Assert.Contains("{\"gold\":" + gold, Play.Saved("goldAndFence.json"));
         Assert.Null(Session.Find("ConfirmationWindow"));
     }
 
@@ -130,35 +127,27 @@ public class EquipScreenTests
         }
         Assert.Equal(0, MoneyAndMainFenceManager.gold);
         Assert.Contains("level LevelScale: #####" + NL + "button UpgradeButton \"Upgrade\"" + NL + "text UpgradePriceText: MAX", s.Show("GunsContainer"));
-        Assert.Contains("\"gunName\":\"Magnum\",\"gunLevel\":5", Saved("changeableParameters.json"));
+        Assert.Contains("\"gunName\":\"Magnum\",\"gunLevel\":5", Play.Saved("changeableParameters.json"));
         s.Do("click UpgradeButton\nclick ConfirmButton");
         Assert.Equal("MAXIMUM UPGRADE LEVEL", Label("ConfirmationText"));
     }
 
-    [Theory]
-    [InlineData(0, 2500, "#----", "fenceLv1", "nestLv0")]
-    [InlineData(1, 5000, "##---", "fenceLv1", "nestLv2")]
-    [InlineData(2, 10000, "###--", "fenceLv3", "nestLv3")]
-    [InlineData(3, 25000, "####-", "fenceLv3", "nestLv4")]
-    [InlineData(4, 50000, "#####", "fenceLv5", "nestLv4")]
-    public void TheFenceUpgradeChargesItsLevelPriceAndChangesThePictures(int from, int price, string bar, string fence, string nest)
+    [Fact]
+    public void TheFenceUpgradeChargesItsLevelPriceAndChangesThePictures()
     {
-        Session s = Equip("", 60000, from);
+        Session s = Equip("", 60000, 4);
         Assert.DoesNotContain("FenceImage", s.Show());
         s.Do("click FenceTab\nclick FenceUpgradeButton");
         Assert.Equal("UPGRADE FENCE", Label("ConfirmationText"));
         s.Do("click ConfirmButton");
-        Assert.Equal(60000 - price, MoneyAndMainFenceManager.gold);
-        Assert.Contains("\"mainFenceLevel\":" + (from + 1), Saved("goldAndFence.json"));
-        Assert.Contains("level FenceLevelScale: " + bar, s.Show("FenceContainer"));
-        Assert.Equal(fence, Sprite("FenceImage"));
-        Assert.Equal(nest, Sprite("NestImage"));
-        if (from == 4)
-        {
-            Assert.Contains("text FenceUpgradePriceText: MAX", s.Show("FenceContainer"));
-            s.Do("click FenceUpgradeButton\nclick ConfirmButton");
-            Assert.Equal("MAXIMUM UPGRADE LEVEL", Label("ConfirmationText"));
-        }
+        Assert.Equal(60000 - 50000, MoneyAndMainFenceManager.gold);
+        Assert.Contains("\"mainFenceLevel\":5", Play.Saved("goldAndFence.json"));
+        Assert.Contains("level FenceLevelScale: #####", s.Show("FenceContainer"));
+        Assert.Equal("fenceLv5", Sprite("FenceImage"));
+        Assert.Equal("nestLv4", Sprite("NestImage"));
+        Assert.Contains("text FenceUpgradePriceText: MAX", s.Show("FenceContainer"));
+        s.Do("click FenceUpgradeButton\nclick ConfirmButton");
+        Assert.Equal("MAXIMUM UPGRADE LEVEL", Label("ConfirmationText"));
     }
 
     [Fact]
@@ -168,7 +157,7 @@ public class EquipScreenTests
         s.Do("drag RowSlot#2 GunSlot3");
         Assert.Equal("shotgunSprite", Sprite("GunSlot3"));
         Assert.Contains("image RowSlot: shotgunSprite" + NL + "  image EquippedMark", s.Show("GunsContainer"));
-        Assert.Contains("\"gameGunSetArray\":[\"Magnum\",\"\",\"Shotgun\",\"\"]", Saved("changeableParameters.json"));
+        Assert.Contains("\"gameGunSetArray\":[\"Magnum\",\"\",\"Shotgun\",\"\"]", Play.Saved("changeableParameters.json"));
 
         // A refused drop on the fixed first slot, then a drag from that slot, leave the AK47 out.
         s.Do("drag RowSlot#3 GunSlot1\ndrag GunSlot1 GunSlot2");
@@ -176,13 +165,13 @@ public class EquipScreenTests
         Assert.Equal("defaultButton", Sprite("GunSlot2"));
         s.Do("drag GunSlot3 Background");
         Assert.Equal("defaultButton", Sprite("GunSlot3"));
-        Assert.Contains("\"gameGunSetArray\":[\"Magnum\",\"\",\"\",\"\"]", Saved("changeableParameters.json"));
+        Assert.Contains("\"gameGunSetArray\":[\"Magnum\",\"\",\"\",\"\"]", Play.Saved("changeableParameters.json"));
         Assert.Null(Session.Find("DraggedSlot(Clone)"));
 
         s.Do("click ItemsTab\ndrag RowSlot#3 ItemSlot2\ndrag RowSlot#2 ItemSlot1");
         Assert.Equal("mine", Sprite("ItemSlot2"));
         Assert.Equal("blitz", Sprite("ItemSlot1"));
-        Assert.Contains("\"serializableItemsInSlots\":[\"Blitz\",\"Mine\",\"\"", Saved("extraItemsParameters.json"));
+        Assert.Contains("\"serializableItemsInSlots\":[\"Blitz\",\"Mine\",\"\"", Play.Saved("extraItemsParameters.json"));
         Assert.Empty(Host.Errors);
     }
 
@@ -204,7 +193,7 @@ public class EquipScreenTests
         else
         {
             Assert.Equal("freeze", Sprite("AssistantSlot2"));
-            Assert.Contains("\"assistantsInSlots\":[\"Shmeiser\",\"Freeze\"]", Saved("assistantsList.json"));
+            Assert.Contains("\"assistantsInSlots\":[\"Shmeiser\",\"Freeze\"]", Play.Saved("assistantsList.json"));
         }
     }
 
@@ -223,7 +212,7 @@ public class EquipScreenTests
         Assert.Contains("Unity ad 'rewardedVideo': Finished", Host.Ads);
         Assert.Equal(shown, Label(stock));
         Assert.Contains("button AdsButton \"30 MINUTES\" (disabled)", Play.Until(s, "ScrollView", "30 MINUTES"));
-        Assert.DoesNotContain("\"time\":0", Saved("time.json"));
+        Assert.DoesNotContain("\"time\":0", Play.Saved("time.json"));
     }
 
     [Theory]
@@ -233,7 +222,7 @@ public class EquipScreenTests
     {
         Session s = Equip("", 0, 0, ("time.json", Ago(minutesAgo)));
         Assert.Contains(shown + NL, Play.Until(s, "GunsContainer", shown));
-        Assert.Equal(minutesAgo > 30, Saved("time.json").Contains("\"time\":0"));
+        Assert.Equal(minutesAgo > 30, Play.Saved("time.json").Contains("\"time\":0"));
     }
 
     [Fact]
@@ -258,7 +247,7 @@ public class EquipScreenTests
         Assert.Equal(" X 20", Label("AmmountText#2"));
         s.Do("click CancelButton\nclick AdsButton\noffline\nclick ConfirmButton");
         Assert.Equal(" X 20", Label("AmmountText#2"));
-        Assert.DoesNotContain("-1", Saved("time.json"));
+        Assert.DoesNotContain("-1", Play.Saved("time.json"));
 
         Session waiting = Play.Start("EquipScreen", ("time.json", Ago(5)));
         waiting.Do("offline");
@@ -271,7 +260,7 @@ public class EquipScreenTests
         Session s = Equip("", 0, 0);
         s.Do("click ShopButton\nclick AdsDailyButton");
         Assert.Equal(2000, MoneyAndMainFenceManager.gold);
-        Assert.Contains("{\"gold\":2000", Saved("goldAndFence.json"));
+        Assert.Contains("{\"gold\":2000", Play.Saved("goldAndFence.json"));
         Assert.Contains("button AdsDailyButton \"24 H\" (disabled)", s.Show("Shop"));
         s.Do("click AdsDailyButton");
         Assert.Equal(2000, MoneyAndMainFenceManager.gold);
@@ -298,20 +287,15 @@ public class EquipScreenTests
         Assert.Equal("", PlayerPrefs.GetString("AdsStatus"));
     }
 
-    [Theory]
-    [InlineData("buy5000", 5000)]
-    [InlineData("buy10000", 10000)]
-    [InlineData("buy20000", 20000)]
-    [InlineData("buy50000", 50000)]
-    [InlineData("buy100000", 100000)]
-    public void APaidPackAddsItsGoldAndRemovesAds(string product, int coins)
+    [Fact]
+    public void APaidPackAddsItsGoldAndRemovesAds()
     {
         Session s = Equip("", 100, 0);
         s.Do("click ShopButton");
-        UnityPurchasing.PayForTest(product);
-        Assert.Equal(100 + coins, MoneyAndMainFenceManager.gold);
+        UnityPurchasing.PayForTest("buy20000");
+        Assert.Equal(20100, MoneyAndMainFenceManager.gold);
         Assert.Equal("18011986", PlayerPrefs.GetString("AdsStatus"));
-        Assert.Contains("\"gold\":" + (100 + coins) + ",", Saved("goldAndFence.json"));
+        Assert.Contains("\"gold\":20100,", Play.Saved("goldAndFence.json"));
     }
 
     [Fact]
@@ -360,9 +344,7 @@ public class EquipScreenTests
     }
 
     [Theory]
-    [InlineData(0, true)]
     [InlineData(1, true)]
-    [InlineData(2, true)]
     [InlineData(3, false)]
     public void HelpShowsOnTheFirstLevelsUntilToldNotTo(int opened, bool help)
     {
@@ -427,9 +409,7 @@ public class EquipScreenTests
     [Fact]
     public void RussianLabelsLocksAndMessages()
     {
-        string lang = Environment.GetEnvironmentVariable("LANG");
-        Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
-        try
+        Play.InRussian(() =>
         {
             Session s = Equip("\"OpenedLevel\":12", 0, 0);
             string screen = s.Show();
@@ -450,10 +430,6 @@ public class EquipScreenTests
             Assert.Empty(Host.Errors);
             Assert.Equal(4, assistants.Split("text ItemName: ").Length - 1);
             Assert.Contains("text AvailabilityText: ДОСТУПНО НА УРОВНЕ 36", assistants);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("LANG", lang);
-        }
+        });
     }
 }

@@ -23,6 +23,6 @@ public class LaserDemoTests
         s.Do("wait 0.1");
         Thread.Sleep(1100);
         s.Do("click GetDeltaButton");
-        Assert.Contains("log: Seconds = 1", Play.Log.ToString());
+        Assert.Contains("log: Seconds = 1" + System.Environment.NewLine, Play.Log.ToString());
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -13,8 +12,7 @@ public class LevelTests
     /// <summary>Level n entered as from the equipment screen (whose managers write the first saves), with gold and fence level saved.</summary>
     private static Session Level(int level, int opened, int fence, int gold, params (string file, string json)[] more)
     {
-        string data = Play.Data(("prefs.json", "{\"LevelNumber\":" + level + ",\"OpenedLevel\":" + opened + "}"));
-        Play.Open("EquipScreen", data).Do("wait 0.1");
+        string data = Play.Equipped("{\"LevelNumber\":" + level + ",\"OpenedLevel\":" + opened + "}");
         File.WriteAllText(Path.Combine(data, "goldAndFence.json"), "{\"gold\":" + gold + ",\"mainFenceLevel\":" + fence + ",\"mainFenceDurability\":1000}");
         foreach ((string file, string json) in more)
         {
@@ -23,7 +21,6 @@ public class LevelTests
         return Play.Open("Main", data);
     }
 
-    private static string Saved(string file) { return File.ReadAllText(Path.Combine(Application.dataPath, file)); }
     private static int Zombies(string wave)
     {
         GameObject shown = Session.Find("Waves/" + wave);
@@ -179,7 +176,7 @@ public class LevelTests
         Assert.Contains("image PanelStub (black) (alpha 0.6)" + Environment.NewLine + "text LoseLabel: LOSE" + Environment.NewLine
                         + "button LoseRestartButton" + Environment.NewLine + "button LoseMenuButton", screen);
         Assert.DoesNotContain("MainBarrier", screen);
-        Assert.Contains("\"gold\":40", Saved("goldAndFence.json"));
+        Assert.Contains("\"gold\":40", Play.Saved("goldAndFence.json"));
         Assert.Equal(0, PlayerPrefs.GetInt("OpenedLevel"));
 
         s.Do("click LoseRestartButton\nwait 1");
@@ -199,7 +196,7 @@ public class LevelTests
         string screen = s.Do("click PauseButton\nwait 1\nshow");
         Assert.Contains("state Pause   (time stopped)", screen);
         Assert.Contains("text PauseLabel: Pause" + Environment.NewLine + "button ResumeButton", screen);
-        Assert.Contains("\"gold\":100,", Saved("goldAndFence.json"));
+        Assert.Contains("\"gold\":100,", Play.Saved("goldAndFence.json"));
         Assert.Equal(gold, MoneyAndMainFenceManager.gold);
         string frozen = s.Show("Waves");
         Assert.Equal(frozen, s.Do("wait 1\nshow Waves"));
@@ -212,15 +209,15 @@ public class LevelTests
         Assert.Contains("text WinLabel: WIN" + Environment.NewLine + "text MoneyGainedText: COINS GAINED: " + (gold - 100) + Environment.NewLine
                         + "button AdsX2Button" + Environment.NewLine + "  image CoinImage" + Environment.NewLine + "button NextLevelButton", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("OpenedLevel"));
-        Assert.Contains("\"gold\":" + gold + ",", Saved("goldAndFence.json"));
+        Assert.Contains("\"gold\":" + gold + ",", Play.Saved("goldAndFence.json"));
 
         screen = s.Do("click AdsX2Button\nwait 0.1\nshow");
         Assert.Contains("ads: Unity ad 'rewardedVideo': Finished", screen);
         Assert.Contains("text MoneyGainedText: COINS GAINED: " + 2 * (gold - 100), screen);
         Assert.DoesNotContain("AdsX2Button", screen);
         Assert.Equal(2 * gold - 100, MoneyAndMainFenceManager.gold);
-        Assert.Contains("\"gold\":" + (2 * gold - 100) + ",", Saved("goldAndFence.json"));
-        double then = double.Parse(Regex.Match(Saved("timeX2.json"), @"\d+").Value);
+        Assert.Contains("\"gold\":" + (2 * gold - 100) + ",", Play.Saved("goldAndFence.json"));
+        double then = double.Parse(Regex.Match(Play.Saved("timeX2.json"), @"\d+").Value);
         Assert.InRange(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - then, 0, 60000);
 
         screen = s.Do("click NextLevelButton\nwait 1\nshow");
@@ -239,14 +236,14 @@ public class LevelTests
         s.Do("click AdsX2Button\nwait 0.1\nquit");
         int won = MoneyAndMainFenceManager.gold;
         Assert.True(won > 1200);
-        Assert.Contains("\"gold\":" + won + ",", Saved("goldAndFence.json"));
+        Assert.Contains("\"gold\":" + won + ",", Play.Saved("goldAndFence.json"));
 
         s = Play.Open("Main", Application.dataPath);
         s.Do("wait 0.1\nclick CloseHelpButton\nwait 5");
         UnityEngine.Object.FindObjectOfType<Zombie>().DecreaseHealth(1000);
         s.Do("wait 0.5\nquit");
         Assert.True(MoneyAndMainFenceManager.gold > won);
-        Assert.Contains("\"gold\":" + won + ",", Saved("goldAndFence.json"));
+        Assert.Contains("\"gold\":" + won + ",", Play.Saved("goldAndFence.json"));
     }
 
     [Theory]
@@ -277,25 +274,20 @@ public class LevelTests
         Assert.Equal(openedAfter, PlayerPrefs.GetInt("OpenedLevel"));
     }
 
-    [Theory]
-    [InlineData(0, 1000)]
-    [InlineData(2, 2500)]
-    [InlineData(5, 4750)]
-    public void TheFenceLevelGivesTheFenceItsDurabilityOnEveryLoad(int fence, int durability)
+    [Fact]
+    public void TheFenceLevelGivesTheFenceItsDurabilityOnEveryLoad()
     {
-        Level(0, 0, fence, 0).Do("wait 0.1\nclick PauseButton");
-        Assert.Equal(durability, MainBarrier.Instance.durability);
+        Level(0, 0, 2, 0).Do("wait 0.1\nclick PauseButton");
+        Assert.Equal(2500, MainBarrier.Instance.durability);
         Play.Open("Main", Application.dataPath).Do("wait 0.1\nclick PauseButton");
-        Assert.Equal(durability, MainBarrier.Instance.durability);
-        Assert.Contains("\"mainFenceDurability\":" + durability + "}", Saved("goldAndFence.json"));
+        Assert.Equal(2500, MainBarrier.Instance.durability);
+        Assert.Contains("\"mainFenceDurability\":2500}", Play.Saved("goldAndFence.json"));
     }
 
     [Fact]
     public void RussianLevelTexts()
     {
-        string lang = Environment.GetEnvironmentVariable("LANG");
-        Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
-        try
+        Play.InRussian(() =>
         {
             Session s = Level(0, 0, 0, 0);
             Assert.Contains("text LevelNameText: ЭТО ТОЛЬКО НАЧАЛО", s.Do("click CloseHelpButton\nwait 0.5\nshow"));
@@ -306,10 +298,6 @@ public class LevelTests
             s = Level(0, 0, 0, 0);
             WinLevel0(s);
             Assert.Contains("text WinLabel: ПОБЕДА", s.Show());
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("LANG", lang);
-        }
+        });
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -41,7 +40,7 @@ public class MainScreenTests
         Assert.Contains("button AdsX2Button", s.Show());
         s.Do("click AdsX2Button\nwait 0.1");
         Assert.Equal(500, MoneyAndMainFenceManager.gold);
-        Assert.Contains("{\"gold\":500", File.ReadAllText(Path.Combine(Application.dataPath, "goldAndFence.json")));
+        Assert.Contains("{\"gold\":500", Play.Saved("goldAndFence.json"));
 
         Session again = Play.Open("MainScreen", Application.dataPath);
         again.Do("wait 1");
@@ -62,15 +61,6 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void OfflineTheBoxGivesWayToTheNoConnectionText()
-    {
-        Session s = Play.Start("MainScreen");
-        string screen = s.Do("offline\nwait 1\nshow");
-        Assert.Contains("SORRY, NO SERVER CONNECTION", screen);
-        Assert.DoesNotContain("BoxButton", screen);
-    }
-
-    [Fact]
     public void GoogleAdsInitialiseAndTheBannerLoads()
     {
         Session s = Play.Start("MainScreen");
@@ -82,18 +72,13 @@ public class MainScreenTests
     [Fact]
     public void RussianLabelsAndOfflineText()
     {
-        string lang = Environment.GetEnvironmentVariable("LANG");
-        Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
-        try
+        Play.InRussian(() =>
         {
             Session s = Play.Start("MainScreen");
             string screen = s.Do("offline\nwait 1\nshow");
             Assert.Contains("button StartButton \"СТАРТ\"", screen);
             Assert.Contains("НЕТ СВЯЗИ С СЕРВЕРОМ", screen);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("LANG", lang);
-        }
+            Assert.DoesNotContain("BoxButton", screen);
+        });
     }
 }

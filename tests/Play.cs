@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using StandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts the player's session on a fresh data folder, with optional saved files, as a test's player.</summary>
 public static class Play
@@ -17,6 +21,38 @@ public static class Play
             File.WriteAllText(Path.Combine(data, file), json);
         }
         return data;
+    }
+
+    /// <summary>
+    /// A new data folder with these prefs whose first saves the equipment screen's managers have
+    /// written, as a level is entered from there.
+    /// </summary>
+    public static string Equipped(string prefs)
+    {
+        string data = Data(("prefs.json", prefs));
+        Open("EquipScreen", data).Do("wait 0.1");
+        return data;
+    }
+
+    /// <summary>A save file of the running session's data folder.</summary>
+    public static string Saved(string file)
+    {
+        return File.ReadAllText(Path.Combine(Application.dataPath, file));
+    }
+
+    /// <summary>Runs a test's body with the system language Russian, then puts LANG back.</summary>
+    public static void InRussian(Action body)
+    {
+        string lang = Environment.GetEnvironmentVariable("LANG");
+        Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
+        try
+        {
+            body();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("LANG", lang);
+        }
     }
 
     public static Session Start(string scene, params (string file, string json)[] files)

@@ -1,12 +1,9 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Job 19: progress lasts between runs; a first run starts from each manager's defaults.</summary>
 public class ProgressTests
 {
-    private static string Saved(string data, string file) { return File.ReadAllText(Path.Combine(data, file)); }
-
     [Fact]
     public void AFirstRunStartsWithTheMagnumAndBlitzEquippedAndNoGold()
     {
@@ -15,8 +12,8 @@ public class ProgressTests
         Assert.Contains("image GunSlot1: magnumSprite", screen);
         Assert.Contains("image ItemSlot1: blitz", screen);
         Assert.Equal(0, MoneyAndMainFenceManager.gold);
-        Assert.Contains("{\"gunName\":\"Magnum\",\"gunLevel\":0,\"ammoAmmount\":100000}", Saved(Application.dataPath, "changeableParameters.json"));
-        Assert.Contains("\"serializableItemsInSlots\":[\"Blitz\",", Saved(Application.dataPath, "extraItemsParameters.json"));
+        Assert.Contains("{\"gunName\":\"Magnum\",\"gunLevel\":0,\"ammoAmmount\":100000}", Play.Saved("changeableParameters.json"));
+        Assert.Contains("\"serializableItemsInSlots\":[\"Blitz\",", Play.Saved("extraItemsParameters.json"));
     }
 
     [Fact]

@@ -13,12 +13,9 @@ public class SceneTests
     [InlineData("LaserDemo")]
     public void SceneOpensAndRunsWithoutError(string scene)
     {
-        string data = Play.Data(("prefs.json", "{\"LevelNumber\":1,\"OpenedLevel\":1}"));
-        if (scene == "Main")
-        {
-            // A level is entered from the equipment screen, whose managers write the first saves.
-            Play.Open("EquipScreen", data).Do("wait 0.1");
-        }
+        string prefs = "{\"LevelNumber\":1,\"OpenedLevel\":1}";
+        // A level is entered from the equipment screen, whose managers write the first saves.
+        string data = scene == "Main" ? Play.Equipped(prefs) : Play.Data(("prefs.json", prefs));
         Session s = Play.Open(scene, data);
         s.Do("wait 1");
         Assert.Equal(scene, s.Scene);

@@ -10,8 +10,7 @@ public class WaveTests
     [Fact]
     public void EveryLevelsWaveFileFitsTheSchemaAndNamesRegisteredZombies()
     {
-        string data = Play.Data();
-        Play.Open("EquipScreen", data).Do("wait 0.1");
+        string data = Play.Equipped("{}");
         for (int level = 0; level < 60; level++)
         {
             string json = File.ReadAllText(Path.Combine(Resources.Folder, "WavesJSON", "Wave" + level + ".json"));

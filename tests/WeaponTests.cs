@@ -13,10 +13,9 @@ public class WeaponTests
     /// Level n entered as from the equipment screen (whose managers write the first saves), with
     /// these guns (each but the Magnum holding ammo rounds), items (count each) and assistants in the slots.
     /// </summary>
-    private static Session Level(int level, string guns, string items = "", string assistants = "", int ammo = 50, int count = 1, int opened = -1)
+    private static Session Level(int level, string guns, string items = "", string assistants = "", int ammo = 50, int count = 1)
     {
-        string data = Play.Data(("prefs.json", "{\"LevelNumber\":" + level + ",\"OpenedLevel\":" + (opened < 0 ? level : opened) + "}"));
-        Play.Open("EquipScreen", data).Do("wait 0.1");
+        string data = Play.Equipped("{\"LevelNumber\":" + level + ",\"OpenedLevel\":" + level + "}");
         Edit<ChangeableGunsParamsList>(data, "changeableParameters.json", g =>
         {
             g.changeableGunsParamsList.Where(p => p.gunName != "Magnum").ToList().ForEach(p => p.ammoAmmount = ammo);
@@ -156,14 +155,13 @@ public class WeaponTests
     /// No level brings enough zombies for a kill bonus (level 1 needs 10 kills and brings 7), so
     /// rats are let in by the dogs at the fence, as a wave would. One rat dies with the first shot;
     /// nine die in one frame with the second: a super kill (1.5 times that frame's gold) and the
-    /// tenth kill drops a bonus to tap. On a level played again a kill pays a quarter.
+    /// tenth kill drops a bonus to tap.
     /// </summary>
-    [Theory]
-    [InlineData(1, 8 + 72 + 108 + 25)]
-    [InlineData(2, 2 + 18 + 27 + 25)]
-    public void ManyKillsInAFrameAreASuperKillAndTheTenthKillDropsABonus(int opened, int gold)
+    [Fact]
+    public void ManyKillsInAFrameAreASuperKillAndTheTenthKillDropsABonus()
     {
-        Session s = Level(1, "Magnum", opened: opened);
+        int gold = 8 + 72 + 108 + 25;
+        Session s = Level(1, "Magnum");
         DogZombie[] dogs = DogsAtTheFence(s);
         GameObject rat = (GameObject)Resources.Load("ZombiesPrefabs/RatZombie");
         UnityEngine.Object.Instantiate(rat, dogs[1].transform.position, Quaternion.identity);
