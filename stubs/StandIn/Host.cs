@@ -1,7 +1,8 @@
 // The stand-in engine's frame loop: what Unity's player does between the scripts. It keeps the
 // loaded scene's objects, builds scenes from the builders the host program registers, and runs
 // frames: Start, fixed steps (FixedUpdate, 2D physics messages), input events, Update,
-// coroutines, Invoke, LateUpdate, visibility messages and destruction. Not part of Unity's API.
+// coroutines, InvokeRepeating, LateUpdate, visibility messages and destruction. Not part of
+// Unity's API.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,7 +29,6 @@ namespace StandIn
         private static readonly List<KeyValuePair<UnityEngine.Object, float>> destroyQueue = new List<KeyValuePair<UnityEngine.Object, float>>();
         private static readonly Dictionary<string, Action<object, object>> messages = new Dictionary<string, Action<object, object>>();
         private static readonly HashSet<Renderer> visible = new HashSet<Renderer>();
-        private static long orderCounter;
         private static bool loadingScene;
         private static double fixedAccumulator;
         private static int pendingScene = -1;
@@ -126,8 +126,6 @@ namespace StandIn
             UnityEngine.Object found;
             return assets.TryGetValue(path, out found) ? found : null;
         }
-
-        internal static long NextOrder() { return ++orderCounter; }
 
         internal static void AddRoot(GameObject go)
         {
@@ -431,7 +429,7 @@ namespace StandIn
                 foreach (Component c in g.components.ToArray())
                 {
                     if (!(c is Renderer r) || !r.IsAlive) continue;
-                    bool now = g.activeInHierarchy && r.enabled && cam.Sees(r.bounds);
+                    bool now = g.activeInHierarchy && cam.Sees(r.bounds);
                     if (now && visible.Add(r)) Send(g, "OnBecameVisible");
                     else if (!now && visible.Remove(r)) Send(g, "OnBecameInvisible");
                 }
@@ -450,7 +448,7 @@ namespace StandIn
             PlayerPrefs.Save();
         }
 
-        // ---- coroutines and Invoke ----
+        // ---- coroutines and InvokeRepeating ----
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -485,7 +483,6 @@ namespace StandIn
             }
             c.waitingOn = y;
             if (y is WaitForSeconds w) c.waitLeft = w.seconds;
-            if (y is WaitForSecondsRealtime wr) c.waitLeft = wr.seconds;
         }
 
         private static bool Ready(Coroutine c)
@@ -494,11 +491,6 @@ namespace StandIn
             if (y is WaitForSeconds)
             {
                 c.waitLeft -= Time.deltaTime;
-                return c.waitLeft <= 0;
-            }
-            if (y is WaitForSecondsRealtime)
-            {
-                c.waitLeft -= Time.unscaledDeltaTime;
                 return c.waitLeft <= 0;
             }
             if (y is Coroutine other) return other.finished;
@@ -536,8 +528,7 @@ namespace StandIn
                 }
                 i.left -= Time.deltaTime;
                 if (i.left > 0 || !i.owner.gameObject.activeInHierarchy) continue;
-                if (i.repeat > 0) i.left += i.repeat;
-                else invokes.Remove(i);
+                i.left += i.repeat;
                 Call(i.owner, i.method);
             }
         }
@@ -546,7 +537,6 @@ namespace StandIn
 
         internal static void QueueDestroy(UnityEngine.Object obj, float t)
         {
-            obj.destroyQueued = true;
             destroyQueue.Add(new KeyValuePair<UnityEngine.Object, float>(obj, t));
         }
 
@@ -634,12 +624,10 @@ namespace StandIn
             if (pendingAsync != null)
             {
                 AsyncOperation op = pendingAsync;
-                op.progressValue = 0.9f;
                 if (op.allowSceneActivation)
                 {
                     pendingAsync = null;
                     LoadNow(op.sceneIndex);
-                    op.progressValue = 1f;
                     op.done = true;
                     return;
                 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.EventSystems: the pointer handler interfaces, EventTrigger, and the
-// EventSystem that each frame turns the pointer into press, drag, drop, release and click events
+// EventSystem that each frame turns the pointer into press, drag, drop and click events
 // on the UI object under it (the topmost raycast target), or on an object the host names.
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
@@ -32,13 +31,11 @@ namespace UnityEngine.EventSystems
     public enum EventTriggerType
     {
         PointerDown = 2,
-        PointerUp = 3,
-        PointerClick = 4,
         Drag = 5,
         Drop = 6
     }
 
-    public class EventTrigger : Behaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IDragHandler, IDropHandler
+    public class EventTrigger : Behaviour, IPointerDownHandler, IDragHandler, IDropHandler
     {
         public class TriggerEvent : UnityEvent<BaseEventData>
         {
@@ -46,7 +43,7 @@ namespace UnityEngine.EventSystems
 
         public class Entry
         {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public EventTriggerType eventID = EventTriggerType.PointerDown;
             public TriggerEvent callback = new TriggerEvent();
         }
 
@@ -61,8 +58,6 @@ namespace UnityEngine.EventSystems
         }
 
         public void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
-        public void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
-        public void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
         public void OnDrag(PointerEventData eventData) { Execute(EventTriggerType.Drag, eventData); }
         public void OnDrop(PointerEventData eventData) { Execute(EventTriggerType.Drop, eventData); }
     }
@@ -190,7 +185,6 @@ namespace UnityEngine.EventSystems
             {
                 pointer.position = position;
                 GameObject hit = forcedDrop != null ? forcedDrop : forcedPress != null && !pointer.dragging ? forcedPress : RaycastUI(position);
-                Each<IPointerUpHandler>(pointer.pointerPress, h => h.OnPointerUp(pointer));
                 GameObject clickOwner;
                 Handler<IPointerClickHandler>(hit, out clickOwner);
                 if (!pointer.dragging && clickOwner != null && clickOwner == pointer.pointerPress)

@@ -24,12 +24,6 @@ namespace UnityEngine.Events
             (Host.Building ? persistent : runtime).Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            runtime.Remove(call);
-            persistent.Remove(call);
-        }
-
         public void RemoveAllListeners() { runtime.Clear(); }
 
         public void Invoke()
@@ -56,14 +50,6 @@ namespace UnityEngine.Events
         {
             (Host.Building ? persistent : runtime).Add(call);
         }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            runtime.Remove(call);
-            persistent.Remove(call);
-        }
-
-        public void RemoveAllListeners() { runtime.Clear(); }
 
         public void Invoke(T0 arg0)
         {

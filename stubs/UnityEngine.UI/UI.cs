@@ -18,11 +18,6 @@ namespace UnityEngine
         {
             return rect != null && rect.ScreenRect().Contains(screenPoint);
         }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint);
-        }
     }
 }
 
@@ -47,13 +42,12 @@ namespace UnityEngine.UI
         public Sprite sprite;
     }
 
-    public class Selectable : Behaviour, IPointerDownHandler, IPointerUpHandler
+    public class Selectable : Behaviour, IPointerDownHandler
     {
         public bool interactable = true;
 
         public bool IsInteractable() { return interactable && isActiveAndEnabled; }
         public virtual void OnPointerDown(PointerEventData eventData) { }
-        public virtual void OnPointerUp(PointerEventData eventData) { }
     }
 
     public class Button : Selectable, IPointerClickHandler

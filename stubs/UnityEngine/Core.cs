@@ -22,20 +22,17 @@ namespace UnityEngine
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
         public static float unscaledDeltaTime { get { return frameDelta; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
 
         internal static void BeginFrame(float dt)
         {
             frameDelta = dt;
             time += dt * timeScale;
-            unscaledTime += dt;
         }
 
         internal static void Reset()
         {
             timeScale = 1f;
             time = 0;
-            unscaledTime = 0;
             frameDelta = 0;
         }
     }
@@ -255,27 +252,20 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
         OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        Android = 11
     }
 
     public enum SystemLanguage
     {
         English = 10,
-        Russian = 30,
-        Unknown = 42
+        Russian = 30
     }
 
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
@@ -306,18 +296,14 @@ namespace UnityEngine
             Host.Urls.Add(url);
             Debug.Log("open " + url);
         }
-
-        public static void Quit() { Host.Quit(); }
     }
 
     public class AsyncOperation : YieldInstruction
     {
         internal int sceneIndex;
         internal bool done;
-        internal float progressValue;
 
         public bool allowSceneActivation = true;
         public bool isDone { get { return done; } }
-        public float progress { get { return progressValue; } }
     }
 }

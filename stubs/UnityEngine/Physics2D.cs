@@ -12,18 +12,10 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset = Vector2.zero;
 
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
-        internal Vector3 WorldCenter
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return transform.position + new Vector3(offset.x * s.x, offset.y * s.y, 0);
-            }
-        }
+        internal Vector3 WorldCenter { get { return transform.position; } }
 
         public virtual Bounds bounds { get { return new Bounds(WorldCenter, Vector3.zero); } }
 

@@ -21,9 +21,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        private bool enabledValue = true;
-
-        public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public int sortingOrder;
         public string sortingLayerName = "Default";
 
