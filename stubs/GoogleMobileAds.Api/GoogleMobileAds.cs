@@ -8,11 +8,8 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
-        public static string AppId { get; private set; }
-
         public static void Initialize(string appId)
         {
-            AppId = appId;
             Host.Ads.Add("Google ads initialised");
         }
     }
@@ -37,7 +34,6 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; set; }
     }
 
     public abstract class GoogleAd
@@ -84,9 +80,6 @@ namespace GoogleMobileAds.Api
         {
             Host.Ads.Add("Google banner at " + position);
         }
-
-        public void Show() { }
-        public void Hide() { }
     }
 
     public class InterstitialAd : GoogleAd

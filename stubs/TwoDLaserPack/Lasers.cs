@@ -16,7 +16,6 @@ namespace TwoDLaserPack
     public class SpriteBasedLaser : MonoBehaviour
     {
         public bool laserActive = true;
-        public GameObject targetGo;
 
         public void SetLaserState(bool enabledStatus) { laserActive = enabledStatus; }
     }
