@@ -124,56 +124,33 @@ public static class LevelPrefabs
             go.AddComponent<DigitalRuby.ThunderAndLightning.LightningBoltPathScript>();
             return go;
         });
-        Exploison = Prefab("Exploison", () =>
-        {
-            GameObject go = Blast("Exploison", 1.5f);
-            go.AddComponent<Exploison>();
-            return go;
-        });
-        KamikazeExploison = Prefab("KamikazeExploison", () =>
-        {
-            GameObject go = Blast("KamikazeExploison", 2f);
-            go.AddComponent<Exploison>();
-            return go;
-        });
-        ExploisonKamiZombie = Prefab("ExploisonKamiZombie", () =>
-        {
-            GameObject go = Blast("ExploisonKamiZombie", 1.5f);
-            go.AddComponent<ExploisonKamiZombie>();
-            return go;
-        });
-        FreezeExploison = Prefab("FreezeExploison", () =>
-        {
-            GameObject go = Blast("FreezeExploison", 1.5f);
-            Make.Add<FreezeExploison>(go, "freezeTime", 3f);
-            return go;
-        });
-        GraviExploison = Prefab("GraviExploison", () =>
-        {
-            GameObject go = Blast("GraviExploison", 1.5f);
-            Make.Add<GraviExploison>(go, "graviDistance", 3f, "graviSpeed", 6f);
-            return go;
-        });
+        Exploison = Blast<Exploison>("Exploison", 1.5f);
+        KamikazeExploison = Blast<Exploison>("KamikazeExploison", 2f);
+        ExploisonKamiZombie = Blast<ExploisonKamiZombie>("ExploisonKamiZombie", 1.5f);
+        FreezeExploison = Blast<FreezeExploison>("FreezeExploison", 1.5f, "freezeTime", 3f);
+        GraviExploison = Blast<GraviExploison>("GraviExploison", 1.5f, "graviDistance", 3f, "graviSpeed", 6f);
     }
 
-    /// <summary>An explosion: sprite, trigger circle and a body (the kamikaze blast hits the static fence).</summary>
-    private static GameObject Blast(string name, float radius)
+    /// <summary>
+    /// An explosion prefab with its script and serialized fields: sprite, trigger circle and a body
+    /// (the kamikaze blast hits the static fence).
+    /// </summary>
+    private static GameObject Blast<T>(string name, float radius, params object[] fields) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(name);
-        Make.Sprite(go, 7);
-        Make.Circle(go, radius);
-        go.AddComponent<Rigidbody2D>();
-        return go;
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 7);
+            Make.Circle(go, radius);
+            go.AddComponent<Rigidbody2D>();
+            Make.Add<T>(go, fields);
+            return go;
+        });
     }
 
     private static void Bullets()
     {
-        MagnumBullet = Prefab("MagnumBullet", () =>
-        {
-            GameObject go = Projectile("MagnumBullet", 0.3f, 0.3f);
-            Make.Add<MagnumBullet>(go, "bulletSpeed", 40f);
-            return go;
-        });
+        MagnumBullet = Bullet<MagnumBullet>(0.3f, 0.3f, 40f);
         Shot = Prefab("Shot", () =>
         {
             GameObject go = new GameObject("Shot");
@@ -192,18 +169,8 @@ public static class LevelPrefabs
             Make.Add<ShotgunBullet>(go, "bulletSpeed", 40f, "shotPrefab", Shot);
             return go;
         });
-        AK47Bullet = Prefab("AK47Bullet", () =>
-        {
-            GameObject go = Projectile("AK47Bullet", 0.3f, 0.3f);
-            Make.Add<AK47Bullet>(go, "bulletSpeed", 40f);
-            return go;
-        });
-        MaximBullet = Prefab("MaximBullet", () =>
-        {
-            GameObject go = Projectile("MaximBullet", 0.3f, 0.3f);
-            Make.Add<MaximBullet>(go, "bulletSpeed", 40f);
-            return go;
-        });
+        AK47Bullet = Bullet<AK47Bullet>(0.3f, 0.3f, 40f);
+        MaximBullet = Bullet<MaximBullet>(0.3f, 0.3f, 40f);
         SniperBullet = Prefab("SniperBullet", () =>
         {
             GameObject go = Projectile("SniperBullet", 0.6f, 0.2f);
@@ -213,18 +180,8 @@ public static class LevelPrefabs
             Make.Add<SniperBullet>(go, "bulletSpeed", 40f);
             return go;
         });
-        ATBullet = Prefab("ATBullet", () =>
-        {
-            GameObject go = Projectile("ATBullet", 0.4f, 0.3f);
-            Make.Add<ATBullet>(go, "bulletSpeed", 45f);
-            return go;
-        });
-        BazookaBullet = Prefab("BazookaBullet", () =>
-        {
-            GameObject go = Projectile("BazookaBullet", 0.6f, 0.3f);
-            Make.Add<BazookaBullet>(go, "bulletSpeed", 20f);
-            return go;
-        });
+        ATBullet = Bullet<ATBullet>(0.4f, 0.3f, 45f);
+        BazookaBullet = Bullet<BazookaBullet>(0.6f, 0.3f, 20f);
         FireBullet = Prefab("FireBullet", () =>
         {
             // The flame reaches 6 units ahead of the muzzle, past the fence. The stand-in does not
@@ -238,34 +195,21 @@ public static class LevelPrefabs
             Make.Add<FireBullet>(go, "bulletSpeed", 0f, "speed", 10f);
             return go;
         });
-        FreezeBullet = Prefab("FreezeBullet", () =>
+        FreezeBullet = Bullet<FreezeBullet>(0.4f, 0.4f, 20f);
+        GraviBullet = Bullet<GraviBullet>(0.4f, 0.4f, 20f);
+        LaserBullet = Bullet<LaserBullet>(0.5f, 0.5f, 0f, "speed", 10f, "laserPrefab", Laser);
+        TeslaBullet = Bullet<TeslaBullet>(0.5f, 0.5f, 0f, "speed", 10f, "lightningPrefab", Lightning);
+        GrenadeBullet = Bullet<GrenadeBullet>(0.3f, 0.3f, 0f, "flyDuration", 1f);
+    }
+
+    /// <summary>A bullet prefab named after its class: a projectile with its speed and serialized fields.</summary>
+    private static GameObject Bullet<T>(float w, float h, float speed, params object[] fields) where T : Bullet
+    {
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
         {
-            GameObject go = Projectile("FreezeBullet", 0.4f, 0.4f);
-            Make.Add<FreezeBullet>(go, "bulletSpeed", 20f);
-            return go;
-        });
-        GraviBullet = Prefab("GraviBullet", () =>
-        {
-            GameObject go = Projectile("GraviBullet", 0.4f, 0.4f);
-            Make.Add<GraviBullet>(go, "bulletSpeed", 20f);
-            return go;
-        });
-        LaserBullet = Prefab("LaserBullet", () =>
-        {
-            GameObject go = Projectile("LaserBullet", 0.5f, 0.5f);
-            Make.Add<LaserBullet>(go, "bulletSpeed", 0f, "speed", 10f, "laserPrefab", Laser);
-            return go;
-        });
-        TeslaBullet = Prefab("TeslaBullet", () =>
-        {
-            GameObject go = Projectile("TeslaBullet", 0.5f, 0.5f);
-            Make.Add<TeslaBullet>(go, "bulletSpeed", 0f, "speed", 10f, "lightningPrefab", Lightning);
-            return go;
-        });
-        GrenadeBullet = Prefab("GrenadeBullet", () =>
-        {
-            GameObject go = Projectile("GrenadeBullet", 0.3f, 0.3f);
-            Make.Add<GrenadeBullet>(go, "bulletSpeed", 0f, "flyDuration", 1f);
+            GameObject go = Projectile(name, w, h);
+            Make.Add<T>(go, Make.Fields("bulletSpeed", speed, fields));
             return go;
         });
     }
@@ -279,20 +223,31 @@ public static class LevelPrefabs
         return go;
     }
 
+    /// <summary>A placeable item prefab named after its class, with its serialized fields.</summary>
+    private static GameObject Placed<T>(float w, float h, params object[] fields) where T : Obstacle
+    {
+        return Placed<T>(typeof(T).Name, w, h, false, fields);
+    }
+
+    /// <summary>A placeable item prefab with its script; an animated one gets its animator before the script.</summary>
+    private static GameObject Placed<T>(string name, float w, float h, bool animated, params object[] fields) where T : Obstacle
+    {
+        return Prefab(name, () =>
+        {
+            GameObject go = Item(name, w, h);
+            if (animated)
+            {
+                go.AddComponent<Animator>();
+            }
+            Make.Add<T>(go, fields);
+            return go;
+        });
+    }
+
     private static void Items()
     {
-        Mine = Prefab("Mine", () =>
-        {
-            GameObject go = Item("Mine", 0.8f, 0.4f);
-            Make.Add<Mine>(go, "durability", 10f);
-            return go;
-        });
-        SmallFence = Prefab("SmallFence", () =>
-        {
-            GameObject go = Item("SmallFence", 0.6f, 1.4f);
-            Make.Add<SmallFence>(go, "durability", 300f);
-            return go;
-        });
+        Mine = Placed<Mine>(0.8f, 0.4f, "durability", 10f);
+        SmallFence = Placed<SmallFence>(0.6f, 1.4f, "durability", 300f);
         SmallElectricFence = Prefab("SmallElectricFence", () =>
         {
             GameObject go = Item("SmallElectricFence", 0.6f, 1.4f);
@@ -302,26 +257,9 @@ public static class LevelPrefabs
                 "lightningPrefab", Lightning, "firstPathPoint", top, "secondPathPoint", bottom);
             return go;
         });
-        MonkeyFighter = Prefab("MonkeyFighter", () =>
-        {
-            GameObject go = Item("MonkeyFighter", 0.8f, 1.2f);
-            go.AddComponent<Animator>();
-            Make.Add<AgressiveObstacle>(go, "durability", 300f, "damage", 3f, "hitTime", 1f);
-            return go;
-        });
-        Spikes = Prefab("Spikes", () =>
-        {
-            GameObject go = Item("Spikes", 1.5f, 0.4f);
-            go.AddComponent<Animator>();
-            Make.Add<Spikes>(go, "durability", 100f, "poisonTime", 3f, "poisonDamage", 1f, "hideAppearTime", 2f);
-            return go;
-        });
-        MonkeyKamikazeAim = Prefab("MonkeyKamikazeAim", () =>
-        {
-            GameObject go = Item("MonkeyKamikazeAim", 1f, 1f);
-            Make.Add<MonkeyKamikazeAim>(go, "durability", 1f);
-            return go;
-        });
+        MonkeyFighter = Placed<AgressiveObstacle>("MonkeyFighter", 0.8f, 1.2f, true, "durability", 300f, "damage", 3f, "hitTime", 1f);
+        Spikes = Placed<Spikes>("Spikes", 1.5f, 0.4f, true, "durability", 100f, "poisonTime", 3f, "poisonDamage", 1f, "hideAppearTime", 2f);
+        MonkeyKamikazeAim = Placed<MonkeyKamikazeAim>(1f, 1f, "durability", 1f);
         MonkeyKamikaze = Prefab("MonkeyKamikaze", () =>
         {
             GameObject go = new GameObject("MonkeyKamikaze");
@@ -329,12 +267,7 @@ public static class LevelPrefabs
             Make.Add<MonkeyKamikaze>(go, "speed", 12f);
             return go;
         });
-        AirStrikeAim = Prefab("AirStrikeAim", () =>
-        {
-            GameObject go = Item("AirStrikeAim", 1f, 1f);
-            Make.Add<AirStrikeAim>(go, "durability", 1f);
-            return go;
-        });
+        AirStrikeAim = Placed<AirStrikeAim>(1f, 1f, "durability", 1f);
         AirStrikeRocket = Prefab("AirStrikeRocket", () =>
         {
             GameObject go = new GameObject("AirStrikeRocket");

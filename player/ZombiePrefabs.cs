@@ -113,11 +113,7 @@ public static class ZombiePrefabs
         return Host.Asset("ZombiesPrefabs/" + name, () =>
         {
             GameObject go = Body(name, w, h);
-            object[] all = new object[fields.Length + 2];
-            all[0] = "reward";
-            all[1] = reward;
-            fields.CopyTo(all, 2);
-            Make.Add<T>(go, all);
+            Make.Add<T>(go, Make.Fields("reward", reward, fields));
             return go;
         });
     }
