@@ -43,7 +43,9 @@ public static class EquipScreenScene
         LevelLoader loader = new GameObject("LevelLoader").AddComponent<LevelLoader>();
         GameObject map = BuildMap(canvas, buttons, loader);
         GameObject window = BuildConfirmationWindow(canvas);
-        BuildLoading(canvas, loader);
+        // The loading picture over everything, with the promo screen (download or close) inside it.
+        Make.Loading(canvas, loader, true, 1200, 700, -200,
+            promo => Make.Button("CloseHedgehogsButton", promo, "X", 560, 310, 80, 80, loader.closeHedgehogsStub));
 
         Make.Set(touch, "slotPrefab", EquipPrefabs.DraggedSlot, "scrollViewRectTransform", scrollView);
         Make.Set(ui, "shopStub", shop, "map", map);
@@ -233,19 +235,5 @@ public static class EquipScreenScene
         Make.Set(script, "confirmationButton", confirm, "text", text);
         window.SetActive(false);
         return window;
-    }
-
-    /// <summary>The loading picture over everything, with the promo screen (download or close) inside it.</summary>
-    private static void BuildLoading(Transform canvas, LevelLoader loader)
-    {
-        Image loading = Make.Image("LoadingStub", canvas, 0, 0, 1920, 1080, true);
-        Make.Add<LoadingScreenImage>(loading.gameObject);
-        GameObject promo = Make.Image("HedgehogsStub", loading.transform, 0, 0, 1200, 700, true).gameObject;
-        DownloadButtonScript download = promo.AddComponent<DownloadButtonScript>();
-        Make.Button("DownloadButton", promo.transform, null, 0, -200, 400, 120, download.DownloadHedgehog);
-        Button close = Make.Button("CloseHedgehogsButton", promo.transform, "X", 560, 310, 80, 80, loader.closeHedgehogsStub);
-        close.gameObject.SetActive(false);
-        promo.SetActive(false);
-        Make.Set(loader, "loadingStub", loading.gameObject, "hedgehogsStub", promo, "hedgehogsStubCloseButton", close.gameObject);
     }
 }

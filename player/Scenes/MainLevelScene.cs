@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -39,7 +38,10 @@ public static class MainLevelScene
         // The help window lies under the pause, win and lose panels: a pause during it shows on top.
         HelpWindow(canvas);
         Panels(canvas, buttons, ads);
-        GameObject loading = Loading(canvas);
+        // LevelLoader with the loading screen and the promo screen (download or close) beside it.
+        LevelLoader loader = new GameObject("LevelLoader").AddComponent<LevelLoader>();
+        GameObject loading = Make.Loading(canvas, loader, false, 1920, 1080, -300,
+            promo => Make.Button("HedgehogsCloseButton", canvas, null, 880, 480, 100, 100, loader.closeHedgehogsStub));
         Make.Add<GameManager>(new GameObject("GameManager"), "killBonusPrefab", LevelPrefabs.KillBonus,
             "sineCarrierPrefab", LevelPrefabs.SineFlyingBonusCarrier, "randomCarrierPrefab", LevelPrefabs.RandomFlyBonusCarrier,
             "loadingStub", loading);
@@ -262,17 +264,7 @@ public static class MainLevelScene
     private static void Options(Transform pause)
     {
         GameObject panel = Make.Image("OptionsPanel", pause, 0, -250, 1150, 200).gameObject;
-        OptionsPanel options = panel.AddComponent<OptionsPanel>();
-        string[] names = { "Music", "GunSounds", "ZombieRoar", "Sounds", "SkipIntro" };
-        UnityAction[] handlers = { options.SwitchMusic, options.SwitchGunSounds, options.SwitchZombieRoar, options.SwitchSounds, options.SwitchSkipIntro };
-        string[] markers = { "musicMarker", "gunSoundsMarker", "zombieRoarMarker", "soundsMarker", "introMarker" };
-        for (int i = 0; i < names.Length; i++)
-        {
-            Button b = Make.Button(names[i] + "Button", panel.transform, null, (i - 2) * 225, 0, 210, 120, handlers[i]);
-            Image marker = Make.Image(names[i] + "Marker", b.transform, 80, 40, 40, 40);
-            marker.sprite = Make.Sprite("checkMark");
-            Make.Set(options, markers[i], marker.gameObject);
-        }
+        Make.Options(panel, (name, i, click) => Make.Button(name, panel.transform, null, (i - 2) * 225, 0, 210, 120, click), 80, 40, 40);
     }
 
     /// <summary>The help window: the level's panel goes under PlaceForPanel; closing it lets the level start.</summary>
@@ -290,24 +282,5 @@ public static class MainLevelScene
         Make.Set(help, "helpPanelLvl1", panels[0], "helpPanelLvl16", panels[1], "helpPanelLvl21", panels[2],
             "helpPanelLvl26", panels[3], "helpPanelLvl41", panels[4], "helpPanelLvl51", panels[5],
             "placeForPanel", place, "dontShowMarker", marker.gameObject);
-    }
-
-    /// <summary>LevelLoader with the loading screen and the promo screen (download or close); returns the loading screen.</summary>
-    private static GameObject Loading(Transform canvas)
-    {
-        Image loading = Make.Image("LoadingStub", canvas, 0, 0, 1920, 1080, true);
-        Make.Add<LoadingScreenImage>(loading.gameObject);
-
-        GameObject promo = Make.Image("HedgehogsStub", canvas, 0, 0, 1920, 1080, true).gameObject;
-        DownloadButtonScript download = promo.AddComponent<DownloadButtonScript>();
-        Make.Button("DownloadButton", promo.transform, null, 0, -300, 400, 120, download.DownloadHedgehog);
-        promo.SetActive(false);
-
-        GameObject loader = new GameObject("LevelLoader");
-        LevelLoader levelLoader = loader.AddComponent<LevelLoader>();
-        Button close = Make.Button("HedgehogsCloseButton", canvas, null, 880, 480, 100, 100, levelLoader.closeHedgehogsStub);
-        close.gameObject.SetActive(false);
-        Make.Set(levelLoader, "loadingStub", loading.gameObject, "hedgehogsStub", promo, "hedgehogsStubCloseButton", close.gameObject);
-        return loading.gameObject;
     }
 }

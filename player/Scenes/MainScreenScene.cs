@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>MainScreen: music, Start, the options panel and the daily bonus box.</summary>
@@ -48,19 +47,13 @@ public static class MainScreenScene
     {
         GameObject panel = Make.Image("OptionsPanel", canvas, 0, 0, 900, 800, true).gameObject;
         Make.Add<MainScreenTranslator>(Make.Text("OptionsTitle", panel.transform, "SETTINGS", 0, 330).gameObject);
-        OptionsPanel options = panel.AddComponent<OptionsPanel>();
         string[] labels = { "MUSIC", "GUN SOUNDS", "ZOMBIE ROAR", "SOUNDS", "SKIP INTRO" };
-        string[] names = { "Music", "GunSounds", "ZombieRoar", "Sounds", "SkipIntro" };
-        UnityAction[] handlers = { options.SwitchMusic, options.SwitchGunSounds, options.SwitchZombieRoar, options.SwitchSounds, options.SwitchSkipIntro };
-        string[] markers = { "musicMarker", "gunSoundsMarker", "zombieRoarMarker", "soundsMarker", "introMarker" };
-        for (int i = 0; i < labels.Length; i++)
+        OptionsPanel options = Make.Options(panel, (name, i, click) =>
         {
-            Button b = Make.Button(names[i] + "Button", panel.transform, labels[i], 0, 220 - i * 120, 600, 100, handlers[i]);
+            Button b = Make.Button(name, panel.transform, labels[i], 0, 220 - i * 120, 600, 100, click);
             Label(b);
-            Image marker = Make.Image(names[i] + "Marker", b.transform, 260, 0, 60, 60);
-            marker.sprite = Make.Sprite("checkMark");
-            Make.Set(options, markers[i], marker.gameObject);
-        }
+            return b;
+        }, 260, 0, 60);
         Make.Button("CloseOptionsButton", panel.transform, "X", 400, 350, 80, 80, options.CloseOptionPanel);
         panel.SetActive(false);
         return options;
