@@ -110,27 +110,14 @@ public static class EquipScreenScene
         Make.Add<EquipScreenTranslator>(Make.Text("FreeHint", canvas, "GET FREE CLIPS/ITEMS/ASSISTANT AMMUNITION", 600, 420, 600, 40).gameObject);
 
         GameObject guns = Make.Ui("GunSlots", canvas, 0, 0, 160, 840);
-        Make.Add<GunButtonsHolder>(guns, "gunSlots", Slots("GunSlot", guns.transform, 4, 140, 200));
+        Make.Add<GunButtonsHolder>(guns, "gunSlots", Make.Slots("GunSlot", guns.transform, 4, 140, 200, true));
         GameObject items = Make.Ui("ItemSlots", canvas, 180, -25, 140, 840);
-        Make.Add<ExtraItemsHolder>(items, "itemSlots", Slots("ItemSlot", items.transform, 6, 120, 140));
+        Make.Add<ExtraItemsHolder>(items, "itemSlots", Make.Slots("ItemSlot", items.transform, 6, 120, 140, true));
         GameObject assistants = Make.Ui("AssistantSlots", canvas, 360, 225, 160, 300);
-        Make.Add<AssistantsButtonsHolder>(assistants, "assistantSlots", Slots("AssistantSlot", assistants.transform, 2, 140, 150));
+        Make.Add<AssistantsButtonsHolder>(assistants, "assistantSlots", Make.Slots("AssistantSlot", assistants.transform, 2, 140, 150, true));
         Make.Set(ui, "gunsSlots", guns.AddComponent<SlotsBlockedRepresentation>(),
             "itemsSlots", items.AddComponent<SlotsBlockedRepresentation>(),
             "assistantsSlots", assistants.AddComponent<SlotsBlockedRepresentation>());
-    }
-
-    /// <summary>A column of slot images named Name1..NameN, each a drop target and a drag source.</summary>
-    private static List<RectTransform> Slots(string name, Transform parent, int count, float size, float step)
-    {
-        List<RectTransform> slots = new List<RectTransform>();
-        for (int i = 0; i < count; i++)
-        {
-            Image slot = Make.Image(name + (i + 1), parent, 0, (count - 1) * step / 2 - i * step, size, size, true);
-            slot.gameObject.AddComponent<GunPointer>();
-            slots.Add(slot.rectTransform);
-        }
-        return slots;
     }
 
     private static void BuildTopBar(Transform canvas, EquipmentUIManager ui, ButtonsManager buttons)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -163,9 +162,9 @@ public static class MainLevelScene
     private static void Hud(Transform canvas, ButtonsManager buttons)
     {
         GameObject guns = Make.Ui("GunButtons", canvas, -640, 470, 500, 120);
-        Make.Set(guns.AddComponent<GunButtonsHolder>(), "gunSlots", Slots("GunSlot", guns.transform, 4));
+        Make.Set(guns.AddComponent<GunButtonsHolder>(), "gunSlots", Make.Slots("GunSlot", guns.transform, 4, 110, 120, false));
         GameObject items = Make.Ui("ItemButtons", canvas, 0, -470, 740, 120);
-        Make.Set(items.AddComponent<ExtraItemsHolder>(), "itemSlots", Slots("ItemSlot", items.transform, 6));
+        Make.Set(items.AddComponent<ExtraItemsHolder>(), "itemSlots", Make.Slots("ItemSlot", items.transform, 6, 110, 120, false));
 
         Make.Add<BulletImageChanger>(Make.Image("AmmoImage", canvas, -880, 330, 60, 60).gameObject);
         Make.Text("ClipText", canvas, "", -790, 330, 100, 60).gameObject.AddComponent<ClipAndAmmoText>();
@@ -192,18 +191,6 @@ public static class MainLevelScene
         Text title = Make.Text("LevelNameText", canvas, "", 0, 70, 1200, 80);
         title.enabled = false;
         Make.Add<StartingText>(Make.Ui("StartingText", canvas, 0, 0, 10, 10), "levelNumber", number, "levelName", title);
-    }
-
-    /// <summary>A row of empty slot frames, 120 pixels apart, centred in the row.</summary>
-    private static List<RectTransform> Slots(string name, Transform row, int count)
-    {
-        List<RectTransform> slots = new List<RectTransform>();
-        for (int i = 0; i < count; i++)
-        {
-            Image slot = Make.Image(name + (i + 1), row, (i - (count - 1) / 2f) * 120, 0, 110, 110);
-            slots.Add(slot.rectTransform);
-        }
-        return slots;
     }
 
     /// <summary>The pause, win and lose groups over the shared dark panel; GameUIManager shows them.</summary>
