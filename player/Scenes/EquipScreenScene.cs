@@ -18,11 +18,7 @@ public static class EquipScreenScene
         Make.Music();
         Make.Sounds();
         Make.Add<GunManager>(new GameObject("GunManager"));
-        Make.Add<ExtraItemsManager>(new GameObject("ExtraItemsManager"));
-        Make.Add<AssistantsManager>(new GameObject("AssistantsManager"));
-        Make.Add<MoneyAndMainFenceManager>(new GameObject("MoneyAndMainFenceManager"));
-        Make.Add<UpgradeAndPricesData>(new GameObject("UpgradeAndPricesData"));
-        Make.Add<BaseGunsParametersList>(new GameObject("BaseGunsParametersList"));
+        Make.SaveManagers();
         Make.Add<UtilityManager>(new GameObject("UtilityManager"));
         Make.Add<UnityNonRewardableAdsManager>(new GameObject("UnityNonRewardableAdsManager"));
         new GameObject("GoogleAdsInter").AddComponent<GoogleAdsInter>();

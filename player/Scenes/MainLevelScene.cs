@@ -22,11 +22,7 @@ public static class MainLevelScene
         Transform canvas = Make.Canvas();
 
         // Saved progress first: FenceAndNestRepresentation reads the fence level in its Awake.
-        Make.Add<MoneyAndMainFenceManager>(new GameObject("MoneyAndMainFenceManager"));
-        Make.Add<ExtraItemsManager>(new GameObject("ExtraItemsManager"));
-        Make.Add<AssistantsManager>(new GameObject("AssistantsManager"));
-        Make.Add<BaseGunsParametersList>(new GameObject("BaseGunsParametersList"));
-        Make.Add<UpgradeAndPricesData>(new GameObject("UpgradeAndPricesData"));
+        Make.SaveManagers();
         UnityRewardableAdsManager ads = Services();
         ButtonsManager buttons = Lists();
 
