@@ -17,8 +17,7 @@ public static class MainLevelScene
 {
     public static void Build()
     {
-        Camera cam = Make.Camera();
-        Make.Add<CanvasScaler>(cam.gameObject);
+        Make.Camera(scaled: true);
         Transform canvas = Make.Canvas();
 
         // Saved progress first: FenceAndNestRepresentation reads the fence level in its Awake.

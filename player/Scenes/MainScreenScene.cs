@@ -6,8 +6,7 @@ public static class MainScreenScene
 {
     public static void Build()
     {
-        Camera cam = Make.Camera();
-        Make.Add<CanvasScaler>(cam.gameObject);
+        Make.Camera(scaled: true);
         Transform canvas = Make.Canvas();
 
         Make.Music();
