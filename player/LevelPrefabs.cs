@@ -260,21 +260,9 @@ public static class LevelPrefabs
         MonkeyFighter = Placed<AgressiveObstacle>("MonkeyFighter", 0.8f, 1.2f, true, "durability", 300f, "damage", 3f, "hitTime", 1f);
         Spikes = Placed<Spikes>("Spikes", 1.5f, 0.4f, true, "durability", 100f, "poisonTime", 3f, "poisonDamage", 1f, "hideAppearTime", 2f);
         MonkeyKamikazeAim = Placed<MonkeyKamikazeAim>(1f, 1f, "durability", 1f);
-        MonkeyKamikaze = Prefab("MonkeyKamikaze", () =>
-        {
-            GameObject go = new GameObject("MonkeyKamikaze");
-            Make.Sprite(go, 6);
-            Make.Add<MonkeyKamikaze>(go, "speed", 12f);
-            return go;
-        });
+        MonkeyKamikaze = Flier<MonkeyKamikaze>(12f);
         AirStrikeAim = Placed<AirStrikeAim>(1f, 1f, "durability", 1f);
-        AirStrikeRocket = Prefab("AirStrikeRocket", () =>
-        {
-            GameObject go = new GameObject("AirStrikeRocket");
-            Make.Sprite(go, 6);
-            Make.Add<AirStrikeRocket>(go, "speed", 15f);
-            return go;
-        });
+        AirStrikeRocket = Flier<AirStrikeRocket>(15f);
         Blitz = Prefab("Blitz", () =>
         {
             GameObject go = new GameObject("Blitz");
@@ -291,6 +279,19 @@ public static class LevelPrefabs
         {
             GameObject go = new GameObject("Napalm");
             Make.Add<Napalm>(go, "damage", 10f);
+            return go;
+        });
+    }
+
+    /// <summary>What an item sends flying at its aim (the kamikaze monkey, the rocket), named after its class: a sprite and its speed.</summary>
+    private static GameObject Flier<T>(float speed) where T : MonoBehaviour
+    {
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 6);
+            Make.Add<T>(go, "speed", speed);
             return go;
         });
     }
@@ -332,47 +333,44 @@ public static class LevelPrefabs
             Make.Add<RewardText>(go, "destroyTime", 2f);
             return go;
         });
-        KillBonus = Prefab("KillBonus", () =>
+        KillBonus = Drop<ImageBulletList, KillBonus>("flyDuration", 1f, "liveTime", 6f, "reward", 25);
+        AirBonus = Drop<ItemSlotImages, AirBonus>("flyDuration", 1f, "liveTime", 6f, "reward", 50);
+        RandomFlyBonusCarrier = Carrier<RandomFlyBonusCarrier>("hoveringTime", 1.5f, "speed", 3f, "movesNumber", 3, "bonusPrefab", AirBonus);
+        SineFlyingBonusCarrier = Carrier<SineFlyingBonusCarrier>("frequency", 20f, "magnitude", 0.05f, "moveSpeed", 3f, "bonusPrefab", AirBonus);
+    }
+
+    /// <summary>
+    /// A falling bonus named after its class: trigger box for the tap, animator (coin), its picture
+    /// as child 0, the sprite list TImages it picks its picture from, and its serialized fields.
+    /// </summary>
+    private static GameObject Drop<TImages, T>(params object[] fields) where TImages : MonoBehaviour where T : MonoBehaviour
+    {
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
         {
-            GameObject go = Drop("KillBonus");
-            Make.Add<ImageBulletList>(go);
-            Make.Add<KillBonus>(go, "flyDuration", 1f, "liveTime", 6f, "reward", 25);
-            return go;
-        });
-        AirBonus = Prefab("AirBonus", () =>
-        {
-            GameObject go = Drop("AirBonus");
-            Make.Add<ItemSlotImages>(go);
-            Make.Add<AirBonus>(go, "flyDuration", 1f, "liveTime", 6f, "reward", 50);
-            return go;
-        });
-        RandomFlyBonusCarrier = Prefab("RandomFlyBonusCarrier", () =>
-        {
-            GameObject go = new GameObject("RandomFlyBonusCarrier");
-            Make.Sprite(go, 4);
-            Make.Box(go, 1.2f, 0.8f, true);
-            Make.Add<RandomFlyBonusCarrier>(go, "hoveringTime", 1.5f, "speed", 3f, "movesNumber", 3, "bonusPrefab", AirBonus);
-            return go;
-        });
-        SineFlyingBonusCarrier = Prefab("SineFlyingBonusCarrier", () =>
-        {
-            GameObject go = new GameObject("SineFlyingBonusCarrier");
-            Make.Sprite(go, 4);
-            Make.Box(go, 1.2f, 0.8f, true);
-            Make.Add<SineFlyingBonusCarrier>(go, "frequency", 20f, "magnitude", 0.05f, "moveSpeed", 3f, "bonusPrefab", AirBonus);
+            GameObject go = new GameObject(name);
+            Make.Box(go, 0.8f, 0.8f, true);
+            go.AddComponent<Animator>();
+            GameObject image = Make.World("Image", go.transform, 0, 0);
+            Make.Sprite(image, 8);
+            Make.Add<TImages>(go);
+            Make.Add<T>(go, fields);
             return go;
         });
     }
 
-    /// <summary>A falling bonus: trigger box for the tap, animator (coin), and its picture as child 0.</summary>
-    private static GameObject Drop(string name)
+    /// <summary>A bonus carrier named after its class: sprite, trigger box for the tap, and its serialized fields.</summary>
+    private static GameObject Carrier<T>(params object[] fields) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(name);
-        Make.Box(go, 0.8f, 0.8f, true);
-        go.AddComponent<Animator>();
-        GameObject image = Make.World("Image", go.transform, 0, 0);
-        Make.Sprite(image, 8);
-        return go;
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 4);
+            Make.Box(go, 1.2f, 0.8f, true);
+            Make.Add<T>(go, fields);
+            return go;
+        });
     }
 
     private static void Buttons()
@@ -441,56 +439,45 @@ public static class LevelPrefabs
 
     private static void Models()
     {
-        string[] levels = { "1", "16", "21", "26", "41", "51" };
-        HelpPanels = new GameObject[levels.Length];
-        for (int i = 0; i < levels.Length; i++)
-        {
-            string name = "HelpPanelLvl" + levels[i];
-            HelpPanels[i] = Prefab(name, () => Make.Image(name, null, 0, 0, 1000, 550).gameObject);
-        }
+        HelpPanels = Each(new[] { "HelpPanelLvl1", "HelpPanelLvl16", "HelpPanelLvl21", "HelpPanelLvl26", "HelpPanelLvl41", "HelpPanelLvl51" },
+            name => Make.Image(name, null, 0, 0, 1000, 550).gameObject);
         // Models sit relative to FenceAndNestRepresentation at the origin: the fence over the
         // MainBarrier collider, the nest behind it.
-        string[] fences = { "FenceLv0", "FenceLv1", "FenceLv3", "FenceLv5" };
-        Fences = new GameObject[fences.Length];
-        for (int i = 0; i < fences.Length; i++)
+        Fences = Each(new[] { "FenceLv0", "FenceLv1", "FenceLv3", "FenceLv5" }, name =>
         {
-            string name = fences[i];
-            Fences[i] = Prefab(name, () =>
-            {
-                GameObject go = Make.World(name, null, -3.5f, -1.8f);
-                go.transform.localScale = new Vector3(1f, 5.6f, 1f);
-                Make.Sprite(go, 2);
-                return go;
-            });
-        }
-        string[] nests = { "NestLv0", "NestLv2", "NestLv3", "NestLv4" };
-        Nests = new GameObject[nests.Length];
-        for (int i = 0; i < nests.Length; i++)
+            GameObject go = Make.World(name, null, -3.5f, -1.8f);
+            go.transform.localScale = new Vector3(1f, 5.6f, 1f);
+            Make.Sprite(go, 2);
+            return go;
+        });
+        Nests = Each(new[] { "NestLv0", "NestLv2", "NestLv3", "NestLv4" }, name =>
         {
-            string name = nests[i];
-            Nests[i] = Prefab(name, () =>
-            {
-                GameObject go = Make.World(name, null, -5.8f, -2f);
-                Make.Sprite(go, 1);
-                GameObject bottom = Make.World("BottomPosition", go.transform, 0, -0.6f);
-                GameObject top = Make.World("TopPosition", go.transform, 0, 1.4f);
-                Make.Add<AssistantNestPlacement>(go, "bottomPosition", bottom.transform, "topPosition", top.transform);
-                return go;
-            });
-        }
-        string[] backgrounds = { "CityBackground", "ForestBackground", "JungleBackground", "DesertBackground" };
-        Backgrounds = new GameObject[backgrounds.Length];
-        for (int i = 0; i < backgrounds.Length; i++)
+            GameObject go = Make.World(name, null, -5.8f, -2f);
+            Make.Sprite(go, 1);
+            GameObject bottom = Make.World("BottomPosition", go.transform, 0, -0.6f);
+            GameObject top = Make.World("TopPosition", go.transform, 0, 1.4f);
+            Make.Add<AssistantNestPlacement>(go, "bottomPosition", bottom.transform, "topPosition", top.transform);
+            return go;
+        });
+        Backgrounds = Each(new[] { "CityBackground", "ForestBackground", "JungleBackground", "DesertBackground" }, name =>
         {
-            string name = backgrounds[i];
-            Backgrounds[i] = Prefab(name, () =>
-            {
-                // Fills the camera's view (x -10.2..13.2, y -5.5..7.7).
-                GameObject go = Make.World(name, null, 1.5f, 1.1f);
-                go.transform.localScale = new Vector3(23.4f, 13.2f, 1f);
-                Make.Sprite(go, -10);
-                return go;
-            });
+            // Fills the camera's view (x -10.2..13.2, y -5.5..7.7).
+            GameObject go = Make.World(name, null, 1.5f, 1.1f);
+            go.transform.localScale = new Vector3(23.4f, 13.2f, 1f);
+            Make.Sprite(go, -10);
+            return go;
+        });
+    }
+
+    /// <summary>One prefab a name, in order, each built by build(name).</summary>
+    private static GameObject[] Each(string[] names, Func<string, GameObject> build)
+    {
+        GameObject[] prefabs = new GameObject[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            string name = names[i];
+            prefabs[i] = Prefab(name, () => build(name));
         }
+        return prefabs;
     }
 }
