@@ -124,56 +124,33 @@ public static class LevelPrefabs
             go.AddComponent<DigitalRuby.ThunderAndLightning.LightningBoltPathScript>();
             return go;
         });
-        Exploison = Prefab("Exploison", () =>
-        {
-            GameObject go = Blast("Exploison", 1.5f);
-            go.AddComponent<Exploison>();
-            return go;
-        });
-        KamikazeExploison = Prefab("KamikazeExploison", () =>
-        {
-            GameObject go = Blast("KamikazeExploison", 2f);
-            go.AddComponent<Exploison>();
-            return go;
-        });
-        ExploisonKamiZombie = Prefab("ExploisonKamiZombie", () =>
-        {
-            GameObject go = Blast("ExploisonKamiZombie", 1.5f);
-            go.AddComponent<ExploisonKamiZombie>();
-            return go;
-        });
-        FreezeExploison = Prefab("FreezeExploison", () =>
-        {
-            GameObject go = Blast("FreezeExploison", 1.5f);
-            Make.Add<FreezeExploison>(go, "freezeTime", 3f);
-            return go;
-        });
-        GraviExploison = Prefab("GraviExploison", () =>
-        {
-            GameObject go = Blast("GraviExploison", 1.5f);
-            Make.Add<GraviExploison>(go, "graviDistance", 3f, "graviSpeed", 6f);
-            return go;
-        });
+        Exploison = Blast<Exploison>("Exploison", 1.5f);
+        KamikazeExploison = Blast<Exploison>("KamikazeExploison", 2f);
+        ExploisonKamiZombie = Blast<ExploisonKamiZombie>("ExploisonKamiZombie", 1.5f);
+        FreezeExploison = Blast<FreezeExploison>("FreezeExploison", 1.5f, "freezeTime", 3f);
+        GraviExploison = Blast<GraviExploison>("GraviExploison", 1.5f, "graviDistance", 3f, "graviSpeed", 6f);
     }
 
-    /// <summary>An explosion: sprite, trigger circle and a body (the kamikaze blast hits the static fence).</summary>
-    private static GameObject Blast(string name, float radius)
+    /// <summary>
+    /// An explosion prefab with its script and serialized fields: sprite, trigger circle and a body
+    /// (the kamikaze blast hits the static fence).
+    /// </summary>
+    private static GameObject Blast<T>(string name, float radius, params object[] fields) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(name);
-        Make.Sprite(go, 7);
-        Make.Circle(go, radius);
-        go.AddComponent<Rigidbody2D>();
-        return go;
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 7);
+            Make.Circle(go, radius);
+            go.AddComponent<Rigidbody2D>();
+            Make.Add<T>(go, fields);
+            return go;
+        });
     }
 
     private static void Bullets()
     {
-        MagnumBullet = Prefab("MagnumBullet", () =>
-        {
-            GameObject go = Projectile("MagnumBullet", 0.3f, 0.3f);
-            Make.Add<MagnumBullet>(go, "bulletSpeed", 40f);
-            return go;
-        });
+        MagnumBullet = Bullet<MagnumBullet>(0.3f, 0.3f, 40f);
         Shot = Prefab("Shot", () =>
         {
             GameObject go = new GameObject("Shot");
@@ -192,18 +169,8 @@ public static class LevelPrefabs
             Make.Add<ShotgunBullet>(go, "bulletSpeed", 40f, "shotPrefab", Shot);
             return go;
         });
-        AK47Bullet = Prefab("AK47Bullet", () =>
-        {
-            GameObject go = Projectile("AK47Bullet", 0.3f, 0.3f);
-            Make.Add<AK47Bullet>(go, "bulletSpeed", 40f);
-            return go;
-        });
-        MaximBullet = Prefab("MaximBullet", () =>
-        {
-            GameObject go = Projectile("MaximBullet", 0.3f, 0.3f);
-            Make.Add<MaximBullet>(go, "bulletSpeed", 40f);
-            return go;
-        });
+        AK47Bullet = Bullet<AK47Bullet>(0.3f, 0.3f, 40f);
+        MaximBullet = Bullet<MaximBullet>(0.3f, 0.3f, 40f);
         SniperBullet = Prefab("SniperBullet", () =>
         {
             GameObject go = Projectile("SniperBullet", 0.6f, 0.2f);
@@ -213,18 +180,8 @@ public static class LevelPrefabs
             Make.Add<SniperBullet>(go, "bulletSpeed", 40f);
             return go;
         });
-        ATBullet = Prefab("ATBullet", () =>
-        {
-            GameObject go = Projectile("ATBullet", 0.4f, 0.3f);
-            Make.Add<ATBullet>(go, "bulletSpeed", 45f);
-            return go;
-        });
-        BazookaBullet = Prefab("BazookaBullet", () =>
-        {
-            GameObject go = Projectile("BazookaBullet", 0.6f, 0.3f);
-            Make.Add<BazookaBullet>(go, "bulletSpeed", 20f);
-            return go;
-        });
+        ATBullet = Bullet<ATBullet>(0.4f, 0.3f, 45f);
+        BazookaBullet = Bullet<BazookaBullet>(0.6f, 0.3f, 20f);
         FireBullet = Prefab("FireBullet", () =>
         {
             // The flame reaches 6 units ahead of the muzzle, past the fence. The stand-in does not
@@ -238,34 +195,21 @@ public static class LevelPrefabs
             Make.Add<FireBullet>(go, "bulletSpeed", 0f, "speed", 10f);
             return go;
         });
-        FreezeBullet = Prefab("FreezeBullet", () =>
+        FreezeBullet = Bullet<FreezeBullet>(0.4f, 0.4f, 20f);
+        GraviBullet = Bullet<GraviBullet>(0.4f, 0.4f, 20f);
+        LaserBullet = Bullet<LaserBullet>(0.5f, 0.5f, 0f, "speed", 10f, "laserPrefab", Laser);
+        TeslaBullet = Bullet<TeslaBullet>(0.5f, 0.5f, 0f, "speed", 10f, "lightningPrefab", Lightning);
+        GrenadeBullet = Bullet<GrenadeBullet>(0.3f, 0.3f, 0f, "flyDuration", 1f);
+    }
+
+    /// <summary>A bullet prefab named after its class: a projectile with its speed and serialized fields.</summary>
+    private static GameObject Bullet<T>(float w, float h, float speed, params object[] fields) where T : Bullet
+    {
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
         {
-            GameObject go = Projectile("FreezeBullet", 0.4f, 0.4f);
-            Make.Add<FreezeBullet>(go, "bulletSpeed", 20f);
-            return go;
-        });
-        GraviBullet = Prefab("GraviBullet", () =>
-        {
-            GameObject go = Projectile("GraviBullet", 0.4f, 0.4f);
-            Make.Add<GraviBullet>(go, "bulletSpeed", 20f);
-            return go;
-        });
-        LaserBullet = Prefab("LaserBullet", () =>
-        {
-            GameObject go = Projectile("LaserBullet", 0.5f, 0.5f);
-            Make.Add<LaserBullet>(go, "bulletSpeed", 0f, "speed", 10f, "laserPrefab", Laser);
-            return go;
-        });
-        TeslaBullet = Prefab("TeslaBullet", () =>
-        {
-            GameObject go = Projectile("TeslaBullet", 0.5f, 0.5f);
-            Make.Add<TeslaBullet>(go, "bulletSpeed", 0f, "speed", 10f, "lightningPrefab", Lightning);
-            return go;
-        });
-        GrenadeBullet = Prefab("GrenadeBullet", () =>
-        {
-            GameObject go = Projectile("GrenadeBullet", 0.3f, 0.3f);
-            Make.Add<GrenadeBullet>(go, "bulletSpeed", 0f, "flyDuration", 1f);
+            GameObject go = Projectile(name, w, h);
+            Make.Add<T>(go, Make.Fields("bulletSpeed", speed, fields));
             return go;
         });
     }
@@ -279,20 +223,31 @@ public static class LevelPrefabs
         return go;
     }
 
+    /// <summary>A placeable item prefab named after its class, with its serialized fields.</summary>
+    private static GameObject Placed<T>(float w, float h, params object[] fields) where T : Obstacle
+    {
+        return Placed<T>(typeof(T).Name, w, h, false, fields);
+    }
+
+    /// <summary>A placeable item prefab with its script; an animated one gets its animator before the script.</summary>
+    private static GameObject Placed<T>(string name, float w, float h, bool animated, params object[] fields) where T : Obstacle
+    {
+        return Prefab(name, () =>
+        {
+            GameObject go = Item(name, w, h);
+            if (animated)
+            {
+                go.AddComponent<Animator>();
+            }
+            Make.Add<T>(go, fields);
+            return go;
+        });
+    }
+
     private static void Items()
     {
-        Mine = Prefab("Mine", () =>
-        {
-            GameObject go = Item("Mine", 0.8f, 0.4f);
-            Make.Add<Mine>(go, "durability", 10f);
-            return go;
-        });
-        SmallFence = Prefab("SmallFence", () =>
-        {
-            GameObject go = Item("SmallFence", 0.6f, 1.4f);
-            Make.Add<SmallFence>(go, "durability", 300f);
-            return go;
-        });
+        Mine = Placed<Mine>(0.8f, 0.4f, "durability", 10f);
+        SmallFence = Placed<SmallFence>(0.6f, 1.4f, "durability", 300f);
         SmallElectricFence = Prefab("SmallElectricFence", () =>
         {
             GameObject go = Item("SmallElectricFence", 0.6f, 1.4f);
@@ -302,46 +257,12 @@ public static class LevelPrefabs
                 "lightningPrefab", Lightning, "firstPathPoint", top, "secondPathPoint", bottom);
             return go;
         });
-        MonkeyFighter = Prefab("MonkeyFighter", () =>
-        {
-            GameObject go = Item("MonkeyFighter", 0.8f, 1.2f);
-            go.AddComponent<Animator>();
-            Make.Add<AgressiveObstacle>(go, "durability", 300f, "damage", 3f, "hitTime", 1f);
-            return go;
-        });
-        Spikes = Prefab("Spikes", () =>
-        {
-            GameObject go = Item("Spikes", 1.5f, 0.4f);
-            go.AddComponent<Animator>();
-            Make.Add<Spikes>(go, "durability", 100f, "poisonTime", 3f, "poisonDamage", 1f, "hideAppearTime", 2f);
-            return go;
-        });
-        MonkeyKamikazeAim = Prefab("MonkeyKamikazeAim", () =>
-        {
-            GameObject go = Item("MonkeyKamikazeAim", 1f, 1f);
-            Make.Add<MonkeyKamikazeAim>(go, "durability", 1f);
-            return go;
-        });
-        MonkeyKamikaze = Prefab("MonkeyKamikaze", () =>
-        {
-            GameObject go = new GameObject("MonkeyKamikaze");
-            Make.Sprite(go, 6);
-            Make.Add<MonkeyKamikaze>(go, "speed", 12f);
-            return go;
-        });
-        AirStrikeAim = Prefab("AirStrikeAim", () =>
-        {
-            GameObject go = Item("AirStrikeAim", 1f, 1f);
-            Make.Add<AirStrikeAim>(go, "durability", 1f);
-            return go;
-        });
-        AirStrikeRocket = Prefab("AirStrikeRocket", () =>
-        {
-            GameObject go = new GameObject("AirStrikeRocket");
-            Make.Sprite(go, 6);
-            Make.Add<AirStrikeRocket>(go, "speed", 15f);
-            return go;
-        });
+        MonkeyFighter = Placed<AgressiveObstacle>("MonkeyFighter", 0.8f, 1.2f, true, "durability", 300f, "damage", 3f, "hitTime", 1f);
+        Spikes = Placed<Spikes>("Spikes", 1.5f, 0.4f, true, "durability", 100f, "poisonTime", 3f, "poisonDamage", 1f, "hideAppearTime", 2f);
+        MonkeyKamikazeAim = Placed<MonkeyKamikazeAim>(1f, 1f, "durability", 1f);
+        MonkeyKamikaze = Flier<MonkeyKamikaze>(12f);
+        AirStrikeAim = Placed<AirStrikeAim>(1f, 1f, "durability", 1f);
+        AirStrikeRocket = Flier<AirStrikeRocket>(15f);
         Blitz = Prefab("Blitz", () =>
         {
             GameObject go = new GameObject("Blitz");
@@ -358,6 +279,19 @@ public static class LevelPrefabs
         {
             GameObject go = new GameObject("Napalm");
             Make.Add<Napalm>(go, "damage", 10f);
+            return go;
+        });
+    }
+
+    /// <summary>What an item sends flying at its aim (the kamikaze monkey, the rocket), named after its class: a sprite and its speed.</summary>
+    private static GameObject Flier<T>(float speed) where T : MonoBehaviour
+    {
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 6);
+            Make.Add<T>(go, "speed", speed);
             return go;
         });
     }
@@ -399,47 +333,44 @@ public static class LevelPrefabs
             Make.Add<RewardText>(go, "destroyTime", 2f);
             return go;
         });
-        KillBonus = Prefab("KillBonus", () =>
+        KillBonus = Drop<ImageBulletList, KillBonus>("flyDuration", 1f, "liveTime", 6f, "reward", 25);
+        AirBonus = Drop<ItemSlotImages, AirBonus>("flyDuration", 1f, "liveTime", 6f, "reward", 50);
+        RandomFlyBonusCarrier = Carrier<RandomFlyBonusCarrier>("hoveringTime", 1.5f, "speed", 3f, "movesNumber", 3, "bonusPrefab", AirBonus);
+        SineFlyingBonusCarrier = Carrier<SineFlyingBonusCarrier>("frequency", 20f, "magnitude", 0.05f, "moveSpeed", 3f, "bonusPrefab", AirBonus);
+    }
+
+    /// <summary>
+    /// A falling bonus named after its class: trigger box for the tap, animator (coin), its picture
+    /// as child 0, the sprite list TImages it picks its picture from, and its serialized fields.
+    /// </summary>
+    private static GameObject Drop<TImages, T>(params object[] fields) where TImages : MonoBehaviour where T : MonoBehaviour
+    {
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
         {
-            GameObject go = Drop("KillBonus");
-            Make.Add<ImageBulletList>(go);
-            Make.Add<KillBonus>(go, "flyDuration", 1f, "liveTime", 6f, "reward", 25);
-            return go;
-        });
-        AirBonus = Prefab("AirBonus", () =>
-        {
-            GameObject go = Drop("AirBonus");
-            Make.Add<ItemSlotImages>(go);
-            Make.Add<AirBonus>(go, "flyDuration", 1f, "liveTime", 6f, "reward", 50);
-            return go;
-        });
-        RandomFlyBonusCarrier = Prefab("RandomFlyBonusCarrier", () =>
-        {
-            GameObject go = new GameObject("RandomFlyBonusCarrier");
-            Make.Sprite(go, 4);
-            Make.Box(go, 1.2f, 0.8f, true);
-            Make.Add<RandomFlyBonusCarrier>(go, "hoveringTime", 1.5f, "speed", 3f, "movesNumber", 3, "bonusPrefab", AirBonus);
-            return go;
-        });
-        SineFlyingBonusCarrier = Prefab("SineFlyingBonusCarrier", () =>
-        {
-            GameObject go = new GameObject("SineFlyingBonusCarrier");
-            Make.Sprite(go, 4);
-            Make.Box(go, 1.2f, 0.8f, true);
-            Make.Add<SineFlyingBonusCarrier>(go, "frequency", 20f, "magnitude", 0.05f, "moveSpeed", 3f, "bonusPrefab", AirBonus);
+            GameObject go = new GameObject(name);
+            Make.Box(go, 0.8f, 0.8f, true);
+            go.AddComponent<Animator>();
+            GameObject image = Make.World("Image", go.transform, 0, 0);
+            Make.Sprite(image, 8);
+            Make.Add<TImages>(go);
+            Make.Add<T>(go, fields);
             return go;
         });
     }
 
-    /// <summary>A falling bonus: trigger box for the tap, animator (coin), and its picture as child 0.</summary>
-    private static GameObject Drop(string name)
+    /// <summary>A bonus carrier named after its class: sprite, trigger box for the tap, and its serialized fields.</summary>
+    private static GameObject Carrier<T>(params object[] fields) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(name);
-        Make.Box(go, 0.8f, 0.8f, true);
-        go.AddComponent<Animator>();
-        GameObject image = Make.World("Image", go.transform, 0, 0);
-        Make.Sprite(image, 8);
-        return go;
+        string name = typeof(T).Name;
+        return Prefab(name, () =>
+        {
+            GameObject go = new GameObject(name);
+            Make.Sprite(go, 4);
+            Make.Box(go, 1.2f, 0.8f, true);
+            Make.Add<T>(go, fields);
+            return go;
+        });
     }
 
     private static void Buttons()
@@ -508,56 +439,45 @@ public static class LevelPrefabs
 
     private static void Models()
     {
-        string[] levels = { "1", "16", "21", "26", "41", "51" };
-        HelpPanels = new GameObject[levels.Length];
-        for (int i = 0; i < levels.Length; i++)
-        {
-            string name = "HelpPanelLvl" + levels[i];
-            HelpPanels[i] = Prefab(name, () => Make.Image(name, null, 0, 0, 1000, 550).gameObject);
-        }
+        HelpPanels = Each(new[] { "HelpPanelLvl1", "HelpPanelLvl16", "HelpPanelLvl21", "HelpPanelLvl26", "HelpPanelLvl41", "HelpPanelLvl51" },
+            name => Make.Image(name, null, 0, 0, 1000, 550).gameObject);
         // Models sit relative to FenceAndNestRepresentation at the origin: the fence over the
         // MainBarrier collider, the nest behind it.
-        string[] fences = { "FenceLv0", "FenceLv1", "FenceLv3", "FenceLv5" };
-        Fences = new GameObject[fences.Length];
-        for (int i = 0; i < fences.Length; i++)
+        Fences = Each(new[] { "FenceLv0", "FenceLv1", "FenceLv3", "FenceLv5" }, name =>
         {
-            string name = fences[i];
-            Fences[i] = Prefab(name, () =>
-            {
-                GameObject go = Make.World(name, null, -3.5f, -1.8f);
-                go.transform.localScale = new Vector3(1f, 5.6f, 1f);
-                Make.Sprite(go, 2);
-                return go;
-            });
-        }
-        string[] nests = { "NestLv0", "NestLv2", "NestLv3", "NestLv4" };
-        Nests = new GameObject[nests.Length];
-        for (int i = 0; i < nests.Length; i++)
+            GameObject go = Make.World(name, null, -3.5f, -1.8f);
+            go.transform.localScale = new Vector3(1f, 5.6f, 1f);
+            Make.Sprite(go, 2);
+            return go;
+        });
+        Nests = Each(new[] { "NestLv0", "NestLv2", "NestLv3", "NestLv4" }, name =>
         {
-            string name = nests[i];
-            Nests[i] = Prefab(name, () =>
-            {
-                GameObject go = Make.World(name, null, -5.8f, -2f);
-                Make.Sprite(go, 1);
-                GameObject bottom = Make.World("BottomPosition", go.transform, 0, -0.6f);
-                GameObject top = Make.World("TopPosition", go.transform, 0, 1.4f);
-                Make.Add<AssistantNestPlacement>(go, "bottomPosition", bottom.transform, "topPosition", top.transform);
-                return go;
-            });
-        }
-        string[] backgrounds = { "CityBackground", "ForestBackground", "JungleBackground", "DesertBackground" };
-        Backgrounds = new GameObject[backgrounds.Length];
-        for (int i = 0; i < backgrounds.Length; i++)
+            GameObject go = Make.World(name, null, -5.8f, -2f);
+            Make.Sprite(go, 1);
+            GameObject bottom = Make.World("BottomPosition", go.transform, 0, -0.6f);
+            GameObject top = Make.World("TopPosition", go.transform, 0, 1.4f);
+            Make.Add<AssistantNestPlacement>(go, "bottomPosition", bottom.transform, "topPosition", top.transform);
+            return go;
+        });
+        Backgrounds = Each(new[] { "CityBackground", "ForestBackground", "JungleBackground", "DesertBackground" }, name =>
         {
-            string name = backgrounds[i];
-            Backgrounds[i] = Prefab(name, () =>
-            {
-                // Fills the camera's view (x -10.2..13.2, y -5.5..7.7).
-                GameObject go = Make.World(name, null, 1.5f, 1.1f);
-                go.transform.localScale = new Vector3(23.4f, 13.2f, 1f);
-                Make.Sprite(go, -10);
-                return go;
-            });
+            // Fills the camera's view (x -10.2..13.2, y -5.5..7.7).
+            GameObject go = Make.World(name, null, 1.5f, 1.1f);
+            go.transform.localScale = new Vector3(23.4f, 13.2f, 1f);
+            Make.Sprite(go, -10);
+            return go;
+        });
+    }
+
+    /// <summary>One prefab a name, in order, each built by build(name).</summary>
+    private static GameObject[] Each(string[] names, Func<string, GameObject> build)
+    {
+        GameObject[] prefabs = new GameObject[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            string name = names[i];
+            prefabs[i] = Prefab(name, () => build(name));
         }
+        return prefabs;
     }
 }

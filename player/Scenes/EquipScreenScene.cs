@@ -18,11 +18,7 @@ public static class EquipScreenScene
         Make.Music();
         Make.Sounds();
         Make.Add<GunManager>(new GameObject("GunManager"));
-        Make.Add<ExtraItemsManager>(new GameObject("ExtraItemsManager"));
-        Make.Add<AssistantsManager>(new GameObject("AssistantsManager"));
-        Make.Add<MoneyAndMainFenceManager>(new GameObject("MoneyAndMainFenceManager"));
-        Make.Add<UpgradeAndPricesData>(new GameObject("UpgradeAndPricesData"));
-        Make.Add<BaseGunsParametersList>(new GameObject("BaseGunsParametersList"));
+        Make.SaveManagers();
         Make.Add<UtilityManager>(new GameObject("UtilityManager"));
         Make.Add<UnityNonRewardableAdsManager>(new GameObject("UnityNonRewardableAdsManager"));
         new GameObject("GoogleAdsInter").AddComponent<GoogleAdsInter>();
@@ -43,7 +39,9 @@ public static class EquipScreenScene
         LevelLoader loader = new GameObject("LevelLoader").AddComponent<LevelLoader>();
         GameObject map = BuildMap(canvas, buttons, loader);
         GameObject window = BuildConfirmationWindow(canvas);
-        BuildLoading(canvas, loader);
+        // The loading picture over everything, with the promo screen (download or close) inside it.
+        Make.Loading(canvas, loader, true, 1200, 700, -200,
+            promo => Make.Button("CloseHedgehogsButton", promo, "X", 560, 310, 80, 80, loader.closeHedgehogsStub));
 
         Make.Set(touch, "slotPrefab", EquipPrefabs.DraggedSlot, "scrollViewRectTransform", scrollView);
         Make.Set(ui, "shopStub", shop, "map", map);
@@ -108,27 +106,14 @@ public static class EquipScreenScene
         Make.Add<EquipScreenTranslator>(Make.Text("FreeHint", canvas, "GET FREE CLIPS/ITEMS/ASSISTANT AMMUNITION", 600, 420, 600, 40).gameObject);
 
         GameObject guns = Make.Ui("GunSlots", canvas, 0, 0, 160, 840);
-        Make.Add<GunButtonsHolder>(guns, "gunSlots", Slots("GunSlot", guns.transform, 4, 140, 200));
+        Make.Add<GunButtonsHolder>(guns, "gunSlots", Make.Slots("GunSlot", guns.transform, 4, 140, 200, true));
         GameObject items = Make.Ui("ItemSlots", canvas, 180, -25, 140, 840);
-        Make.Add<ExtraItemsHolder>(items, "itemSlots", Slots("ItemSlot", items.transform, 6, 120, 140));
+        Make.Add<ExtraItemsHolder>(items, "itemSlots", Make.Slots("ItemSlot", items.transform, 6, 120, 140, true));
         GameObject assistants = Make.Ui("AssistantSlots", canvas, 360, 225, 160, 300);
-        Make.Add<AssistantsButtonsHolder>(assistants, "assistantSlots", Slots("AssistantSlot", assistants.transform, 2, 140, 150));
+        Make.Add<AssistantsButtonsHolder>(assistants, "assistantSlots", Make.Slots("AssistantSlot", assistants.transform, 2, 140, 150, true));
         Make.Set(ui, "gunsSlots", guns.AddComponent<SlotsBlockedRepresentation>(),
             "itemsSlots", items.AddComponent<SlotsBlockedRepresentation>(),
             "assistantsSlots", assistants.AddComponent<SlotsBlockedRepresentation>());
-    }
-
-    /// <summary>A column of slot images named Name1..NameN, each a drop target and a drag source.</summary>
-    private static List<RectTransform> Slots(string name, Transform parent, int count, float size, float step)
-    {
-        List<RectTransform> slots = new List<RectTransform>();
-        for (int i = 0; i < count; i++)
-        {
-            Image slot = Make.Image(name + (i + 1), parent, 0, (count - 1) * step / 2 - i * step, size, size, true);
-            slot.gameObject.AddComponent<GunPointer>();
-            slots.Add(slot.rectTransform);
-        }
-        return slots;
     }
 
     private static void BuildTopBar(Transform canvas, EquipmentUIManager ui, ButtonsManager buttons)
@@ -233,19 +218,5 @@ public static class EquipScreenScene
         Make.Set(script, "confirmationButton", confirm, "text", text);
         window.SetActive(false);
         return window;
-    }
-
-    /// <summary>The loading picture over everything, with the promo screen (download or close) inside it.</summary>
-    private static void BuildLoading(Transform canvas, LevelLoader loader)
-    {
-        Image loading = Make.Image("LoadingStub", canvas, 0, 0, 1920, 1080, true);
-        Make.Add<LoadingScreenImage>(loading.gameObject);
-        GameObject promo = Make.Image("HedgehogsStub", loading.transform, 0, 0, 1200, 700, true).gameObject;
-        DownloadButtonScript download = promo.AddComponent<DownloadButtonScript>();
-        Make.Button("DownloadButton", promo.transform, null, 0, -200, 400, 120, download.DownloadHedgehog);
-        Button close = Make.Button("CloseHedgehogsButton", promo.transform, "X", 560, 310, 80, 80, loader.closeHedgehogsStub);
-        close.gameObject.SetActive(false);
-        promo.SetActive(false);
-        Make.Set(loader, "loadingStub", loading.gameObject, "hedgehogsStub", promo, "hedgehogsStubCloseButton", close.gameObject);
     }
 }

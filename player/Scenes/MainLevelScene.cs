@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -19,16 +17,11 @@ public static class MainLevelScene
 {
     public static void Build()
     {
-        Camera cam = Make.Camera();
-        Make.Add<CanvasScaler>(cam.gameObject);
+        Make.Camera(scaled: true);
         Transform canvas = Make.Canvas();
 
         // Saved progress first: FenceAndNestRepresentation reads the fence level in its Awake.
-        Make.Add<MoneyAndMainFenceManager>(new GameObject("MoneyAndMainFenceManager"));
-        Make.Add<ExtraItemsManager>(new GameObject("ExtraItemsManager"));
-        Make.Add<AssistantsManager>(new GameObject("AssistantsManager"));
-        Make.Add<BaseGunsParametersList>(new GameObject("BaseGunsParametersList"));
-        Make.Add<UpgradeAndPricesData>(new GameObject("UpgradeAndPricesData"));
+        Make.SaveManagers();
         UnityRewardableAdsManager ads = Services();
         ButtonsManager buttons = Lists();
 
@@ -39,7 +32,10 @@ public static class MainLevelScene
         // The help window lies under the pause, win and lose panels: a pause during it shows on top.
         HelpWindow(canvas);
         Panels(canvas, buttons, ads);
-        GameObject loading = Loading(canvas);
+        // LevelLoader with the loading screen and the promo screen (download or close) beside it.
+        LevelLoader loader = new GameObject("LevelLoader").AddComponent<LevelLoader>();
+        GameObject loading = Make.Loading(canvas, loader, false, 1920, 1080, -300,
+            promo => Make.Button("HedgehogsCloseButton", canvas, null, 880, 480, 100, 100, loader.closeHedgehogsStub));
         Make.Add<GameManager>(new GameObject("GameManager"), "killBonusPrefab", LevelPrefabs.KillBonus,
             "sineCarrierPrefab", LevelPrefabs.SineFlyingBonusCarrier, "randomCarrierPrefab", LevelPrefabs.RandomFlyBonusCarrier,
             "loadingStub", loading);
@@ -161,9 +157,9 @@ public static class MainLevelScene
     private static void Hud(Transform canvas, ButtonsManager buttons)
     {
         GameObject guns = Make.Ui("GunButtons", canvas, -640, 470, 500, 120);
-        Make.Set(guns.AddComponent<GunButtonsHolder>(), "gunSlots", Slots("GunSlot", guns.transform, 4));
+        Make.Set(guns.AddComponent<GunButtonsHolder>(), "gunSlots", Make.Slots("GunSlot", guns.transform, 4, 110, 120, false));
         GameObject items = Make.Ui("ItemButtons", canvas, 0, -470, 740, 120);
-        Make.Set(items.AddComponent<ExtraItemsHolder>(), "itemSlots", Slots("ItemSlot", items.transform, 6));
+        Make.Set(items.AddComponent<ExtraItemsHolder>(), "itemSlots", Make.Slots("ItemSlot", items.transform, 6, 110, 120, false));
 
         Make.Add<BulletImageChanger>(Make.Image("AmmoImage", canvas, -880, 330, 60, 60).gameObject);
         Make.Text("ClipText", canvas, "", -790, 330, 100, 60).gameObject.AddComponent<ClipAndAmmoText>();
@@ -190,18 +186,6 @@ public static class MainLevelScene
         Text title = Make.Text("LevelNameText", canvas, "", 0, 70, 1200, 80);
         title.enabled = false;
         Make.Add<StartingText>(Make.Ui("StartingText", canvas, 0, 0, 10, 10), "levelNumber", number, "levelName", title);
-    }
-
-    /// <summary>A row of empty slot frames, 120 pixels apart, centred in the row.</summary>
-    private static List<RectTransform> Slots(string name, Transform row, int count)
-    {
-        List<RectTransform> slots = new List<RectTransform>();
-        for (int i = 0; i < count; i++)
-        {
-            Image slot = Make.Image(name + (i + 1), row, (i - (count - 1) / 2f) * 120, 0, 110, 110);
-            slots.Add(slot.rectTransform);
-        }
-        return slots;
     }
 
     /// <summary>The pause, win and lose groups over the shared dark panel; GameUIManager shows them.</summary>
@@ -262,17 +246,7 @@ public static class MainLevelScene
     private static void Options(Transform pause)
     {
         GameObject panel = Make.Image("OptionsPanel", pause, 0, -250, 1150, 200).gameObject;
-        OptionsPanel options = panel.AddComponent<OptionsPanel>();
-        string[] names = { "Music", "GunSounds", "ZombieRoar", "Sounds", "SkipIntro" };
-        UnityAction[] handlers = { options.SwitchMusic, options.SwitchGunSounds, options.SwitchZombieRoar, options.SwitchSounds, options.SwitchSkipIntro };
-        string[] markers = { "musicMarker", "gunSoundsMarker", "zombieRoarMarker", "soundsMarker", "introMarker" };
-        for (int i = 0; i < names.Length; i++)
-        {
-            Button b = Make.Button(names[i] + "Button", panel.transform, null, (i - 2) * 225, 0, 210, 120, handlers[i]);
-            Image marker = Make.Image(names[i] + "Marker", b.transform, 80, 40, 40, 40);
-            marker.sprite = Make.Sprite("checkMark");
-            Make.Set(options, markers[i], marker.gameObject);
-        }
+        Make.Options(panel, (name, i, click) => Make.Button(name, panel.transform, null, (i - 2) * 225, 0, 210, 120, click), 80, 40, 40);
     }
 
     /// <summary>The help window: the level's panel goes under PlaceForPanel; closing it lets the level start.</summary>
@@ -290,24 +264,5 @@ public static class MainLevelScene
         Make.Set(help, "helpPanelLvl1", panels[0], "helpPanelLvl16", panels[1], "helpPanelLvl21", panels[2],
             "helpPanelLvl26", panels[3], "helpPanelLvl41", panels[4], "helpPanelLvl51", panels[5],
             "placeForPanel", place, "dontShowMarker", marker.gameObject);
-    }
-
-    /// <summary>LevelLoader with the loading screen and the promo screen (download or close); returns the loading screen.</summary>
-    private static GameObject Loading(Transform canvas)
-    {
-        Image loading = Make.Image("LoadingStub", canvas, 0, 0, 1920, 1080, true);
-        Make.Add<LoadingScreenImage>(loading.gameObject);
-
-        GameObject promo = Make.Image("HedgehogsStub", canvas, 0, 0, 1920, 1080, true).gameObject;
-        DownloadButtonScript download = promo.AddComponent<DownloadButtonScript>();
-        Make.Button("DownloadButton", promo.transform, null, 0, -300, 400, 120, download.DownloadHedgehog);
-        promo.SetActive(false);
-
-        GameObject loader = new GameObject("LevelLoader");
-        LevelLoader levelLoader = loader.AddComponent<LevelLoader>();
-        Button close = Make.Button("HedgehogsCloseButton", canvas, null, 880, 480, 100, 100, levelLoader.closeHedgehogsStub);
-        close.gameObject.SetActive(false);
-        Make.Set(levelLoader, "loadingStub", loading.gameObject, "hedgehogsStub", promo, "hedgehogsStubCloseButton", close.gameObject);
-        return loading.gameObject;
     }
 }
