@@ -151,10 +151,6 @@ public class Session
         {
             return "no visible object named " + name;
         }
-        if (OffScreen(go))
-        {
-            return name + " is off the screen";
-        }
         Vector2 at = ScreenPoint(go);
         string covered = Covered(go, at);
         if (covered != null)
@@ -179,12 +175,16 @@ public class Session
         return r.x + r.width <= 0 || r.x >= Screen.width || r.y + r.height <= 0 || r.y >= Screen.height;
     }
 
-    /// <summary>A UI object under another raycast target cannot be reached by a finger.</summary>
+    /// <summary>A UI object off the screen or under another raycast target cannot be reached by a finger.</summary>
     private static string Covered(GameObject go, Vector2 at)
     {
         if (!(go.transform is RectTransform))
         {
             return null;
+        }
+        if (OffScreen(go))
+        {
+            return go.name + " is off the screen";
         }
         GameObject top = EventSystem.RaycastUI(at);
         if (top == null || top.transform.IsChildOf(go.transform))
