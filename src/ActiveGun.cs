@@ -181,9 +181,9 @@ public class ActiveGun : MonoBehaviour
             }
         }
 
-        // A gun with no ammo falls back to Magnum. If Magnum itself has no ammo, this call repeats
-        // without end.
-        if (ammoAmmount <= 0)
+        // A gun with no ammo falls back to Magnum; a Magnum with no ammo stays in hand and cannot
+        // fire.
+        if (ammoAmmount <= 0 && gunName != "Magnum")
         {
             ChangeGun("Magnum");
         }

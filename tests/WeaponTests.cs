@@ -207,6 +207,12 @@ public class WeaponTests
         screen = s.Do("click AK47Button(Clone)\nshow");
         Assert.Contains("image AmmoImage: magnumBullet", screen);
         Assert.Equal("magnumSprite", hand.sprite.name);
+
+        // A Magnum fired dry stays in hand and fires no more.
+        GunManager.actualChangeableGunsParams.Single(g => g.gunName == "Magnum").ammoAmmount = 2;
+        screen = s.Do("click MagnumButton(Clone)\nhold 5 0 2\nshow");
+        Assert.Equal(2, screen.Split("magnumSound").Length - 1);
+        Assert.Contains("image AmmoImage: magnumBullet", screen);
         Assert.True(Host.Errors.Count == 0, Play.Errors());
     }
 
