@@ -157,7 +157,7 @@ public class AssistantsManager : MonoBehaviour {
 
         foreach (string name in assistantsInSlots)
         {
-            if (name != string.Empty)
+            if (!string.IsNullOrEmpty(name))
             {
                 if (!flag)
                 {

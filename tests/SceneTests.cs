@@ -13,10 +13,7 @@ public class SceneTests
     [InlineData("LaserDemo")]
     public void SceneOpensAndRunsWithoutError(string scene)
     {
-        string prefs = "{\"LevelNumber\":1,\"OpenedLevel\":1}";
-        // A level is entered from the equipment screen, whose managers write the first saves.
-        string data = scene == "Main" ? Play.Equipped(prefs) : Play.Data(("prefs.json", prefs));
-        Session s = Play.Open(scene, data);
+        Session s = Play.Start(scene, ("prefs.json", "{\"LevelNumber\":1,\"OpenedLevel\":1}"));
         s.Do("wait 1");
         Assert.Equal(scene, s.Scene);
         Assert.True(Host.Errors.Count == 0, Play.Errors());
