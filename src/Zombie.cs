@@ -233,8 +233,13 @@ public abstract class Zombie : MonoBehaviour
     }
     protected virtual void OnCollisionExit2D(Collision2D collision)
     {
-        // Any collision ending sends the zombie back to moving at its initial speed, whatever
-        // object it was.
+        // Only the attacked obstacle going away sends the zombie back to moving at its initial
+        // speed; other bodies ending their contact, or a dying zombie's own collider going off,
+        // change nothing.
+        if (zombieState == ZombieState.Dying || collision.gameObject.GetComponent<Obstacle>() != obstacleToDestroy)
+        {
+            return;
+        }
         zombieState = ZombieState.Moving;
         animator.SetBool("isAtacking", false);
         SetSpeed(initialSpeed);

@@ -73,6 +73,12 @@ public class WeaponTests
         Assert.Contains("text ClipText: 5", screen);
         Assert.DoesNotContain("RELOADING", screen);
         Assert.Equal(45, GunManager.actualChangeableGunsParams.Single(g => g.gunName == "ATRifle").ammoAmmount);
+
+        // A zombie killed at the fence lies where it fell until it is gone.
+        Vector3 fell = dogs[1].transform.position;
+        s.Do("hold " + At(dogs[1]) + " 0.02\nwait 0.7\nhold " + At(dogs[1]) + " 0.02\nwait 0.15");
+        Assert.Equal(ZombieState.Dying, dogs[1].GetZombieState());
+        Assert.Equal(fell, dogs[1].transform.position);
         Assert.True(Host.Errors.Count == 0, Play.Errors());
     }
 
