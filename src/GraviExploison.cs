@@ -59,9 +59,9 @@ public class GraviExploison : MonoBehaviour
             }
         }
 
-        // With an empty list both counts are 0, so this also destroys the blast; CheckCollision
-        // covers the same case.
-        if(distanceMeasurer >= graviDistance || zombieListCounter == zombieList.Count)
+        // An empty list is left to CheckCollision, so the trigger keeps its 0.2 s to catch
+        // something.
+        if(distanceMeasurer >= graviDistance || zombieList.Count > 0 && zombieListCounter == zombieList.Count)
         {
             Destroy(gameObject);
         }

@@ -89,7 +89,6 @@ public class TeslaBullet : Bullet
     /// </summary>
     private void HitZombie()
     {
-        int index = 0;
         for (int i = 0; i < catchedZombieList.Count; i++)
         {
             Zombie zombie = catchedZombieList[i];
@@ -114,9 +113,9 @@ public class TeslaBullet : Bullet
             else
             {
                 currentQuantityOfActiveLightings--;
-                catchedZombieList.RemoveAt(index);
-                Destroy(activeLightnings[index]);
-                activeLightnings.RemoveAt(index);
+                catchedZombieList.RemoveAt(i);
+                Destroy(activeLightnings[i]);
+                activeLightnings.RemoveAt(i);
 
                 // Keeps the count from going below zero.
                 if (currentQuantityOfActiveLightings < 0)
@@ -199,18 +198,18 @@ public class TeslaBullet : Bullet
                                 // this step.
                                 return;
                             }
-                            // Anything other than a first null slot appends at once, so the index
-                            // fill below is reached only when every entry is null.
+                            // The first null slot is kept for the new zombie; with none, it is
+                            // appended once every entry has been compared.
                             if(zombie == null && index == -1)
                             {
                                 index = i; 
                             }
-                            else
-                            {
-                                catchedZombieList.Add(lightningTarget);
-                                AddNewLightning(lightningTarget);
-                                return;
-                            }
+                        }
+                        if (index == -1)
+                        {
+                            catchedZombieList.Add(lightningTarget);
+                            AddNewLightning(lightningTarget);
+                            return;
                         }
                         catchedZombieList[index] = lightningTarget;
                         AddNewLightning(lightningTarget);

@@ -11,14 +11,14 @@ public class WeaponTests
 {
     /// <summary>
     /// Level n entered as from the equipment screen (whose managers write the first saves), with
-    /// these guns (each but the Magnum holding ammo rounds), items (count each) and assistants in the slots.
+    /// these guns (each but the Magnum holding ammo rounds, at gunLevel), items (count each) and assistants in the slots.
     /// </summary>
-    private static Session Level(int level, string guns, string items = "", string assistants = "", int ammo = 50, int count = 1)
+    private static Session Level(int level, string guns, string items = "", string assistants = "", int ammo = 50, int count = 1, int gunLevel = 0)
     {
         string data = Play.Equipped("{\"LevelNumber\":" + level + ",\"OpenedLevel\":" + level + "}");
         Edit<ChangeableGunsParamsList>(data, "changeableParameters.json", g =>
         {
-            g.changeableGunsParamsList.Where(p => p.gunName != "Magnum").ToList().ForEach(p => p.ammoAmmount = ammo);
+            g.changeableGunsParamsList.Where(p => p.gunName != "Magnum").ToList().ForEach(p => { p.ammoAmmount = ammo; p.gunLevel = gunLevel; });
             g.gameGunSetArray = Slots(guns, 4);
         });
         Edit<SerializableItemList>(data, "extraItemsParameters.json", i =>
@@ -136,6 +136,65 @@ public class WeaponTests
         Assert.Equal(effect == "through", screen.Contains("object SniperBullet(Clone)"));
         Assert.Equal(effect == "frozen", dogs[0].GetComponentInChildren<FreezedDebuff>() != null);
         Assert.Equal(effect == "pushed", dogs.All(d => d != null && d.transform.position.x > place.x + 0.5f));
+        Assert.True(Host.Errors.Count == 0, Play.Errors());
+    }
+
+    /// <summary>
+    /// The Tesla held at level 1 (three bolts) on the upper dog, then swept between both dogs: one
+    /// bolt each; the lower dog, caught second, dies under the beam: its bolt goes and the upper
+    /// dog keeps its own.
+    /// </summary>
+    [Fact]
+    public void TheTeslaKeepsOneBoltOnEachLiveCaughtZombieAsItsAimSweepsAndTheyDie()
+    {
+        Session s = Level(1, "Magnum,Tesla", gunLevel: 1);
+        DogZombie[] dogs = DogsAtTheFence(s);
+        s.Do("click TeslaButton(Clone)");
+        Held(dogs[0].transform.position + new Vector3(0, 2.5f, 0), 3);
+        Held((dogs[0].transform.position + dogs[1].transform.position) / 2, 5);
+        Assert.Equal(new GameObject[] { dogs[0].gameObject, dogs[1].gameObject }, Chained());
+
+        dogs[1].SetHealth(0.1f);
+        Held((dogs[0].transform.position + dogs[1].transform.position) / 2, 20);
+        Assert.Equal(new GameObject[] { dogs[0].gameObject }, Chained());
+        Input.SetPointer(Input.mousePosition, false);
+        Host.Frame();
+        Assert.True(Host.Errors.Count == 0, Play.Errors());
+    }
+
+    /// <summary>Keeps the pointer pressed at a world point for some frames.</summary>
+    private static void Held(Vector3 world, int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Input.SetPointer(Camera.main.WorldToScreenPoint(world), true);
+            Host.Frame();
+        }
+    }
+
+    /// <summary>What the Tesla's chained bolts end on, in the order they were made (a destroyed end as null).</summary>
+    private static GameObject[] Chained()
+    {
+        return UnityEngine.Object.FindObjectsOfType<DigitalRuby.ThunderAndLightning.LightningBoltPathScript>()
+            .Where(l => l.LightningPath[0].GetComponent<TeslaBullet>() != null)
+            .Select(l => l.LightningPath[1] == null ? null : l.LightningPath[1]).ToArray();
+    }
+
+    /// <summary>
+    /// A gravity blast landing just ahead of a walking dog (the shot flies about 0.36 s, the dog's
+    /// front then stops some 0.07 short of the blast) catches it within its first 0.2 s: the dog
+    /// is hurt and pushed back.
+    /// </summary>
+    [Fact]
+    public void TheGravityBlastCatchesAZombieThatWalksIntoItAtOnce()
+    {
+        Session s = Level(1, "Magnum,GraviGun");
+        s.Do("click CloseHelpButton\nwait 2\nclick GraviGunButton(Clone)\nwait 1");
+        DogZombie dog = UnityEngine.Object.FindObjectsOfType<DogZombie>().OrderBy(d => d.transform.position.x).First();
+        Vector3 shot = dog.transform.position;
+        s.Do("hold " + At(shot - new Vector3(2.8f, 0, 0)) + " 0.02\nwait 1");
+        Assert.Equal(15, dog.GetHealth(), 3);
+        Assert.True(dog.transform.position.x > shot.x, "dog at " + dog.transform.position.x);
         Assert.True(Host.Errors.Count == 0, Play.Errors());
     }
 
