@@ -69,6 +69,7 @@ public class AirStrikeAim : Obstacle
                             }
                             else
                             {
+                                ActiveGun.Instance.isNewPrefabCreationBlocked = false;
                                 Destroy(gameObject);
                             }
                         }

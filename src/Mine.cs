@@ -53,8 +53,8 @@ public class Mine : Obstacle
                     {
                         if (item.itemName == "Mine")
                         {
-                            // With no mines left, the dragged copy is removed; the block flag
-                            // stays set on this path.
+                            // With no mines left, the dragged copy is removed and the block
+                            // flag is cleared.
                             if (item.ammount > 0)
                             {
                                 item.ammount -= 1;
@@ -72,6 +72,7 @@ public class Mine : Obstacle
                             }
                             else
                             {
+                                ActiveGun.Instance.isNewPrefabCreationBlocked = false;
                                 Destroy(gameObject);
                             }
                         }

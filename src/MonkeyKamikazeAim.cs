@@ -60,6 +60,7 @@ public class MonkeyKamikazeAim : Obstacle
                                 break;
                             } else
                             {
+                                ActiveGun.Instance.isNewPrefabCreationBlocked = false;
                                 Destroy(gameObject);
                             }
                         }

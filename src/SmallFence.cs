@@ -56,7 +56,8 @@ public class SmallFence : Obstacle
                             else
                             {
                                 // With no stock left, the dragged copy is removed and the block
-                                // flag stays set.
+                                // flag is cleared.
+                                ActiveGun.Instance.isNewPrefabCreationBlocked = false;
                                 Destroy(gameObject);
                             }
                         }
