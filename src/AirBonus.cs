@@ -45,14 +45,6 @@ public class AirBonus : MonoBehaviour
 
     // Update is called once per frame
     private void FixedUpdate () {
-        if(Input.GetMouseButtonDown(0))
-        {
-            Vector3 mousePosition = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            if (GetComponent<BoxCollider2D>().bounds.Contains(mousePosition))
-            {
-                CollectBonus();
-            }
-        }
         timer += Time.deltaTime;
         if (!isMovingStarts)
         {
@@ -79,6 +71,20 @@ public class AirBonus : MonoBehaviour
         if(timer > liveTime)
         {
             Destroy(gameObject);
+        }
+    }
+
+    // The click is read once per frame, as a press lasts one frame whether or not a physics step
+    // runs in it.
+    private void LateUpdate()
+    {
+        if(Input.GetMouseButtonDown(0))
+        {
+            Vector3 mousePosition = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            if (GetComponent<BoxCollider2D>().bounds.Contains(mousePosition))
+            {
+                CollectBonus();
+            }
         }
     }
 

@@ -44,9 +44,9 @@ public class DiveFlyingZombie : Zombie
 
     protected override void OnCollisionEnter2D(Collision2D collision)
     {
-        // Any collision triggers the explosion, and it spawns at the dive target rather than at
-        // the zombie's own position.
-        GameObject newExploison = Instantiate(ExploisonManager.Instance.zombieKamiExploison, divingDestinationPoint, Quaternion.identity);
+        // Any collision triggers the explosion. During the dive it spawns at the dive target rather
+        // than at the zombie's own position; before the dive, with no target yet, at the zombie.
+        GameObject newExploison = Instantiate(ExploisonManager.Instance.zombieKamiExploison, isDiving ? divingDestinationPoint : transform.position, Quaternion.identity);
         ExploisonKamiZombie newExploisonKamiZombie = newExploison.GetComponent<ExploisonKamiZombie>();
         newExploisonKamiZombie.SetExploisonPower(150);
 

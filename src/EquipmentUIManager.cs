@@ -238,9 +238,9 @@ public class EquipmentUIManager : MonoBehaviour
                 }
             
                 isServerProblems = false;
-                // Online time is in milliseconds. The difference is cast to int before dividing,
-                // so a gap longer than about 24 days overflows.
-                deltaSeconds = (int)(currentTime - lastTimeAdsActivated) / 1000;
+                // Online time is in milliseconds; the gap is converted to seconds before the cast
+                // to int.
+                deltaSeconds = (int)((currentTime - lastTimeAdsActivated) / 1000);
                 isServerTimeThreadIsDone = true;
             }
         }

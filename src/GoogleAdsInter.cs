@@ -80,9 +80,6 @@ public class GoogleAdsInter : MonoBehaviour
     public void HandleOnAdOpened(object sender, EventArgs args)
     {
         print("AdOpened");
-        // Loading resumes as soon as the ad opens, and again on close, so ContinueLoading can run
-        // twice for one ad.
-        LevelLoader.Instance.ContinueLoading();
     }
 
     public void HandleOnAdClosed(object sender, EventArgs args)

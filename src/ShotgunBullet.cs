@@ -38,6 +38,7 @@ public class ShotgunBullet : Bullet
                 GameObject newBullet = Instantiate(shotPrefab, ActiveGun.Instance.GetFirePoint(), Quaternion.identity);
                 newBullet.GetComponent<Bullet>().SetTargetAndRotationAngle(newTarget);
             }
+            isShooted = true;
             Destroy(gameObject);
         }
     }

@@ -38,7 +38,8 @@ public class UnityRewardableAdsManager : MonoBehaviour
     {
         if (Advertisement.IsReady("video"))
         {
-            ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
+            // A plain video carries no reward, so its result goes to no handler.
+            ShowOptions options = new ShowOptions();
             Advertisement.Show("video", options);
 
         }

@@ -64,6 +64,8 @@ public class WavesManager : MonoBehaviour
         // This replaces the empty list made above. It needs one fewer entry than there are waves,
         // or waves[currenDelayID + 1] runs past the end.
         waveDelay = zwaves.timeBetweenWaves;
+        // A level of one wave has no delays: that wave is already out.
+        isAllWavesSpreaded = waveDelay.Count == 0;
         totalTime = 0f;
         timer = 0f;
     }
