@@ -42,8 +42,7 @@ public abstract class Debuff : MonoBehaviour
         if (debuffTimer >= debuffTime)
         {
             StopDebuff();
-            // This object is not destroyed here, so Update keeps reaching this branch every frame
-            // after expiry.
+            // Each StopDebuff destroys this object, so this branch runs once, at expiry.
             debuffManager.ClearDebuff(this);
         }
         else
