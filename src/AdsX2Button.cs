@@ -25,7 +25,7 @@ public class AdsX2Button : MonoBehaviour
     public static double lastTimeAdsActivated;
 
     private Thread serverTimeThread;
-    private bool isServerTimeThreadIsDone;
+    private volatile bool isServerTimeThreadIsDone;
     private bool isServerProblems;
     private bool isTimeTextUpdated;
 

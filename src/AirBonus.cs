@@ -145,6 +145,8 @@ public class AirBonus : MonoBehaviour
         if(availableItems.Count == 0)
         {
             isItem = false;
+            animator.enabled = true;
+            animator.SetTrigger("Coin");
             return;
         }
         isItem = true;

@@ -46,7 +46,7 @@ public class EquipmentUIManager : MonoBehaviour
     /// <summary>
     /// These flags are written by the worker thread and read in Update without locking.
     /// </summary>
-    private bool isServerTimeThreadIsDone;
+    private volatile bool isServerTimeThreadIsDone;
     private bool isServerProblems;
     private bool isTimeTextUpdated;
     private int deltaSeconds;

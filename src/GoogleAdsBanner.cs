@@ -63,4 +63,10 @@ public class GoogleAdsBanner : MonoBehaviour
     {
         bannerView.Destroy();
     }
+
+    // The banner is native and outlives the scene, so it is released when this object goes.
+    private void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

@@ -140,6 +140,8 @@ public class KillBonus : MonoBehaviour
         if(availableGuns.Count == 0)
         {
             isBullets = false;
+            animator.enabled = true;
+            animator.SetTrigger("Coin");
             return;
         }
         isBullets = true;

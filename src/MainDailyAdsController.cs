@@ -30,7 +30,7 @@ public class MainDailyAdsController : MonoBehaviour
 
     public static double lastTimeAdsActivated;
     private Thread serverTimeThread;
-    private bool isServerTimeThreadIsDone;
+    private volatile bool isServerTimeThreadIsDone;
     private bool isServerProblems;
     private bool isTimeTextUpdated;
 

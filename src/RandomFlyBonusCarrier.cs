@@ -58,7 +58,7 @@ public class RandomFlyBonusCarrier : MonoBehaviour
                 Destroy(gameObject);
             }
         }
-        if (transform.position != destinationPoint)
+        else if (transform.position != destinationPoint)
         {
              transform.position = Vector3.MoveTowards(transform.position, destinationPoint, Time.deltaTime * speed);
         }
