@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 4 to 11 and 20 on the equipment screen: tabs, buying, upgrades, loadout, free rewards, coin packs, map, loading, Russian.</summary>
+/// <summary>The equipment screen: tabs, buying, upgrades, loadout, free rewards, coin packs, map, loading, Russian.</summary>
 public class EquipScreenTests
 {
     private static readonly string NL = Environment.NewLine;

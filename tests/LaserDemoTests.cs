@@ -1,7 +1,7 @@
 using System.Threading;
 using Xunit;
 
-/// <summary>Job 22: the laser pack demo and the online-time debug script.</summary>
+/// <summary>The laser pack demo and the online-time debug script.</summary>
 public class LaserDemoTests
 {
     [Fact]

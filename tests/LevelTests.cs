@@ -6,10 +6,10 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 7 jobs 1, 2, 8 and 9 (design jobs 12, 18, 20): round start, every kind of zombie at the fence, losing, winning, the x2 ad, pause and menus, Russian.</summary>
+/// <summary>A level: round start, every kind of zombie at the fence, losing, winning, the x2 ad, pause and menus, Russian.</summary>
 public class LevelTests
 {
-    /// <summary>Level n entered as from the equipment screen (whose managers write the first saves), with gold and fence level saved.</summary>
+    /// <summary>The given level entered as from the equipment screen (whose managers write the first saves), with gold and fence level saved.</summary>
     private static Session Level(int level, int opened, int fence, int gold, params (string file, string json)[] more)
     {
         string data = Play.Equipped("{\"LevelNumber\":" + level + ",\"OpenedLevel\":" + opened + "}");

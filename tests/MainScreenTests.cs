@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 to 5 and 20-21 on the main screen: options, daily bonus box, Google ads, Russian.</summary>
+/// <summary>The main screen: options, daily bonus box, Google ads, Russian.</summary>
 public class MainScreenTests
 {
     [Fact]

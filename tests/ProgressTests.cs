@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19: progress lasts between runs; a first run starts from each manager's defaults.</summary>
+/// <summary>Progress lasts between runs; a first run starts from each manager's defaults.</summary>
 public class ProgressTests
 {
     [Fact]

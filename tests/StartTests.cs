@@ -1,7 +1,7 @@
 using StandIn;
 using Xunit;
 
-/// <summary>Job 1: logo, intro comic, skip.</summary>
+/// <summary>The start: logo, intro comic, skip.</summary>
 public class StartTests
 {
     [Fact]

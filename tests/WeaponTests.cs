@@ -6,11 +6,11 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3 to 7 in a level: shooting and every gun's bullet, gun buttons, items, assistants, bonus carriers.</summary>
+/// <summary>Weapons in a level: shooting and every gun's bullet, gun buttons, items, assistants, bonus carriers.</summary>
 public class WeaponTests
 {
     /// <summary>
-    /// Level n entered as from the equipment screen (whose managers write the first saves), with
+    /// The given level entered as from the equipment screen (whose managers write the first saves), with
     /// these guns (each but the Magnum holding ammo rounds, at gunLevel), items (count each) and assistants in the slots.
     /// </summary>
     private static Session Level(int level, string guns, string items = "", string assistants = "", int ammo = 50, int count = 1, int gunLevel = 0)
