@@ -92,7 +92,7 @@ public class AsistantTower : MonoBehaviour
         {
             if(!isNewPrefabCreationBlocked)
             {
-                bullet = Instantiate(bulletPrefab, firePointObj.position, Quaternion.identity) as GameObject;
+                bullet = Instantiate(bulletPrefab, firePointObj.position, Quaternion.identity);
                 bullet.GetComponent<Bullet>().SetTargetAndRotationAngle(target.transform.position);
                 bullet.GetComponent<Bullet>().SetBulletPower(gunPower);
             }

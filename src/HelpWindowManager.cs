@@ -27,7 +27,7 @@ public class HelpWindowManager : MonoBehaviour
                 // it.
                 if (PlayerPrefs.GetInt("HelpWindow" + currentOpenedLevel + "Level") != 1)
                 {
-                    GameObject helpWindow = Instantiate(helpWindowLv0) as GameObject;
+                    GameObject helpWindow = Instantiate(helpWindowLv0);
                     helpWindow.transform.SetParent(gameObject.transform, false);
                 }
                 else
@@ -40,7 +40,7 @@ public class HelpWindowManager : MonoBehaviour
             case 1:
                 if (PlayerPrefs.GetInt("HelpWindow" + currentOpenedLevel + "Level") != 1)
                 {
-                    GameObject helpWindow = Instantiate(helpWindowLv1) as GameObject;
+                    GameObject helpWindow = Instantiate(helpWindowLv1);
                     helpWindow.transform.SetParent(gameObject.transform, false);
                 }
                 else
@@ -51,7 +51,7 @@ public class HelpWindowManager : MonoBehaviour
             case 2:
                 if (PlayerPrefs.GetInt("HelpWindow" + currentOpenedLevel + "Level") != 1)
                 {
-                    GameObject helpWindow = Instantiate(helpWindowLv2) as GameObject;
+                    GameObject helpWindow = Instantiate(helpWindowLv2);
                     helpWindow.transform.SetParent(gameObject.transform, false);
                 }
                 else
