@@ -106,7 +106,7 @@ public class AgressiveObstacle : SmallFence
         float bottomEdgeY = transform.position.y - yOffset;
         // Placement is allowed only with the bottom edge between -3.56 and 1.05; red marks an
         // invalid spot and is read back when the item is dropped.
-        if (bottomEdgeY > 1.05f || bottomEdgeY < -3.56f || isPlacingProhibited)
+        if (bottomEdgeY > CoordinatesManager.topGroundCoordY || bottomEdgeY < CoordinatesManager.bottomGroundCoordY || isPlacingProhibited)
         {
             spriteRenderer.color = Color.red;
         }

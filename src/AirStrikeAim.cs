@@ -37,7 +37,7 @@ public class AirStrikeAim : Obstacle
             transform.position = mousePositionInWorldCoords;
             topCoordY = transform.position.y + yOffset;
 
-            if(topCoordY > 1.05f)
+            if(topCoordY > CoordinatesManager.topGroundCoordY)
             {
                 spriteRenderer.color = Color.red;
             }

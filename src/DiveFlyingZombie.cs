@@ -24,7 +24,7 @@ public class DiveFlyingZombie : Zombie
 
             // Checked after the base move, so the dive begins on the first frame the zombie
             // crosses 0.6.
-            if (transform.position.x <= 0.6f)
+            if (transform.position.x <= CoordinatesManager.middleGroundCoordX)
             {
                 // Speed is multiplied only once because isDiving is set in the same branch; for
                 // example 19 becomes 95.

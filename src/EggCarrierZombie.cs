@@ -26,7 +26,7 @@ public class EggCarrierZombie : Zombie
         {
             // The egg drops at most once, because eggIsDropped is set by DropEgg and by
             // EggDestroyed.
-            if(transform.position.x <= 0.6f && !eggIsDropped && eggZombie != null)
+            if(transform.position.x <= CoordinatesManager.middleGroundCoordX && !eggIsDropped && eggZombie != null)
             {
                 DropEgg();
             }

@@ -33,7 +33,7 @@ public class Mine : Obstacle
             topCoordY = transform.position.y + yOffset;
             // Red marks an invalid spot: too high (top above 1.05) or overlapping another
             // collider.
-            if (topCoordY > 1.05f || isPlacingProhibited)
+            if (topCoordY > CoordinatesManager.topGroundCoordY || isPlacingProhibited)
             {
                 spriteRenderer.color = Color.red;
             }

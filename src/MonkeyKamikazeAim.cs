@@ -22,7 +22,7 @@ public class MonkeyKamikazeAim : Obstacle
             transform.position = mousePositionInWorldCoords;
             topCoordY = transform.position.y + yOffset;
             // Only the height limit is checked here; overlaps do not block the drop.
-            if (topCoordY > 1.05f)
+            if (topCoordY > CoordinatesManager.topGroundCoordY)
             {
                 spriteRenderer.color = Color.red;
             }

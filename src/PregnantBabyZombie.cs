@@ -64,9 +64,9 @@ public class PregnantBabyZombie : Zombie
         float landPointCoordX = transform.position.x + randomValuesOffset;
         // Caps x at 8.94 on the right, and on the left keeps it half a body width to the right of
         // the barrier edge.
-        if(landPointCoordX >= 8.94f)
+        if(landPointCoordX >= CoordinatesManager.rightGroundEdgeCoordX)
         {
-            landPointCoordX = 8.94f;
+            landPointCoordX = CoordinatesManager.rightGroundEdgeCoordX;
         }
         else if(landPointCoordX <= MainBarrier.Instance.GetRightContactPointCoordX() + GetComponent<BoxCollider2D>().size.x / 2)
         {
@@ -76,13 +76,13 @@ public class PregnantBabyZombie : Zombie
         randomValuesOffset = Random.Range(-4.5f, 4.5f);
         float landPointCoordY = transform.position.y + randomValuesOffset;
         // Y is capped at 1.05 and must stay at least half a body height above -3.56.
-        if(landPointCoordY >= 1.05f)
+        if(landPointCoordY >= CoordinatesManager.topGroundCoordY)
         {
-            landPointCoordY = 1.05f;
+            landPointCoordY = CoordinatesManager.topGroundCoordY;
         }
-        else if(landPointCoordY <= -3.56f + GetComponent<BoxCollider2D>().size.y / 2)
+        else if(landPointCoordY <= CoordinatesManager.bottomGroundCoordY + GetComponent<BoxCollider2D>().size.y / 2)
         {
-            landPointCoordY = -3.56f + GetComponent<BoxCollider2D>().size.y / 2;
+            landPointCoordY = CoordinatesManager.bottomGroundCoordY + GetComponent<BoxCollider2D>().size.y / 2;
         }
 
         landingPoint = new Vector3(landPointCoordX, landPointCoordY, 0);

@@ -25,7 +25,7 @@ public class RandomFlyBonusCarrier : MonoBehaviour
 
     // Use this for initialization
     private void Start () {
-        maxPositionX = 8.94f;
+        maxPositionX = CoordinatesManager.rightGroundEdgeCoordX;
         // The left limit is the right edge of the main barrier, so the carrier never hovers over
         // or behind it.
         minPositionX = MainBarrier.Instance.transform.position.x + MainBarrier.Instance.GetComponent<BoxCollider2D>().size.x / 2;

@@ -47,7 +47,7 @@ public class ShootingZombie : Zombie
             // Both legs of the movement set Attacking on arrival, so every stop triggers a burst.
             transform.position = Vector3.MoveTowards(transform.position, forwardDistancePoint, speed * Time.deltaTime);
 
-            if (transform.position.x <= 4.8f)
+            if (transform.position.x <= forwardDistancePoint.x)
             {
                 isBackwardMove = !isBackwardMove;
                 zombieState = ZombieState.Attacking;

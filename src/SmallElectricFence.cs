@@ -25,7 +25,7 @@ public class SmallElectricFence : AgressiveObstacle
     {
         float bottomCoordY = transform.position.y - yOffset;
         // Valid only with top at or below 1.05, bottom at or above -3.56, and no overlap.
-        if (topCoordY > 1.05f || bottomCoordY < -1 * 3.56f || isPlacingProhibited)
+        if (topCoordY > CoordinatesManager.topGroundCoordY || bottomCoordY < CoordinatesManager.bottomGroundCoordY || isPlacingProhibited)
         {
             spriteRenderer.color = Color.red;
         }

@@ -89,7 +89,7 @@ public class SmallFence : Obstacle
     {
         float bottomCoordY = transform.position.y - yOffset;
         // Placement band: top at or below 1.05 and bottom at or above -3.56, with no overlap.
-        if (topCoordY > 1.05f || bottomCoordY < -1 * 3.56f || isPlacingProhibited)
+        if (topCoordY > CoordinatesManager.topGroundCoordY || bottomCoordY < CoordinatesManager.bottomGroundCoordY || isPlacingProhibited)
         {
             spriteRenderer.color = Color.red;
         }

@@ -34,7 +34,7 @@ public class Spikes : Obstacle
             mousePositionInWorldCoords = Camera.main.ScreenToWorldPoint(mousePosition);
             // Only x follows the pointer; y is pinned at -1.3 so spikes always sit on the same
             // line.
-            transform.position = new Vector3(mousePositionInWorldCoords.x, -1.3f, 0f);
+            transform.position = new Vector3(mousePositionInWorldCoords.x, CoordinatesManager.middleGroundCoordY, 0f);
             if (isPlacingProhibited)
             {
                 spriteRenderer.color = Color.red;

@@ -17,7 +17,7 @@ public class StingerZombie : Zombie
 
         SetZombieParameters(healthPoint: 2, speed: 5, stopDistance: 25, attackPower: 0, isDependToGround: true);
 
-        attackingPoint = new Vector3(0.6f - Random.Range(1.5f, 3f), transform.position.y, 0);
+        attackingPoint = new Vector3(CoordinatesManager.middleGroundCoordX - Random.Range(1.5f, 3f), transform.position.y, 0);
     }
 
     protected override void ZombieMoves()
