@@ -6,43 +6,35 @@ public class CanvasScaler : MonoBehaviour {
 
     void Start () {
         float ratio = Camera.main.aspect;
-        float v;
         // Anything below 1.34 lands here, including portrait screens. Ratios that fall between the
         // bands below go to the final fallback.
         if (ratio < 1.34f ) // 4:3
         {
-            v = 8.29f;
-            SetCameraPositionAndSize(2.04f, 2.5f, v);
+            SetCameraPositionAndSize(2.04f, 2.5f, 8.29f);
         }
         else if (ratio > 1.49f && ratio < 1.51f) //3:2
         {
-            v = 7.35f;
-            SetCameraPositionAndSize(2.04f, 2.04f, v);
+            SetCameraPositionAndSize(2.04f, 2.04f, 7.35f);
         }
         else if (ratio > 1.64f && ratio < 1.67f)
         {
-            v = 7.1f;
-            SetCameraPositionAndSize(1.2f, 1.33f, v);
+            SetCameraPositionAndSize(1.2f, 1.33f, 7.1f);
         }
         else if (ratio > 1.59 && ratio < 1.61) // 1,6
         {
-            v = 7.06f;
-            SetCameraPositionAndSize(2.04f, 2.5f, v);
+            SetCameraPositionAndSize(2.04f, 2.5f, 7.06f);
         }
         else if (ratio > 1.72f && ratio < 1.8f)
         {
-            v = 6.6f;
-            SetCameraPositionAndSize(1.5f, 1.06f, v);
+            SetCameraPositionAndSize(1.5f, 1.06f, 6.6f);
         }
         else if (ratio > 1.69f && ratio < 1.71f)
         {
-            v = 5.5f;
-            SetCameraPositionAndSize(0.82f, 0.54f, v);
+            SetCameraPositionAndSize(0.82f, 0.54f, 5.5f);
         }
         else if (ratio > 1.9f && ratio < 2.1f)
         {
-            v = 5.81f;
-            SetCameraPositionAndSize(1.5f, 0.47f, v);
+            SetCameraPositionAndSize(1.5f, 0.47f, 5.81f);
         }
         else
         {

@@ -106,8 +106,7 @@ public class ComicsScript : MonoBehaviour
         while (!async.isDone)
         {
             transparency += Time.deltaTime * transparencySpeed;
-            Color tmpColor = new Color(stub.color.r, stub.color.g, stub.color.b, transparency);
-            stub.color = tmpColor;
+            stub.color = new Color(stub.color.r, stub.color.g, stub.color.b, transparency);
 
 
             // Activation is allowed above 0.9 alpha; isDone stays false until then, so the loop

@@ -20,8 +20,7 @@ public class FadeText : MonoBehaviour
             // Alpha drops by 0.01 per frame, so a full fade takes 100 frames, and the text is
             // forced to white.
             alpha -= 0.01f;
-            Color newColor = new Color(1f, 1f, 1f, alpha);
-            textRef.color = newColor;
+            textRef.color = new Color(1f, 1f, 1f, alpha);
         }
     }
 }

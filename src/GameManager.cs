@@ -40,29 +40,27 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1;
         level = PlayerPrefs.GetInt("LevelNumber");
 
-        int x = deltaKillNumbers.Length;
-
-        int support = 9;
-        deltaKillNumbers[0] = support;
+        int killGoal = 9;
+        deltaKillNumbers[0] = killGoal;
 
         float time = 9;
         flyBonusSpawnTime[0] = time;
 
-        for (int i = 1; i < x; i++)
+        for (int i = 1; i < deltaKillNumbers.Length; i++)
         {
             // Every 5 levels the kill goal and the spawn interval each go up by 3. Levels 0 to 4
             // use 9, levels 5 to 9 use 12, and level 79 uses 54.
             if (i % 5 == 0)
             {
-                support = support + 3;
-                deltaKillNumbers[i] = support;
+                killGoal = killGoal + 3;
+                deltaKillNumbers[i] = killGoal;
 
                 time = time + 3f;
                 flyBonusSpawnTime[i] = time;
             }
             else
             {
-                deltaKillNumbers[i] = support;
+                deltaKillNumbers[i] = killGoal;
 
                 flyBonusSpawnTime[i] = time;
             }

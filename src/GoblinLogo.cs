@@ -40,8 +40,7 @@ public class GoblinLogo : MonoBehaviour {
         while (!async.isDone)
         {
             transparency -= Time.deltaTime * transparencySpeed;
-            Color tmpColor = new Color(image.color.r, image.color.g, image.color.b, transparency);
-            image.color = tmpColor;
+            image.color = new Color(image.color.r, image.color.g, image.color.b, transparency);
 
 
             // The scene activates only once the logo is nearly transparent, so it never cuts in

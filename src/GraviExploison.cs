@@ -46,8 +46,7 @@ public class GraviExploison : MonoBehaviour
                 }
 
                 Vector3 moveDistance = new Vector3(Time.deltaTime * graviSpeed, 0.0f, 0.0f);
-                Vector3 movePosition = zombie.transform.position + moveDistance;
-                zombie.transform.position = movePosition;
+                zombie.transform.position += moveDistance;
                 // The sum grows once per live zombie per frame, so more caught zombies end the
                 // push sooner; for example, three zombies at graviSpeed 2 and 0.02 s per frame add
                 // 0.12 per frame.

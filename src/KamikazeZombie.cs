@@ -20,8 +20,7 @@ public class KamikazeZombie : Zombie
         if (collision.gameObject.GetComponent<Obstacle>())
         {
             GameObject newExploison = Instantiate(ExploisonManager.Instance.zombieKamiExploison, transform.position, Quaternion.identity);
-            ExploisonKamiZombie newExploisonKamiZombie = newExploison.GetComponent<ExploisonKamiZombie>();
-            newExploisonKamiZombie.SetExploisonPower(100);
+            newExploison.GetComponent<ExploisonKamiZombie>().SetExploisonPower(100);
 
             Destroy(gameObject);
         }

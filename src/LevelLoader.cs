@@ -140,8 +140,7 @@ public class LevelLoader : MonoBehaviour
     /// </summary>
     private void UpdateHedgehogsCounter()
     {
-        int x = PlayerPrefs.GetInt("HedgehogsCounter");
-        PlayerPrefs.SetInt("HedgehogsCounter", x+1); 
+        PlayerPrefs.SetInt("HedgehogsCounter", PlayerPrefs.GetInt("HedgehogsCounter") + 1); 
         if(PlayerPrefs.GetInt("HedgehogsCounter") > 7)
         {
             PlayerPrefs.SetInt("HedgehogsCounter", 1);

@@ -16,9 +16,7 @@ public class LoadingScreenImage : MonoBehaviour
     void Start()
     {
         // The upper bound is exclusive for ints, so this gives 0 to 3, one per sprite.
-        int x = Random.Range(0, 4);
-
-        switch (x)
+        switch (Random.Range(0, 4))
         {
             case 0:
                 GetComponent<Image>().sprite = intro0;

@@ -15,7 +15,6 @@ public class MainBarrierEnergyBar : MonoBehaviour {
 	{
 		// The fraction of the durability read at Start; for example, 30 left of 120 gives 0.25. It
 		// is not clamped.
-		float barProgress = MainBarrier.Instance.durability / initialDurability;
-		energyBar.BarProgress = barProgress;
+		energyBar.BarProgress = MainBarrier.Instance.durability / initialDurability;
 	}
 }

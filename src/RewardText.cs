@@ -25,9 +25,7 @@ public class RewardText : MonoBehaviour
         // The lifetime is set independently of flyDuration, which is 1.5 to 2.5 seconds.
         Destroy(gameObject, destroyTime);
 
-        // This local shadows the field and is then copied into it.
-        float flyDuration = Random.Range(1.5f, 2.5f);
-        this.flyDuration = flyDuration;
+        flyDuration = Random.Range(1.5f, 2.5f);
     }
 
     private void Update()
@@ -81,8 +79,7 @@ public class RewardText : MonoBehaviour
 
     private void SetInitialPosition(GameObject zombie)
     {
-        float yOffset = zombie.transform.position.y;
-        initialPosition = new Vector3(zombie.transform.position.x, yOffset, 0);
+        initialPosition = new Vector3(zombie.transform.position.x, zombie.transform.position.y, 0);
         rectTransform = GetComponent<RectTransform>();
         canvasRectTransform = UtilityManager.canvas.GetComponent<RectTransform>();
         uiOffset = new Vector2(canvasRectTransform.sizeDelta.x / 2f, canvasRectTransform.sizeDelta.y / 2f);

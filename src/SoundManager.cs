@@ -40,8 +40,7 @@ public class SoundManager : MonoBehaviour
     {
         // The upper bound is exclusive for ints, so this gives 0 to 4 and each of the five clips
         // is equally likely.
-        int i = Random.Range(0, 5);
-        switch (i)
+        switch (Random.Range(0, 5))
         {
             case 0:
                 PlaySoundOneShot(zombieDeath1);

@@ -29,8 +29,7 @@ public class StartButton : MonoBehaviour {
         while (!async.isDone)
         {
             transparency += Time.deltaTime * transparencySpeed;
-            Color tmpColor = new Color(transparencyStub.color.r, transparencyStub.color.g, transparencyStub.color.b, transparency);
-            transparencyStub.color = tmpColor;
+            transparencyStub.color = new Color(transparencyStub.color.r, transparencyStub.color.g, transparencyStub.color.b, transparency);
 
 
             // Activation waits until the stub is above 0.9 alpha so the scene switch happens

@@ -23,7 +23,7 @@ public class TransportParatrooperZombie : Zombie
 
         if (transform.position.y <= dropPoint.y)
         {
-            GameObject currentParatrooper = Instantiate(paratrooper, transform.position, Quaternion.identity);
+            Instantiate(paratrooper, transform.position, Quaternion.identity);
             Destroy(gameObject);
         }
     }
