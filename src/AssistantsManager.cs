@@ -30,7 +30,7 @@ public class AssistantsManager : MonoBehaviour {
         if (!File.Exists(savePathFile))
         {
             File.Create(savePathFile).Close();
-            InitialGuns();
+            InitialAssistants();
             print(actualAssistansList);
             print(assistantsInSlots);
             SaveToFile();
@@ -50,7 +50,7 @@ public class AssistantsManager : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "Main") PlaceAssistants();
     }
 
-    void InitialGuns()
+    void InitialAssistants()
     {
         //shmeiser
         Assistant shmeiserAssistant = new Assistant();
@@ -153,16 +153,16 @@ public class AssistantsManager : MonoBehaviour {
         bottomAssistantPosition = FenceAndNestRepresentation.Instance.GetNestPlacement().GetBottomPosition().position;
         topAssistantPosition = FenceAndNestRepresentation.Instance.GetNestPlacement().GetTopPosition().position;
 
-        bool flag = false;
+        bool isBottomPositionTaken = false;
 
         foreach (string name in assistantsInSlots)
         {
             if (!string.IsNullOrEmpty(name))
             {
-                if (!flag)
+                if (!isBottomPositionTaken)
                 {
                     Instantiate(AssistantsPrefabHolder.Instance.GetAssistantPrefab(name), bottomAssistantPosition, Quaternion.identity);
-                    flag = true;
+                    isBottomPositionTaken = true;
 
                 }
                 else

@@ -73,7 +73,7 @@ public class EquipmentUIManager : MonoBehaviour
         FillAssistantsTab();
         FillItemsTab();
         FillGunTab();
-        gunsSlots.IsBlocked(false);
+        gunsSlots.SetBlocked(false);
 
         savePath = (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
            ? Application.persistentDataPath
@@ -652,24 +652,24 @@ public class EquipmentUIManager : MonoBehaviour
         switch (type)
         {
             case TabType.Guns:
-                gunsSlots.IsBlocked(false);
-                itemsSlots.IsBlocked(true);
-                assistantsSlots.IsBlocked(true);
+                gunsSlots.SetBlocked(false);
+                itemsSlots.SetBlocked(true);
+                assistantsSlots.SetBlocked(true);
                 break;
             case TabType.Items:
-                gunsSlots.IsBlocked(true);
-                itemsSlots.IsBlocked(false);
-                assistantsSlots.IsBlocked(true);
+                gunsSlots.SetBlocked(true);
+                itemsSlots.SetBlocked(false);
+                assistantsSlots.SetBlocked(true);
                 break;
             case TabType.Assistants:
-                gunsSlots.IsBlocked(true);
-                itemsSlots.IsBlocked(true);
-                assistantsSlots.IsBlocked(false);
+                gunsSlots.SetBlocked(true);
+                itemsSlots.SetBlocked(true);
+                assistantsSlots.SetBlocked(false);
                 break;
             case TabType.MainBarrier:
-                gunsSlots.IsBlocked(true);
-                itemsSlots.IsBlocked(true);
-                assistantsSlots.IsBlocked(true);
+                gunsSlots.SetBlocked(true);
+                itemsSlots.SetBlocked(true);
+                assistantsSlots.SetBlocked(true);
                 break;
         }
     }

@@ -2,13 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Map scrolls in four screens of 15 levels each; activeLevel is the screen index 0 to 3, not a
-/// game level.
+/// Map scrolls in four screens of 15 levels each; activeScreen is the screen index 0 to 3.
 /// </summary>
 public class MapController : MonoBehaviour
 {
 
-    int activeLevel;
+    int activeScreen;
 
     [SerializeField]
     private RectTransform mapBackgroundRect;
@@ -22,29 +21,29 @@ public class MapController : MonoBehaviour
     void Start()
     {
         int currentLoaedLevel = PlayerPrefs.GetInt("OpenedLevel");
-        float yVector = mapBackgroundRect.anchoredPosition.y;
+        float anchoredY = mapBackgroundRect.anchoredPosition.y;
 
         // Opens on the screen holding the highest opened level: 0-14 screen 0, 15-29 screen 1,
         // 30-44 screen 2, 45 and up screen 3.
         if (currentLoaedLevel > 44)
         {
-           mapBackgroundRect.anchoredPosition = new Vector2( 2161.54f,yVector);
-            activeLevel = 3;
+           mapBackgroundRect.anchoredPosition = new Vector2( 2161.54f,anchoredY);
+            activeScreen = 3;
         }
         else if(currentLoaedLevel > 29)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(2853f,yVector);
-            activeLevel = 2;
+            mapBackgroundRect.anchoredPosition = new Vector2(2853f,anchoredY);
+            activeScreen = 2;
         }
         else if(currentLoaedLevel > 14)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(3541.208f, yVector);
-            activeLevel = 1;
+            mapBackgroundRect.anchoredPosition = new Vector2(3541.208f, anchoredY);
+            activeScreen = 1;
         }
         else
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(4216.5f, yVector);
-            activeLevel = 0;
+            mapBackgroundRect.anchoredPosition = new Vector2(4216.5f, anchoredY);
+            activeScreen = 0;
         }
 
         CheckButtonsVisibility();
@@ -53,20 +52,20 @@ public class MapController : MonoBehaviour
     public void NextScreen()
     {
         SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.clickSound);
-        float yVector = mapBackgroundRect.anchoredPosition.y;
+        float anchoredY = mapBackgroundRect.anchoredPosition.y;
 
-        activeLevel += 1;
+        activeScreen += 1;
       // The x positions must match those in Start and PreviousScreen for each screen.
-      if(activeLevel == 1)
+      if(activeScreen == 1)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(3541.208f, yVector);
-        }else if(activeLevel == 2)
+            mapBackgroundRect.anchoredPosition = new Vector2(3541.208f, anchoredY);
+        }else if(activeScreen == 2)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(2853f, yVector);
+            mapBackgroundRect.anchoredPosition = new Vector2(2853f, anchoredY);
         }
-        else if(activeLevel == 3)
+        else if(activeScreen == 3)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(2161.54f, yVector);
+            mapBackgroundRect.anchoredPosition = new Vector2(2161.54f, anchoredY);
         }
         CheckButtonsVisibility();
     }
@@ -74,20 +73,20 @@ public class MapController : MonoBehaviour
     public void PreviousScreen()
     {
         SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.clickSound);
-        float yVector = mapBackgroundRect.anchoredPosition.y;
+        float anchoredY = mapBackgroundRect.anchoredPosition.y;
 
-        activeLevel -= 1;
-        if (activeLevel == 0)
+        activeScreen -= 1;
+        if (activeScreen == 0)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(4216.5f, yVector);
+            mapBackgroundRect.anchoredPosition = new Vector2(4216.5f, anchoredY);
         }
-        else if (activeLevel == 1)
+        else if (activeScreen == 1)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(3541.208f, yVector);
+            mapBackgroundRect.anchoredPosition = new Vector2(3541.208f, anchoredY);
         }
-        else if (activeLevel == 2)
+        else if (activeScreen == 2)
         {
-            mapBackgroundRect.anchoredPosition = new Vector2(2853f, yVector);
+            mapBackgroundRect.anchoredPosition = new Vector2(2853f, anchoredY);
         }
       
         CheckButtonsVisibility();
@@ -98,10 +97,10 @@ public class MapController : MonoBehaviour
 
         // The other arrow is not re-shown at the ends; this relies on every move going through the
         // middle screens, which the else branch handles.
-        if(activeLevel == 0)
+        if(activeScreen == 0)
         {
             previousScreenButton.SetActive(false);
-        }else if(activeLevel == 3)
+        }else if(activeScreen == 3)
         {
             nextScreenButton.SetActive(false);
         }

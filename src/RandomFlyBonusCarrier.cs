@@ -42,7 +42,7 @@ public class RandomFlyBonusCarrier : MonoBehaviour
         {
             transform.position = escapePoint2;
         }
-        destinationPoint = SetDestinationPoint();
+        destinationPoint = GetRandomDestinationPoint();
     }
 
     // Update is called once per frame
@@ -67,7 +67,7 @@ public class RandomFlyBonusCarrier : MonoBehaviour
             hoveringTimer += Time.deltaTime;
             if(hoveringTimer >= hoveringTime)
             {
-                destinationPoint = SetDestinationPoint();
+                destinationPoint = GetRandomDestinationPoint();
                 hoveringTimer = 0;
                 movesAreMaded++;
                 if(movesAreMaded >= movesNumber)
@@ -101,7 +101,7 @@ public class RandomFlyBonusCarrier : MonoBehaviour
         Destroy(gameObject);
     }
 
-    private Vector3 SetDestinationPoint()
+    private Vector3 GetRandomDestinationPoint()
     {
         float destinationX = Random.Range(minPositionX, maxPositionX);
         float destinationY = Random.Range(minPositionY, maxPositionY);

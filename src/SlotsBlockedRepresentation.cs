@@ -13,11 +13,11 @@ public class SlotsBlockedRepresentation : MonoBehaviour
         // Images are collected once, so children added later are not tinted.
         slotsImages = GetComponentsInChildren<Image>();
 
-        // Starts locked; something else must call IsBlocked(false) to unlock the slots.
-        IsBlocked(true);
+        // Starts locked; something else must call SetBlocked(false) to unlock the slots.
+        SetBlocked(true);
     }
 
-    public void IsBlocked(bool isBlocked)
+    public void SetBlocked(bool isBlocked)
     {
         if (!isBlocked)
         {
