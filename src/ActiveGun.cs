@@ -157,8 +157,8 @@ public class ActiveGun : MonoBehaviour
 
         foreach (BaseGunParameters gun in BaseGunsParametersList.Instance.GetBaseGunsParameters())
         {
-            string currentGunName = UtilityManager.Instance.GunTypeToString(gun.gunType);
-            if (currentGunName == gunName)
+            string baseGunName = UtilityManager.Instance.GunTypeToString(gun.gunType);
+            if (baseGunName == gunName)
             {
                 // Each upgrade level takes 10% off the fire and reload times and adds 15% to
                 // power. AK47 at level 2: fire 0.2 becomes 0.16 s, power 6.5 becomes 8.45.

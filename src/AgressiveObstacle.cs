@@ -49,8 +49,8 @@ public class AgressiveObstacle : SmallFence
             BoxCollider2D zombieCollider = collision.gameObject.GetComponent<BoxCollider2D>();
             // Zombies whose edge is below this obstacle's bottom are ignored so they pass by
             // instead of fighting it.
-            float zombieTopCoordY = collision.gameObject.transform.position.y - zombieCollider.size.y / 2;
-            if(bottomCoordY < zombieTopCoordY)
+            float zombieBottomCoordY = collision.gameObject.transform.position.y - zombieCollider.size.y / 2;
+            if(bottomCoordY < zombieBottomCoordY)
             {
                 Zombie zombie = collision.gameObject.GetComponent<Zombie>();
                 zombieList.Add(zombie);

@@ -150,8 +150,8 @@ public class AirBonus : MonoBehaviour
             return;
         }
         isItem = true;
-        string it = availableItems[Random.Range(0, availableItems.Count)];
-        itemType = UtilityManager.Instance.StringToItemType(it);
+        string itemName = availableItems[Random.Range(0, availableItems.Count)];
+        itemType = UtilityManager.Instance.StringToItemType(itemName);
 
         SetItemImage(itemType);
     }

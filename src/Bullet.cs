@@ -45,22 +45,22 @@ public class Bullet : MonoBehaviour
         Instantiate(BulletManager.Instance.GetSpark(), transform.position, Quaternion.identity);
         if (collision.gameObject.GetComponent<Zombie>() != null)
         {
-            Zombie hitSoldier = collision.gameObject.GetComponent<Zombie>();
-            if (hitSoldier.GetArmorStatus())
+            Zombie hitZombie = collision.gameObject.GetComponent<Zombie>();
+            if (hitZombie.GetArmorStatus())
             {
                 if (isArmorPierced)
                 {
-                    hitSoldier.DecreaseHealth(bulletPower);
+                    hitZombie.DecreaseHealth(bulletPower);
                 }
                 else
                 {
                     // Armour without piercing cuts damage to a third: power 30 deals 10.
-                    hitSoldier.DecreaseHealth(bulletPower / 3);
+                    hitZombie.DecreaseHealth(bulletPower / 3);
                 }
             }
             else
             {
-                hitSoldier.DecreaseHealth(bulletPower);
+                hitZombie.DecreaseHealth(bulletPower);
             }
             // Only a zombie hit destroys the bullet; any other trigger still spawns a spark but
             // leaves the bullet flying.

@@ -128,13 +128,13 @@ public class ExtraItemsManager : MonoBehaviour
         airStrike.availableOnLevel = 35;
         actualSerializableItemList.Add(airStrike);
 
-        SerializableExtraItem frostBomb = new SerializableExtraItem();
-        frostBomb.itemName = "Napalm";
-        frostBomb.itemLevel = 0;
-        frostBomb.ammount = 0;
-        frostBomb.maxAmmount = 1;
-        frostBomb.availableOnLevel = 40;
-        actualSerializableItemList.Add(frostBomb);
+        SerializableExtraItem napalm = new SerializableExtraItem();
+        napalm.itemName = "Napalm";
+        napalm.itemLevel = 0;
+        napalm.ammount = 0;
+        napalm.maxAmmount = 1;
+        napalm.availableOnLevel = 40;
+        actualSerializableItemList.Add(napalm);
 
     }
 

@@ -41,8 +41,8 @@ public class FenceAndNestRepresentation : MonoBehaviour
                 nLv0_1.transform.SetParent(gameObject.transform, false);
                 break;
             case 2:
-                GameObject fLv_2 = Instantiate(fenceLv1);
-                fLv_2.transform.SetParent(gameObject.transform, false);
+                GameObject fLv1_1 = Instantiate(fenceLv1);
+                fLv1_1.transform.SetParent(gameObject.transform, false);
                 GameObject nLv2 = Instantiate(nestLv2);
                 nLv2.transform.SetParent(gameObject.transform, false);
                 break;

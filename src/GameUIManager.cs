@@ -43,37 +43,37 @@ public class GameUIManager : MonoBehaviour
             // Empty slot strings mean no weapon in that slot, so no button is made for them.
             if(GunManager.gunsInSlots[i] != string.Empty)
             {
-                GunType s = UtilityManager.Instance.StringToGunType(GunManager.gunsInSlots[i]); //zmieniamy string na odpowiadający mu enum
-                foreach (GameObject g in GunButtonList.Instance.GetGunButtons())
+                GunType gunType = UtilityManager.Instance.StringToGunType(GunManager.gunsInSlots[i]); //zmieniamy string na odpowiadający mu enum
+                foreach (GameObject buttonPrefab in GunButtonList.Instance.GetGunButtons())
                 {
-                    if (g.GetComponent<GunButtonInformation>().gunType == s)
+                    if (buttonPrefab.GetComponent<GunButtonInformation>().gunType == gunType)
                     {
-                        GameObject b = Instantiate(g); //tworzymy przycisk
-                        b.transform.SetParent(GunButtonsHolder.Instance.gunSlots[i].transform, false);
-                        GameObject c = Instantiate(ammountCounterPrefab); //tworzymy licznik
-                        c.transform.SetParent(b.transform, false);
+                        GameObject button = Instantiate(buttonPrefab); //tworzymy przycisk
+                        button.transform.SetParent(GunButtonsHolder.Instance.gunSlots[i].transform, false);
+                        GameObject counterObject = Instantiate(ammountCounterPrefab); //tworzymy licznik
+                        counterObject.transform.SetParent(button.transform, false);
 
-                        AmmountCounter n = c.GetComponent<AmmountCounter>();
-                        string t = GunManager.gunsInSlots[i];
+                        AmmountCounter counter = counterObject.GetComponent<AmmountCounter>();
+                        string gunName = GunManager.gunsInSlots[i];
                         //najpierw przypisujemy mu odpowiadający pocisk
                         //a później pobieramy zapisane w mechanizmie dane o ilości pocisków do wyświetlenia
-                        foreach (ChangeableGunsParams y in GunManager.Instance.GetActualChangeableParamsList())
+                        foreach (ChangeableGunsParams gunParams in GunManager.Instance.GetActualChangeableParamsList())
                         {
                             // The Magnum counter shows "-" and is never added to ammoCountersList,
                             // so its count is never updated on screen.
-                            if(t == "Magnum")
+                            if(gunName == "Magnum")
                             {
-                                 n.GetComponentInChildren<Text>().text = "-";
+                                 counter.GetComponentInChildren<Text>().text = "-";
                                  continue;
                             }
                             // Only the saved entry whose gunName matches the slot's name gives the
                             // starting ammo; with duplicate names, the counter is added to the
                             // list once per match.
-                            if (y.gunName == t)
+                            if (gunParams.gunName == gunName)
                             {
-                                n.SetObjectType(t);
-                                n.UpdateAmmount(y.ammoAmmount);
-                                ammoCountersList.Add(c.GetComponent<AmmountCounter>()); //dodajemy licznik do listy liczników
+                                counter.SetObjectType(gunName);
+                                counter.UpdateAmmount(gunParams.ammoAmmount);
+                                ammoCountersList.Add(counterObject.GetComponent<AmmountCounter>()); //dodajemy licznik do listy liczników
                             }
                         }
                     }
@@ -89,30 +89,30 @@ public class GameUIManager : MonoBehaviour
             // Same rule as the weapon slots: an empty string marks a free item slot.
             if (ExtraItemsManager.itemsInSlots[i] != string.Empty)
             {
-                ItemType s = UtilityManager.Instance.StringToItemType(ExtraItemsManager.itemsInSlots[i]);
-                foreach (GameObject g in ItemButtonsList.Instance.GetItembuttonsList())
+                ItemType itemType = UtilityManager.Instance.StringToItemType(ExtraItemsManager.itemsInSlots[i]);
+                foreach (GameObject buttonPrefab in ItemButtonsList.Instance.GetItembuttonsList())
                 {
-                    if (g.GetComponent<ItemButtonInformation>().itemType == s)
+                    if (buttonPrefab.GetComponent<ItemButtonInformation>().itemType == itemType)
                     {
-                        GameObject b = Instantiate(g);
-                        b.transform.SetParent(ExtraItemsHolder.Instance.itemSlots[i].transform, false);
-                        GameObject c = Instantiate(ammountCounterPrefab);
-                        c.transform.SetParent(b.transform, false);
+                        GameObject button = Instantiate(buttonPrefab);
+                        button.transform.SetParent(ExtraItemsHolder.Instance.itemSlots[i].transform, false);
+                        GameObject counterObject = Instantiate(ammountCounterPrefab);
+                        counterObject.transform.SetParent(button.transform, false);
 
-                        AmmountCounter n = c.GetComponent<AmmountCounter>();
-                        n.SetObjectType(ExtraItemsManager.itemsInSlots[i]);
-                        foreach(SerializableExtraItem j in ExtraItemsManager.actualSerializableItemList)
+                        AmmountCounter counter = counterObject.GetComponent<AmmountCounter>();
+                        counter.SetObjectType(ExtraItemsManager.itemsInSlots[i]);
+                        foreach(SerializableExtraItem item in ExtraItemsManager.actualSerializableItemList)
                         {
                             // GetType here is AmmountCounter's own string-returning member,
                             // holding the name passed to SetObjectType, not object.GetType.
-                            if(n.GetType() == j.itemName)
+                            if(counter.GetType() == item.itemName)
                             {
-                                n.UpdateAmmount(j.ammount);
+                                counter.UpdateAmmount(item.ammount);
                             }
                         }
                         // Added even when no saved item matched, in which case the counter keeps
                         // whatever value the prefab shows.
-                        itemCounterList.Add(n);
+                        itemCounterList.Add(counter);
                     }
                 }
             }

@@ -107,11 +107,11 @@ public class GunManager : MonoBehaviour
         actualChangeableGunsParams.Add(sn);
 
         //at rifle
-        ChangeableGunsParams ratio = new ChangeableGunsParams();
-        ratio.gunName = "ATRifle";
-        ratio.gunLevel = 0;
-        ratio.ammoAmmount = 0;
-        actualChangeableGunsParams.Add(ratio);
+        ChangeableGunsParams at = new ChangeableGunsParams();
+        at.gunName = "ATRifle";
+        at.gunLevel = 0;
+        at.ammoAmmount = 0;
+        actualChangeableGunsParams.Add(at);
 
         //fthrower
         ChangeableGunsParams f = new ChangeableGunsParams();

@@ -35,8 +35,8 @@ public class ShootingZombie : Zombie
         lifeBar.transform.SetParent(transform, false);
         if(GetComponent<BoxCollider2D>() != null)
         {
-            float lifeBarForwardOffset = transform.position.y + GetComponent<BoxCollider2D>().size.y / 2 + 0.1f;
-            lifeBar.transform.position = new Vector3(transform.position.x + 1.75f, lifeBarForwardOffset, 0);
+            float lifeBarCoordY = transform.position.y + GetComponent<BoxCollider2D>().size.y / 2 + 0.1f;
+            lifeBar.transform.position = new Vector3(transform.position.x + 1.75f, lifeBarCoordY, 0);
         }
     }
 

@@ -25,10 +25,10 @@ public class TargetCollider : MonoBehaviour
         //Adding enemies to the proper list
         if (collision.gameObject.GetComponent<Zombie>() != null)
         {
-            Zombie obj = collision.gameObject.GetComponent<Zombie>();
+            Zombie zombie = collision.gameObject.GetComponent<Zombie>();
             // A zombie is filed by IsFlying when it enters and looked up again by IsFlying when it
             // leaves, so a zombie that changes that value while inside stays in the first list.
-            if (!obj.IsFlying())
+            if (!zombie.IsFlying())
             {
                 groundTargets.Add(collision.gameObject);
                 isGroundTargetsEmpty = false;
@@ -46,8 +46,8 @@ public class TargetCollider : MonoBehaviour
         //Removing enemies from the proper list
         if (collision.gameObject.GetComponent<Zombie>() != null)
         {
-            Zombie obj = collision.gameObject.GetComponent<Zombie>();
-            if (!obj.IsFlying())
+            Zombie zombie = collision.gameObject.GetComponent<Zombie>();
+            if (!zombie.IsFlying())
             {
                 groundTargets.Remove(collision.gameObject);                
             }

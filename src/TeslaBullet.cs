@@ -134,9 +134,9 @@ public class TeslaBullet : Bullet
     {
         isActive = false;
         ActiveGun.Instance.isNewPrefabCreationBlocked = false;
-        foreach(GameObject lightning in activeLightnings)
+        foreach(GameObject activeLightning in activeLightnings)
         {
-            Destroy(lightning);
+            Destroy(activeLightning);
         }
         Destroy(lightning);
         Destroy(gameObject);

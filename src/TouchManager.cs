@@ -182,11 +182,11 @@ public class TouchManager : MonoBehaviour
             }
         }else if (EquipmentUIManager.activeTabType == TabType.Assistants)
         {
-            AssistantType selectedItemType = selectedRectangle.GetComponent<InfRectInformation>().rectangleAssistantType;
+            AssistantType selectedAssistantType = selectedRectangle.GetComponent<InfRectInformation>().rectangleAssistantType;
             foreach (Assistant assistantListEntry in AssistantsManager.actualAssistansList)
             {
                 AssistantType assistantListEntryAssistantType = UtilityManager.Instance.StringToAssistantType(assistantListEntry.gunName);
-                if (assistantListEntryAssistantType == selectedItemType)
+                if (assistantListEntryAssistantType == selectedAssistantType)
                 {
                     if (assistantListEntry.assistantLevel >= 5)
                     {
@@ -195,12 +195,12 @@ public class TouchManager : MonoBehaviour
                         SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.error);
                         break;
                     }
-                    foreach (Upgrade itemUpgradeAndPricesEntry in UpgradeAndPricesData.assistantsUpgradeAndPrices)
+                    foreach (Upgrade assistantUpgradeAndPricesEntry in UpgradeAndPricesData.assistantsUpgradeAndPrices)
                     {
-                        AssistantType upgradePricesListEntryItemType = UtilityManager.Instance.StringToAssistantType(itemUpgradeAndPricesEntry.upgradeName);
-                        if (upgradePricesListEntryItemType == selectedItemType && MoneyAndMainFenceManager.gold >= itemUpgradeAndPricesEntry.upgradePricesArray[assistantListEntry.assistantLevel])
+                        AssistantType upgradePricesListEntryAssistantType = UtilityManager.Instance.StringToAssistantType(assistantUpgradeAndPricesEntry.upgradeName);
+                        if (upgradePricesListEntryAssistantType == selectedAssistantType && MoneyAndMainFenceManager.gold >= assistantUpgradeAndPricesEntry.upgradePricesArray[assistantListEntry.assistantLevel])
                         {
-                            MoneyAndMainFenceManager.gold -= itemUpgradeAndPricesEntry.upgradePricesArray[assistantListEntry.assistantLevel];
+                            MoneyAndMainFenceManager.gold -= assistantUpgradeAndPricesEntry.upgradePricesArray[assistantListEntry.assistantLevel];
                             assistantListEntry.assistantLevel++;
                             selectedRectangle.GetComponent<InfRectInformation>().UpdateLevelScaleAndPrice();
                             ConfirmationWindow.Instance.CloseConfirmationWindow();
@@ -338,14 +338,14 @@ public class TouchManager : MonoBehaviour
                 {
                     if (assistantType == UtilityManager.Instance.StringToAssistantType(assistant.gunName))
                     {
-                        foreach (Upgrade itemUpgradeAndPricesEntry in UpgradeAndPricesData.assistantsUpgradeAndPrices)
+                        foreach (Upgrade assistantUpgradeAndPricesEntry in UpgradeAndPricesData.assistantsUpgradeAndPrices)
                         {
-                            AssistantType itemTypeUpgradeAndPricesEntry = UtilityManager.Instance.StringToAssistantType(itemUpgradeAndPricesEntry.upgradeName);
-                            if (assistantType == itemTypeUpgradeAndPricesEntry)
+                            AssistantType assistantTypeUpgradeAndPricesEntry = UtilityManager.Instance.StringToAssistantType(assistantUpgradeAndPricesEntry.upgradeName);
+                            if (assistantType == assistantTypeUpgradeAndPricesEntry)
                             {
-                                if (MoneyAndMainFenceManager.gold >= itemUpgradeAndPricesEntry.buyableObjectPrice)
+                                if (MoneyAndMainFenceManager.gold >= assistantUpgradeAndPricesEntry.buyableObjectPrice)
                                 {
-                                    MoneyAndMainFenceManager.gold -= itemUpgradeAndPricesEntry.buyableObjectPrice;
+                                    MoneyAndMainFenceManager.gold -= assistantUpgradeAndPricesEntry.buyableObjectPrice;
                                     // Each purchase adds the assistant's initial ammo amount
                                     // again. For example, an initial 5 and a current 12 gives 17.
                                     assistant.ammoAmmount += assistant.initialAmmoAmmount;
@@ -506,12 +506,12 @@ public class TouchManager : MonoBehaviour
                 if (RectTransformUtility.RectangleContainsScreenPoint(informationRectangle.GetComponent<RectTransform>(), Input.mousePosition))
                 {
                     catchedAssistantType = informationRectangle.GetComponent<InfRectInformation>().rectangleAssistantType;
-                    foreach (string itemInSlot in AssistantsManager.assistantsInSlots)
+                    foreach (string assistantInSlot in AssistantsManager.assistantsInSlots)
                     {
-                        if (itemInSlot != null && itemInSlot != string.Empty)
+                        if (assistantInSlot != null && assistantInSlot != string.Empty)
                         {
-                            AssistantType itemTypeInSlot = UtilityManager.Instance.StringToAssistantType(itemInSlot);
-                            if (catchedAssistantType == itemTypeInSlot)
+                            AssistantType assistantTypeInSlot = UtilityManager.Instance.StringToAssistantType(assistantInSlot);
+                            if (catchedAssistantType == assistantTypeInSlot)
                             {
 
                                 return;

@@ -54,9 +54,9 @@ public class UnityRewardableAdsManager : MonoBehaviour
                 {
                     AdsX2Button.Instance.SaveTimeToFile();
                     SoundManager.Instance.PlaySoundOneShot(SoundManager.Instance.buySound);
-                    var tempGold = MoneyAndMainFenceManager.gold - GameManager.goldOnLevelStart;
-                    MoneyAndMainFenceManager.gold += tempGold;
-                    GameUIManager.Instance.moneyGained.text = "COINS GAINED: " + tempGold * 2;
+                    var goldGained = MoneyAndMainFenceManager.gold - GameManager.goldOnLevelStart;
+                    MoneyAndMainFenceManager.gold += goldGained;
+                    GameUIManager.Instance.moneyGained.text = "COINS GAINED: " + goldGained * 2;
                     GameUIManager.Instance.HideAdsButton();
                     UtilityManager.Instance.SaveAllInformationToFiles();
                 }

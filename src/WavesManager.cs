@@ -29,41 +29,41 @@ public class WavesManager : MonoBehaviour
         int i = 0;
         waves = new List<GameObject>();
         waveDelay = new List<int>();
-        GameObject wave = GameObject.Find("Waves");
+        GameObject wavesParent = GameObject.Find("Waves");
         // If no such resource exists, Load returns null and reading its text throws.
         var wavesJSON = Resources.Load<TextAsset>("WavesJSON/" + "Wave" + PlayerPrefs.GetInt("LevelNumber"));
-        ZombieWavesRepresentation zwaves = JsonUtility.FromJson<ZombieWavesRepresentation>(wavesJSON.text);
-        foreach (ZombieWaveRepresentation wavesss in zwaves.waves) {
+        ZombieWavesRepresentation wavesData = JsonUtility.FromJson<ZombieWavesRepresentation>(wavesJSON.text);
+        foreach (ZombieWaveRepresentation waveData in wavesData.waves) {
             i++;
             // Each wave gets its own parent object, so toggling that one parent shows or hides all
             // of its zombies.
-            GameObject waveee = new GameObject();
-            waveee.name = "Wave" + i;
-            waveee.transform.parent = wave.transform;
-            foreach (ZombieRepresentation zWave in wavesss.zombieWave) {
-                UnityEngine.Object go = Resources.Load("ZombiesPrefabs/" + zWave.prefabName);
-                GameObject zombie = (GameObject)Instantiate(go, waveee.transform.position, Quaternion.identity);
+            GameObject waveObject = new GameObject();
+            waveObject.name = "Wave" + i;
+            waveObject.transform.parent = wavesParent.transform;
+            foreach (ZombieRepresentation zombieData in waveData.zombieWave) {
+                UnityEngine.Object zombiePrefab = Resources.Load("ZombiesPrefabs/" + zombieData.prefabName);
+                GameObject zombie = (GameObject)Instantiate(zombiePrefab, waveObject.transform.position, Quaternion.identity);
                 SpriteRenderer sprite = zombie.GetComponentInChildren<SpriteRenderer>();
-                sprite.sortingOrder = zWave.spriteOrder;
-                sprite.color = zWave.spriteColor;
-                sprite.sortingLayerName = zWave.spriteLayer;
-                zombie.transform.parent = waveee.transform;
+                sprite.sortingOrder = zombieData.spriteOrder;
+                sprite.color = zombieData.spriteColor;
+                sprite.sortingLayerName = zombieData.spriteLayer;
+                zombie.transform.parent = waveObject.transform;
                 // Position is set after parenting, so the JSON value is a world position, not an
                 // offset from the wave.
-                zombie.transform.position = zWave.position;
-                zombie.transform.localScale = zWave.scale;
-                zombie.transform.rotation = Quaternion.Euler(zWave.rotation.x, zWave.rotation.y, zWave.rotation.z);
+                zombie.transform.position = zombieData.position;
+                zombie.transform.localScale = zombieData.scale;
+                zombie.transform.rotation = Quaternion.Euler(zombieData.rotation.x, zombieData.rotation.y, zombieData.rotation.z);
             }
             // Only the first wave starts active. The later ones wait in Update for their delay to
             // pass.
             if (i > 1) {
-                waveee.SetActive(false);
+                waveObject.SetActive(false);
             }
-            waves.Add(waveee);
+            waves.Add(waveObject);
         }
         // This replaces the empty list made above. It needs one fewer entry than there are waves,
         // or waves[currenDelayID + 1] runs past the end.
-        waveDelay = zwaves.timeBetweenWaves;
+        waveDelay = wavesData.timeBetweenWaves;
         // A level of one wave has no delays: that wave is already out.
         isAllWavesSpreaded = waveDelay.Count == 0;
         totalTime = 0f;
