@@ -368,15 +368,15 @@ public class Session
             // A picture a script has set shows its sprite; an unchanged panel with contents is left out.
             // A tint other than white (a blocked slot's red) is named.
             Color c = image.color;
-            string alpha = (c.r < 1 || c.g < 1 || c.b < 1 ? " (" + new Color(c.r, c.g, c.b, 1) + ")" : "")
+            string tint = (c.r < 1 || c.g < 1 || c.b < 1 ? " (" + new Color(c.r, c.g, c.b, 1) + ")" : "")
                 + (c.a < 0.95f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", c.a) : "");
             if (image.sprite.name != go.name.Replace("(Clone)", ""))
             {
-                return "image " + go.name + ": " + image.sprite.name + alpha;
+                return "image " + go.name + ": " + image.sprite.name + tint;
             }
             if (go.transform.childCount == 0)
             {
-                return "image " + go.name + alpha;
+                return "image " + go.name + tint;
             }
         }
         // A scene object with a script, drawn by itself or by its first child (as the bonuses are).

@@ -10,10 +10,8 @@ public static class LaserDemoScene
         Transform canvas = Make.Canvas();
         Make.Add<DemoSceneNavigation>(new GameObject("DemoSceneNavigation"),
             "buttonNextDemo", Make.Button("NextDemoButton", canvas, "NEXT DEMO", 760, -480, 300, 80, null));
-        GameObject lineLaser = Make.World("LineLaser", null, -3, 2);
-        LineBasedLaser line = lineLaser.AddComponent<LineBasedLaser>();
-        GameObject spriteLaser = Make.World("SpriteLaser", null, -3, -2);
-        SpriteBasedLaser sprite = spriteLaser.AddComponent<SpriteBasedLaser>();
+        LineBasedLaser line = Make.World("LineLaser", null, -3, 2).AddComponent<LineBasedLaser>();
+        SpriteBasedLaser sprite = Make.World("SpriteLaser", null, -3, -2).AddComponent<SpriteBasedLaser>();
         GameObject toggle = Make.World("LaserToggle", null, 3, 0);
         Make.Sprite(toggle);
         Make.Box(toggle, 2, 2);

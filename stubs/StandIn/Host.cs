@@ -106,7 +106,7 @@ namespace StandIn
         /// <summary>Builds an asset (a prefab): its objects are outside every scene and get no messages.</summary>
         public static GameObject Asset(string path, Func<GameObject> build)
         {
-            bool was = BuildingAssets;
+            bool wasBuilding = BuildingAssets;
             BuildingAssets = true;
             try
             {
@@ -117,7 +117,7 @@ namespace StandIn
             }
             finally
             {
-                BuildingAssets = was;
+                BuildingAssets = wasBuilding;
             }
         }
 
@@ -476,25 +476,24 @@ namespace StandIn
                 coroutines.Remove(c);
                 return;
             }
-            object y = c.routine.Current;
-            if (y is IEnumerator nested)
+            object yielded = c.routine.Current;
+            if (yielded is IEnumerator nested)
             {
-                y = StartCoroutine(c.owner, nested);
+                yielded = StartCoroutine(c.owner, nested);
             }
-            c.waitingOn = y;
-            if (y is WaitForSeconds w) c.waitLeft = w.seconds;
+            c.waitingOn = yielded;
+            if (yielded is WaitForSeconds w) c.waitLeft = w.seconds;
         }
 
         private static bool Ready(Coroutine c)
         {
-            object y = c.waitingOn;
-            if (y is WaitForSeconds)
+            if (c.waitingOn is WaitForSeconds)
             {
                 c.waitLeft -= Time.deltaTime;
                 return c.waitLeft <= 0;
             }
-            if (y is Coroutine other) return other.finished;
-            if (y is AsyncOperation op) return op.isDone;
+            if (c.waitingOn is Coroutine other) return other.finished;
+            if (c.waitingOn is AsyncOperation op) return op.isDone;
             return true;
         }
 
@@ -519,17 +518,17 @@ namespace StandIn
 
         private static void RunInvokes()
         {
-            foreach (InvokeEntry i in invokes.ToList())
+            foreach (InvokeEntry entry in invokes.ToList())
             {
-                if (!i.owner.IsAlive)
+                if (!entry.owner.IsAlive)
                 {
-                    invokes.Remove(i);
+                    invokes.Remove(entry);
                     continue;
                 }
-                i.left -= Time.deltaTime;
-                if (i.left > 0 || !i.owner.gameObject.activeInHierarchy) continue;
-                i.left += i.repeat;
-                Call(i.owner, i.method);
+                entry.left -= Time.deltaTime;
+                if (entry.left > 0 || !entry.owner.gameObject.activeInHierarchy) continue;
+                entry.left += entry.repeat;
+                Call(entry.owner, entry.method);
             }
         }
 
