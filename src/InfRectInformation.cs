@@ -396,10 +396,10 @@ public class InfRectInformation : MonoBehaviour
                 {
                     case GunType.Magnum:
                         buyableObjectImage.sprite = bulletImages.magnumBullet;
-                        Vector2 magnumTransform = new Vector2(19f, 32f);
+                        Vector2 magnumPosition = new Vector2(19f, 32f);
                         // Only the Magnum sprite is moved; the position it sets is kept if the
                         // cell is later reused for another gun.
-                        buyableObjectImage.gameObject.GetComponent<RectTransform>().anchoredPosition = magnumTransform;
+                        buyableObjectImage.gameObject.GetComponent<RectTransform>().anchoredPosition = magnumPosition;
                         break;
                     case GunType.Shotgun:
                         buyableObjectImage.sprite = bulletImages.shotgunBullet;

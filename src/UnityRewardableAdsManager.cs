@@ -127,11 +127,11 @@ public class UnityRewardableAdsManager : MonoBehaviour
                 {
                     if (buyableItem == serializableGun.gunName)
                     {
-                        foreach (var item in BaseGunsParametersList.Instance.GetBaseGunsParameters())
+                        foreach (var baseGun in BaseGunsParametersList.Instance.GetBaseGunsParameters())
                         {
-                            if (item.gunType.ToString() == this.buyableItem)
+                            if (baseGun.gunType.ToString() == this.buyableItem)
                             {
-                                serializableGun.ammoAmmount += item.clipCapacity * 2;
+                                serializableGun.ammoAmmount += baseGun.clipCapacity * 2;
                             }
                         }
                     }
