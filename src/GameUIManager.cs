@@ -73,7 +73,7 @@ public class GameUIManager : MonoBehaviour
                             {
                                 counter.SetObjectType(gunName);
                                 counter.UpdateAmmount(gunParams.ammoAmmount);
-                                ammoCountersList.Add(counterObject.GetComponent<AmmountCounter>()); //dodajemy licznik do listy liczników
+                                ammoCountersList.Add(counter); //dodajemy licznik do listy liczników
                             }
                         }
                     }
